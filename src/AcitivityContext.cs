@@ -1,0 +1,10 @@
+using ZendaRa;
+
+public class AcitivityContext : BaseContext
+{
+    public AcitivityContext()
+        : base(Singleton<UIManager>.Instance.GetUIType("AcitivityView"))
+    {
+
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+using ZendaRa;
+
+public class AdsRewardContext : BaseContext
+{
+    public AdsRewardContext()
+        : base(Singleton<UIManager>.Instance.GetUIType("AdsRewardView"))
+    {
+
+    }
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// 敌人输入
+/// </summary>
+public class EnemyInput : ZendaRa.StrategyGameKit.BaseInput
+{
+
+}

@@ -1,0 +1,6 @@
+using ZendaRa;
+public class FightViewContext : BaseContext {
+	public FightViewContext () : base (Singleton<UIManager>.Instance.GetUIType ("FightView"))
+	{
+	}
+}

@@ -1,0 +1,139 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+using ZendaRa.StrategyGameKit;
+
+namespace ZendaRa
+{
+    /// <summary>
+    /// 用于给升级按钮脚本写的金币游戏物体
+    /// </summary>
+    public class ButtonCoin : MonoBehaviour
+    {
+
+        //文本框
+        public Text coinText;  //金币数量
+        /// <summary>
+        /// Turns red or green with coinText by affordability, and white with the full-level text.
+        /// </summary>
+        public Text coinDescribeText; //文本
+        public Image coinImg; //金币图片（找不到图片资源可以只有数量）
+
+        /// <summary>
+        /// Set by Init; goldRefresh reads it, so a gold change before Init throws a null reference.
+        /// </summary>
+        private ZendaRaObject zendaRaObject;
+
+        private void OnEnable()
+        {
+            StrategyGameData.Instance.profile.goldRefreshEvent += goldRefresh;
+        }
+
+        private void OnDisable()
+        {
+            if (StrategyGameData.Instance != null)
+            {
+                StrategyGameData.Instance.profile.goldRefreshEvent -= goldRefresh;
+            }
+        }
+
+        /// <summary>
+        /// 刷新UI
+        /// </summary>
+        /// <param name="gap"></param>
+        private void goldRefresh(int gap)
+        {
+            // The gap argument is ignored; affordability is re-read from the current gold, and
+            // equal gold counts as affordable.
+            if (StrategyGameData.Instance.profile.Gold < zendaRaObject.goldNeed)
+            {
+                coinText.color = Color.red;
+                coinDescribeText.color = Color.red;
+            }
+            else
+            {
+                coinText.color = Color.green;
+                coinDescribeText.color = Color.green;
+            }
+        }
+
+
+
+        /// <summary>
+        /// Sets up the gold purchase button. With isFullLevel the button is disabled and shows the
+        /// full-level text. When coinText is unassigned the display is skipped, but the click
+        /// listener is still attached.
+        /// </summary>
+        public void Init(ZendaRaObject zendaRaObject, Action successEvent, bool isFullLevel = false)
+        {
+            if (zendaRaObject == null)
+            {
+                return;
+            }
+
+            this.zendaRaObject = zendaRaObject;
+            var btn = GetComponent<Button>();
+
+            if (btn == null)
+            {
+                Debug.LogError("CoinButton 为空");
+                return;
+            }
+
+            if (coinText != null)
+            {
+                if (isFullLevel)
+                {
+                    btn.enabled = false;
+                    btn.image.sprite = WiardGameData.Instance.UISpriteArray.mySprites[0];
+                    this.coinText.color = Color.white;
+                    this.coinDescribeText.color = Color.white;
+                    this.coinText.gameObject.SetActive(false);
+                    this.coinImg.gameObject.SetActive(false);
+                    coinDescribeText.text = LTLocalization.GetText("21");
+                }
+                else
+                {
+                    if (StrategyGameData.Instance.profile.Gold < zendaRaObject.goldNeed)
+                    {
+                        this.coinText.color = Color.red;
+                        this.coinDescribeText.color = Color.red;
+                    }
+                    else
+                    {
+                        this.coinText.color = Color.green;
+                        this.coinDescribeText.color = Color.green;
+                    }
+                    this.coinText.text = zendaRaObject.goldNeed + string.Empty;
+                }
+            }
+
+
+
+            btn.onClick.RemoveAllListeners();
+            btn.onClick.AddListener(delegate
+            {
+                AudioManager.Instance.PlayTone("UI_Click");
+                // Checked again at click time, because gold can change between Init and the click.
+                if (StrategyGameData.Instance.profile.Gold >= zendaRaObject.goldNeed)
+                {
+                    // Gold is deducted before successEvent, so the callback sees the new balance.
+                    StrategyGameData.Instance.profile.Gold -= zendaRaObject.goldNeed;
+                    if (successEvent != null)
+                    {
+                        successEvent();
+                    }
+                }
+                else
+                {
+                    // Shown when gold is short; nothing is deducted.
+                    Singleton<ContextManager>.Instance.Push(new CommonTipContext("14", false, false, false));
+                }
+            });
+
+        }
+
+    }
+
+
+}
