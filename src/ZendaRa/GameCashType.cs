@@ -1,0 +1,11 @@
+namespace ZendaRa
+{
+    /// <summary>
+    /// 掉落货币类型
+    /// </summary>
+    public enum GameCashType
+    {
+        GOLD,
+        DIAMOND
+    }
+}

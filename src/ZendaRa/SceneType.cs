@@ -1,0 +1,11 @@
+namespace ZendaRa
+{
+    /// <summary>
+    /// 场景类型
+    /// </summary>
+    public enum SceneType
+    {
+        HOMESCENE,
+        FIGHTSCENE,
+    }
+}

@@ -1,0 +1,13 @@
+// Stand-in for UnityEngine.CustomYieldInstruction (Unity engine API): a wait that lasts while keepWaiting.
+using System.Collections;
+
+namespace UnityEngine
+{
+    public abstract class CustomYieldInstruction : IEnumerator
+    {
+        public abstract bool keepWaiting { get; }
+        public object Current => null;
+        public bool MoveNext() => keepWaiting;
+        public void Reset() { }
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in for UnityEngine.SceneManagement.Scene (Unity engine API): a loaded scene, by name.
+namespace UnityEngine.SceneManagement
+{
+    public struct Scene
+    {
+        public Scene(string name) { this.name = name; }
+        public string name { get; }
+        public bool IsValid() => name != null;
+    }
+}
