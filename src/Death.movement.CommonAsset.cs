@@ -1,6 +1,7 @@
 using ZendaRa;
 using ZendaRa.StrategyGameKit;
 using UnityEngine;
+using Debug = UnityEngine.Debug;
 
 /// <summary>
 /// Death behaviour shared by characters: hides bars, shadow and pickups, plays the death sound and

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using ZendaRa.StrategyGameKit;
+using ZendaRa;
 
 /// <summary>
 /// Rolls loot from drop packages, spawns pooled coin or gem pickups around a dead character and
@@ -150,16 +151,16 @@ public class DropPackManager : MonoBehaviour {
             ran1 = Random.Range(0f, 2 * Mathf.PI);
             ran2 = Random.Range(0f, radius);
 
-            if (dropItem.cashType == CashType.Diamond)
+            if (dropItem.cashType == GameCashType.DIAMOND)
             {
                 dropItemObject = ResourceManager.Instance.GetObjectFromPool("Particle/Prefab/zuanshi", true, 1, typeof(GoldItem));
 
-                AudioManager.Instance.PlayTone(ToneType.diaoluozuanshi);
+                AudioManager.Instance.PlayTone("diaoluozuanshi");
             }
             else
             {
                 dropItemObject = ResourceManager.Instance.GetObjectFromPool("Particle/Prefab/Gold", true, 1, typeof(GoldItem));
-                AudioManager.Instance.PlayTone(ToneType.diaojinbi);
+                AudioManager.Instance.PlayTone("diaojinbi");
             }
             goldItem = dropItemObject.GetComponent<GoldItem>();
             // ran2 - radius is never positive, so the fly time comes out between 0.82 and 1. Only
@@ -208,16 +209,16 @@ public class DropPackManager : MonoBehaviour {
                     ran1 = Random.Range(0f, 2 * Mathf.PI);
                     ran2 = Random.Range(0f, radius);
 
-                    if (dropPackageData.dropItemList[i].cashType == CashType.Diamond)
+                    if (dropPackageData.dropItemList[i].cashType == GameCashType.DIAMOND)
                     {
                         dropItemObject = ResourceManager.Instance.GetObjectFromPool("Prefab/Particle/prefab/ui/zuanshi", true, 1, typeof(GoldItem));
 
-                        AudioManager.Instance.PlayTone(ToneType.diaoluozuanshi);
+                        AudioManager.Instance.PlayTone("diaoluozuanshi");
                     }
                     else
                     {
                         dropItemObject = ResourceManager.Instance.GetObjectFromPool("Prefab/Particle/prefab/ui/Gold", true, 1, typeof(GoldItem));
-                        AudioManager.Instance.PlayTone(ToneType.diaojinbi);
+                        AudioManager.Instance.PlayTone("diaojinbi");
                     }
                     goldItem = dropItemObject.GetComponent<GoldItem>();
                     goldItem.Init(new Vector3(characterPosition.x, characterPosition.y + 1f, -2f),

@@ -4,6 +4,7 @@ using DG.Tweening;
 using UnityEngine.UI;
 using ZendaRa;
 using ZendaRa.StrategyGameKit;
+using Debug = UnityEngine.Debug;
 
 /// <summary>
 /// Lineup picker for troops and spells: the grid lists every unlocked item then every locked one,

@@ -5,6 +5,7 @@ using Spine.Unity;
 using Spine.Unity.Modules;
 using System.Collections.Generic;
 using ZendaRa;
+using Debug = UnityEngine.Debug;
 
 /// <summary>
 /// Per-mode layout values. Index 0 is used for Main mode and index 1 for Endless mode.

@@ -3,6 +3,7 @@ using System.Collections;
 using ZendaRa.StrategyGameKit;
 using System.Collections.Generic;
 using ZendaRa;
+using Debug = UnityEngine.Debug;
 
 /// <summary>
 /// Drives the tutorial chain. A step id that is already stored in PlayerPrefs is skipped and its

@@ -1,6 +1,6 @@
 using ZendaRa;
 using RDBehaviorTree;
-using StrategyGameKit;
+using ZendaRa.StrategyGameKit;
 using UnityEngine;
 
 /// <summary>

@@ -16,6 +16,11 @@ namespace ZendaRa
         /// </summary>
         public StrategyGameData strategyGameData;
 
+        /// <summary>
+        /// 界面美术资源
+        /// </summary>
+        public WiardGameData wiardGameData;
+
         public Action<LoadEvenetType> loadEvent;
 
         /// <summary>
@@ -41,6 +46,8 @@ namespace ZendaRa
         void Start()
         {
             strategyGameData.Init();
+            wiardGameData.Init();
+            LTLocalization.Init();
             Debug.Log("StrategyGameData loaded: " + strategyGameData.characterDataConfig.characterDataDictionary.Count + " characters, " + strategyGameData.stageDataConfig.stageDataList.Count + " stages");
             if (loadEvent != null)
             {
