@@ -14,7 +14,7 @@ using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
-    public static class Engine
+    public static partial class Engine
     {
         public const float FrameTime = 0.02f;
 
@@ -66,6 +66,7 @@ namespace UnityEngine
             PlayerPrefs.Reset(); Resources.Reset(); SceneManager.Reset();
             LoadProjectSettings(Path.Combine(dataFolder, "ProjectSettings.json"));
             ResetGameStatics();
+            StartStandIns();
         }
 
         static void LoadProjectSettings(string file)

@@ -1,0 +1,17 @@
+// Stand-in for Spine.Animation (Spine runtime): a named clip. There is no skeleton data, so every
+// clip lasts Animation.ClipLength seconds. `duration` is public under its lower-case name.
+namespace Spine
+{
+    public class Animation
+    {
+        public const float ClipLength = 1;
+
+        public string name;
+        public float duration;
+
+        public Animation(string name, float duration) { this.name = name; this.duration = duration; }
+
+        public string Name => name;
+        public float Duration => duration;
+    }
+}

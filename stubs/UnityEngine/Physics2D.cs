@@ -1,0 +1,180 @@
+// Stand-in for UnityEngine.Physics2D (Unity engine API): point, ray, box and circle queries over
+// the colliders in the world (triggers included, a query may start inside a collider), body
+// movement each fixed step, and OnTriggerEnter2D/OnTriggerExit2D between a trigger and another
+// collider when one of them has a moving Rigidbody2D and the layer pair is not ignored.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public static class Physics2D
+    {
+        public const int DefaultRaycastLayers = ~(1 << 2);
+        public const int AllLayers = ~0;
+
+        public static Vector2 gravity { get; set; } = new Vector2(0, -9.81f);
+
+        internal static readonly List<Collider2D> s_Colliders = new List<Collider2D>();
+        internal static readonly List<Rigidbody2D> s_Bodies = new List<Rigidbody2D>();
+        static readonly HashSet<(Collider2D, Collider2D)> s_Touching = new HashSet<(Collider2D, Collider2D)>();
+
+        internal static void Reset()
+        {
+            gravity = new Vector2(0, -9.81f);
+            s_Colliders.Clear(); s_Bodies.Clear(); s_Touching.Clear();
+            Engine.s_FixedHooks.Add(Simulate);
+        }
+
+        public static bool GetIgnoreLayerCollision(int layer1, int layer2) =>
+            Engine.s_IgnoredLayerPairs.Contains((layer1, layer2)) || Engine.s_IgnoredLayerPairs.Contains((layer2, layer1));
+
+        // --- queries ----------------------------------------------------------------------------
+
+        static List<Collider2D> Live(int layerMask)
+        {
+            s_Colliders.RemoveAll(c => c.m_Destroyed);
+            return s_Colliders.Where(c => c.InWorld && (layerMask & (1 << c.gameObject.layer)) != 0).ToList();
+        }
+
+        public static Collider2D OverlapPoint(Vector2 point) => OverlapPoint(point, DefaultRaycastLayers);
+        public static Collider2D OverlapPoint(Vector2 point, int layerMask) => OverlapPointAll(point, layerMask).FirstOrDefault();
+        public static Collider2D[] OverlapPointAll(Vector2 point) => OverlapPointAll(point, DefaultRaycastLayers);
+        public static Collider2D[] OverlapPointAll(Vector2 point, int layerMask) =>
+            Live(layerMask).Where(c => c.WorldShape().Contains(point)).ToArray();
+
+        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction) => Raycast(origin, direction, Mathf.Infinity, DefaultRaycastLayers);
+        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance) => Raycast(origin, direction, distance, DefaultRaycastLayers);
+        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask)
+        {
+            List<RaycastHit2D> hits = RayHits(origin, direction, distance, layerMask);
+            return hits.Count > 0 ? hits[0] : default(RaycastHit2D);
+        }
+        public static RaycastHit2D[] RaycastAll(Vector2 origin, Vector2 direction, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers) =>
+            RayHits(origin, direction, distance, layerMask).ToArray();
+        public static int RaycastNonAlloc(Vector2 origin, Vector2 direction, RaycastHit2D[] results, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers) =>
+            Fill(RayHits(origin, direction, distance, layerMask), results);
+
+        public static int BoxCastNonAlloc(Vector2 origin, Vector2 size, float angle, Vector2 direction, RaycastHit2D[] results, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
+        {
+            Quaternion q = Quaternion.Euler(0, 0, angle);
+            Vector2 h = size / 2;
+            var pts = new Vector2[] { new Vector2(-h.x, -h.y), new Vector2(h.x, -h.y), new Vector2(h.x, h.y), new Vector2(-h.x, h.y) };
+            for (int i = 0; i < 4; i++) pts[i] = origin + (Vector2)(q * pts[i]);
+            return Fill(CastHits(Collider2D.Shape.Polygon(pts), Mathf.Min(size.x, size.y), direction, distance, layerMask), results);
+        }
+
+        public static int CircleCastNonAlloc(Vector2 origin, float radius, Vector2 direction, RaycastHit2D[] results, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers) =>
+            Fill(CastHits(Collider2D.Shape.Circle(origin, radius), radius * 2, direction, distance, layerMask), results);
+
+        static int Fill(List<RaycastHit2D> hits, RaycastHit2D[] results)
+        {
+            int n = Math.Min(hits.Count, results.Length);
+            for (int i = 0; i < n; i++) results[i] = hits[i];
+            return n;
+        }
+
+        static List<RaycastHit2D> RayHits(Vector2 origin, Vector2 direction, float distance, int layerMask)
+        {
+            var hits = new List<RaycastHit2D>();
+            Vector2 dir = direction.normalized;
+            if (float.IsInfinity(distance)) distance = 1e6f;
+            foreach (Collider2D c in Live(layerMask))
+            {
+                Vector2 normal = -dir;
+                float t = dir == Vector2.zero ? (c.WorldShape().Contains(origin) ? 0 : -1) : c.WorldShape().Ray(origin, dir, out normal);
+                if (t < 0 || t > distance) continue;
+                hits.Add(new RaycastHit2D { m_Collider = c, point = origin + dir * t, centroid = origin + dir * t, normal = normal, distance = t, fraction = distance > 0 ? t / distance : 0 });
+            }
+            return hits.OrderBy(h => h.distance).ToList();
+        }
+
+        // A cast moves the shape along the direction; with distance 0 it is an overlap test. The
+        // sweep is sampled finely and the first contact refined by halving.
+        static List<RaycastHit2D> CastHits(Collider2D.Shape shape, float extent, Vector2 direction, float distance, int layerMask)
+        {
+            var hits = new List<RaycastHit2D>();
+            Vector2 dir = direction.normalized;
+            if (dir == Vector2.zero || float.IsInfinity(distance)) distance = dir == Vector2.zero ? 0 : 1e3f;
+            float step = Mathf.Max(extent / 4, 0.01f);
+            foreach (Collider2D c in Live(layerMask))
+            {
+                Collider2D.Shape target = c.WorldShape();
+                float hit = -1;
+                if (shape.Overlaps(target)) hit = 0;
+                else
+                {
+                    float prev = 0;
+                    for (float t = Mathf.Min(step, distance); t <= distance && distance > 0; t = t >= distance ? distance + 1 : Mathf.Min(t + step, distance))
+                    {
+                        if (shape.Moved(dir * t).Overlaps(target))
+                        {
+                            float lo = prev, hi = t;
+                            for (int i = 0; i < 12; i++) { float mid = (lo + hi) / 2; if (shape.Moved(dir * mid).Overlaps(target)) hi = mid; else lo = mid; }
+                            hit = hi;
+                            break;
+                        }
+                        prev = t;
+                    }
+                }
+                if (hit < 0) continue;
+                Vector2 at = shape.center + dir * hit;
+                hits.Add(new RaycastHit2D { m_Collider = c, point = at, centroid = at, normal = -dir, distance = hit, fraction = distance > 0 ? hit / distance : 0 });
+            }
+            return hits.OrderBy(h => h.distance).ToList();
+        }
+
+        // --- simulation -------------------------------------------------------------------------
+
+        static void Simulate()
+        {
+            s_Bodies.RemoveAll(b => b.m_Destroyed);
+            foreach (Rigidbody2D rb in s_Bodies.ToArray())
+                if (!rb.m_Destroyed && rb.simulated && rb.gameObject.activeInHierarchy) rb.Step(Time.fixedDeltaTime);
+            UpdateTriggers();
+        }
+
+        static bool Moving(Rigidbody2D rb) => rb != null && rb.simulated && rb.bodyType != RigidbodyType2D.Static;
+
+        static void UpdateTriggers()
+        {
+            List<Collider2D> live = Live(AllLayers);
+            var shapes = live.Select(c => c.WorldShape()).ToArray();
+            var bodies = live.Select(c => c.attachedRigidbody).ToArray();
+            var now = new HashSet<(Collider2D, Collider2D)>();
+            for (int i = 0; i < live.Count; i++)
+                for (int j = i + 1; j < live.Count; j++)
+                {
+                    Collider2D a = live[i], b = live[j];
+                    if (!a.isTrigger && !b.isTrigger) continue;
+                    if (!Moving(bodies[i]) && !Moving(bodies[j])) continue;
+                    if (bodies[i] != null && bodies[i] == bodies[j]) continue;
+                    if (GetIgnoreLayerCollision(a.gameObject.layer, b.gameObject.layer)) continue;
+                    if (shapes[i].Overlaps(shapes[j])) now.Add((a, b));
+                }
+            foreach (var pair in s_Touching.ToArray())
+                if (!now.Contains(pair))
+                {
+                    s_Touching.Remove(pair);
+                    Send(pair.Item1, pair.Item2, "OnTriggerExit2D");
+                }
+            foreach (var pair in now)
+                if (s_Touching.Add(pair)) Send(pair.Item1, pair.Item2, "OnTriggerEnter2D");
+        }
+
+        static void Send(Collider2D a, Collider2D b, string message)
+        {
+            Deliver(a, b, message);
+            Deliver(b, a, message);
+        }
+
+        // The message goes to the scripts on the collider's object and on its body's object.
+        static void Deliver(Collider2D to, Collider2D other, string message)
+        {
+            if (to.m_Destroyed || to.gameObject == null || to.gameObject.m_Destroyed || Object.IsNull(other)) return;
+            Engine.SendToScripts(to.gameObject, message, other);
+            Rigidbody2D rb = to.attachedRigidbody;
+            if (rb != null && rb.gameObject != to.gameObject) Engine.SendToScripts(rb.gameObject, message, other);
+        }
+    }
+}
