@@ -1,0 +1,11 @@
+namespace ZendaRa.StrategyGameKit
+{
+    /// <summary>
+    /// 方向
+    /// </summary>
+    public enum Direction
+    {
+        Left,
+        Right
+    }
+}

@@ -1,0 +1,11 @@
+namespace ZendaRa.StrategyGameKit
+{
+    /// <summary>
+    /// 阵营
+    /// </summary>
+    public enum TeamType
+    {
+        Player,
+        Opponent
+    }
+}
