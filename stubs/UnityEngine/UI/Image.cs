@@ -7,10 +7,12 @@ namespace UnityEngine.UI
         public enum Type { Simple, Sliced, Tiled, Filled }
 
         public Sprite sprite;
-        public Type type;
+        [SerializeField] Type m_Type;
         public bool preserveAspect;
         [SerializeField] float m_FillAmount = 1;
 
+        // Prefab JSON names it "m_Type": "type" is the component's own key there.
+        public Type type { get { return m_Type; } set { m_Type = value; } }
         public float fillAmount { get { return m_FillAmount; } set { m_FillAmount = Mathf.Clamp01(value); } }
 
         public void SetNativeSize() { }
