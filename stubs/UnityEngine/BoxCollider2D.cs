@@ -9,12 +9,11 @@ namespace UnityEngine
         internal override Shape WorldShape()
         {
             Transform t = transform;
+            Vector3 p = t.position, s = t.lossyScale;
+            Quaternion q = t.rotation;
             Vector2 h = size / 2;
-            return Shape.Polygon(new Vector2[]
-            {
-                t.TransformPoint(offset + new Vector2(-h.x, -h.y)), t.TransformPoint(offset + new Vector2(h.x, -h.y)),
-                t.TransformPoint(offset + new Vector2(h.x, h.y)), t.TransformPoint(offset + new Vector2(-h.x, h.y)),
-            });
+            Vector2 Corner(float x, float y) => p + q * new Vector3(s.x * (offset.x + x), s.y * (offset.y + y), 0);
+            return Shape.Polygon(new Vector2[] { Corner(-h.x, -h.y), Corner(h.x, -h.y), Corner(h.x, h.y), Corner(-h.x, h.y) });
         }
     }
 }

@@ -27,9 +27,7 @@ namespace UnityEngine
             get
             {
                 Shape s = WorldShape();
-                if (s.circle) return new Bounds(s.center, new Vector3(s.radius * 2, s.radius * 2, 0));
-                Vector2 min = s.points[0], max = s.points[0];
-                foreach (Vector2 p in s.points) { min = new Vector2(Mathf.Min(min.x, p.x), Mathf.Min(min.y, p.y)); max = new Vector2(Mathf.Max(max.x, p.x), Mathf.Max(max.y, p.y)); }
+                Vector2 min = s.min, max = s.max;
                 return new Bounds((min + max) / 2, max - min);
             }
         }
@@ -55,13 +53,19 @@ namespace UnityEngine
             public Vector2 center;
             public float radius;
             public Vector2[] points;
+            public Vector2 min, max;
 
-            public static Shape Circle(Vector2 c, float r) => new Shape { circle = true, center = c, radius = r };
+            public static Shape Circle(Vector2 c, float r) => new Shape { circle = true, center = c, radius = r, min = c - new Vector2(r, r), max = c + new Vector2(r, r) };
             public static Shape Polygon(Vector2[] pts)
             {
-                Vector2 c = Vector2.zero;
-                foreach (Vector2 p in pts) c += p;
-                return new Shape { points = pts, center = c / pts.Length };
+                Vector2 c = Vector2.zero, min = pts[0], max = pts[0];
+                foreach (Vector2 p in pts)
+                {
+                    c += p;
+                    min = new Vector2(Math.Min(min.x, p.x), Math.Min(min.y, p.y));
+                    max = new Vector2(Math.Max(max.x, p.x), Math.Max(max.y, p.y));
+                }
+                return new Shape { points = pts, center = c / pts.Length, min = min, max = max };
             }
 
             public Shape Moved(Vector2 d)
@@ -74,6 +78,7 @@ namespace UnityEngine
 
             public bool Contains(Vector2 p)
             {
+                if (p.x < min.x - 1e-6f || p.y < min.y - 1e-6f || p.x > max.x + 1e-6f || p.y > max.y + 1e-6f) return false;
                 if (circle) return (p - center).sqrMagnitude <= radius * radius;
                 float sign = 0;
                 for (int i = 0; i < points.Length; i++)
@@ -89,6 +94,7 @@ namespace UnityEngine
 
             public bool Overlaps(Shape o)
             {
+                if (max.x < o.min.x || o.max.x < min.x || max.y < o.min.y || o.max.y < min.y) return false;
                 if (circle && o.circle) return (center - o.center).sqrMagnitude <= (radius + o.radius) * (radius + o.radius);
                 if (circle) return o.Overlaps(this);
                 if (o.circle)

@@ -34,7 +34,10 @@ namespace UnityEngine
         static List<Collider2D> Live(int layerMask)
         {
             s_Colliders.RemoveAll(c => c.m_Destroyed);
-            return s_Colliders.Where(c => c.InWorld && (layerMask & (1 << c.gameObject.layer)) != 0).ToList();
+            var live = new List<Collider2D>();
+            foreach (Collider2D c in s_Colliders)
+                if ((layerMask & (1 << c.gameObject.layer)) != 0 && c.InWorld) live.Add(c);
+            return live;
         }
 
         public static Collider2D OverlapPoint(Vector2 point) => OverlapPoint(point, DefaultRaycastLayers);
@@ -139,16 +142,23 @@ namespace UnityEngine
         static void UpdateTriggers()
         {
             List<Collider2D> live = Live(AllLayers);
-            var shapes = live.Select(c => c.WorldShape()).ToArray();
-            var bodies = live.Select(c => c.attachedRigidbody).ToArray();
+            var shapes = new Collider2D.Shape[live.Count];
+            var bodies = new Rigidbody2D[live.Count];
+            var moving = new bool[live.Count];
+            for (int i = 0; i < live.Count; i++)
+            {
+                shapes[i] = live[i].WorldShape();
+                bodies[i] = live[i].attachedRigidbody;
+                moving[i] = Moving(bodies[i]);
+            }
             var now = new HashSet<(Collider2D, Collider2D)>();
             for (int i = 0; i < live.Count; i++)
                 for (int j = i + 1; j < live.Count; j++)
                 {
                     Collider2D a = live[i], b = live[j];
-                    if (!a.isTrigger && !b.isTrigger) continue;
-                    if (!Moving(bodies[i]) && !Moving(bodies[j])) continue;
-                    if (bodies[i] != null && bodies[i] == bodies[j]) continue;
+                    if (!a.isTrigger && !b.isTrigger || !moving[i] && !moving[j]) continue;
+                    if (shapes[i].max.x < shapes[j].min.x || shapes[j].max.x < shapes[i].min.x || shapes[i].max.y < shapes[j].min.y || shapes[j].max.y < shapes[i].min.y) continue;
+                    if (bodies[i] != null && ReferenceEquals(bodies[i], bodies[j])) continue;
                     if (GetIgnoreLayerCollision(a.gameObject.layer, b.gameObject.layer)) continue;
                     if (shapes[i].Overlaps(shapes[j])) now.Add((a, b));
                 }
