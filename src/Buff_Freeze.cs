@@ -15,7 +15,7 @@ public class Buff_Freeze : Buff
         character_goal.FrezzeSprite.gameObject.SetActive(true);
         // Draws two orders above the character, above the dizzy particle's plus one.
         character_goal.FrezzeSprite.sortingOrder = character_goal.SortingOrder + 2;
-        character_goal.AnimationBridge.StopAllCoroutine();
+        character_goal.AnimationBridge.StopAllCoroutines();
         if (character_goal.Attacks != null)
         {
             character_goal.Attacks.StopAllCoroutines();

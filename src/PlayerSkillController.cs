@@ -1,4 +1,5 @@
 using UnityEngine;
+using ZendaRa.StrategyGameKit;
 
 /// <summary>
 /// 玩家技能管理

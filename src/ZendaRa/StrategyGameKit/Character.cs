@@ -856,6 +856,11 @@ namespace ZendaRa.StrategyGameKit
 
                     CalculateProperties(npcData);
                 }
+                else
+                {
+                    // The enemy base has no NPC data; it keeps the hp GenerateBase gave it.
+                    MaxBlood = characterData.hp;
+                }
                 // In story mode a base's health is replaced by the statue health of the current
                 // stage, overriding any NPC value. This relies on IsBase already being set before
                 // Initialize is called.
@@ -1254,14 +1259,13 @@ namespace ZendaRa.StrategyGameKit
 
             }
 
-            // This fallback runs only when no movement is active.
+            // This fallback runs only when no movement is active, so there is none to lose
+            // control.
             if (activeMovement == null)
             {
                 if (grounded && Velocity.y <= 0f)
                 {
                     if (activeMovement == groundMovement) return;
-
-                    activeMovement.LosingControl();
 
                     groundMovement.GainingControl();
                     activeMovement = groundMovement;
@@ -1270,7 +1274,6 @@ namespace ZendaRa.StrategyGameKit
                 {
                     if (activeMovement == airMovement) return;
 
-                    activeMovement.LosingControl();
                     airMovement.GainingControl();
                     activeMovement = airMovement;
                 }
@@ -1390,7 +1393,7 @@ namespace ZendaRa.StrategyGameKit
         /// is exempt. Every movement is then scaled by 1 - SlowDownRate, so a rate of 0.25 leaves
         /// 75 percent of the step.
         /// </summary>
-        public virtual void Translate(float x, float y, bool applyYTransformsInWorldSpace)
+        public virtual void Translate(float x, float y, bool applyYTransformsInWorldSpace = false)
         {
             //限制英雄Y轴飞行范围
 
@@ -1604,14 +1607,14 @@ namespace ZendaRa.StrategyGameKit
         public void PushCharacter(float distance, float time, int direction)
         {
             pushDistance = distance;
-            // pushSpeed is signed by direction and is applied relative to the current facing in
-            // DoPush. For example, a distance of 2 over 0.5 seconds gives a speed of 4.
+            // pushSpeed is signed by direction (+1 right, -1 left) and DoPush applies it as it is.
+            // For example, a distance of 2 over 0.5 seconds gives a speed of 4.
             pushSpeed = direction * distance / time;
         }
         void DoPush()
         {
             float movement = pushSpeed * TimeManager.FrameTime;
-            Translate(movement * currentFacingDirection, 0, false);
+            Translate(movement, 0, false);
             // The absolute value is subtracted so the push stops after the set distance whatever
             // its sign.
             pushDistance -= Mathf.Abs(movement);
@@ -1682,16 +1685,14 @@ namespace ZendaRa.StrategyGameKit
 
 
         /// <summary>
-        /// The skeleton X scale is multiplied by the direction. This only gives a correct flip when
-        /// the stored direction was the opposite sign, which the inequality check ensures for the
-        /// values 1 and -1.
+        /// The skeleton X scale takes the sign of the direction.
         /// </summary>
         public void SwitchDirection(int direction)
         {
             if (this.currentFacingDirection != direction)
             {
                 currentFacingDirection = direction;
-                Skeleton.localScale = new Vector3(Skeleton.localScale.x * direction, Skeleton.localScale.y, 1f);
+                Skeleton.localScale = new Vector3(Mathf.Abs(Skeleton.localScale.x) * direction, Skeleton.localScale.y, 1f);
                 OnSwitchDirection();
             }
         }
@@ -1932,6 +1933,7 @@ namespace ZendaRa.StrategyGameKit
                         FightSceneManager.Instance.EndlessTotalFuck += 1;
                 }
             }
+            XJEventManager.Instance.PostNotification(XJEventType.CHARACTER_DEAD, this, new DeathEventArgs(this, TeamType));
         }
         void JustBornEnd()
         {

@@ -46,7 +46,7 @@ namespace ZendaRa.StrategyGameKit {
             // Knockback happens only for a positive shift and only when the target has no super
             // armor. An effect path of "-1" means no effect is played.
             if(damageBoxData.targetShift>0f&&!this.character.ContainsBuff(BuffType.Buff_SuperArmor)){
-                this.character.PushCharacter(damageBoxData.targetShift,damageBoxData.targetShiftTime);
+                this.character.PushCharacter(damageBoxData.targetShift,damageBoxData.targetShiftTime,-this.character.FacingDirection);
 
                 if(!damageBoxData.targetEffectResourcePath.Equals("-1")){
                     ParticleManager.Instance.PlayEffect(ParticleManager.RootPath+damageBoxData.targetEffectResourcePath,

@@ -467,6 +467,8 @@ namespace ZendaRa.StrategyGameKit
                         break;
                 }
                 prefab.layer = LayerMask.NameToLayer("Player");
+                // A pooled instance may have served the opponent before.
+                newCharacter.startFacingDirection = 1;
             }
             else
             {

@@ -171,8 +171,8 @@ namespace ZendaRa.StrategyGameKit
 
             this.damageBoxInfo = damageBoxInfo;
 
-            //赋值投射子弹进行伤害计算时 投射子弹的目标（粒子碰撞用）
-            projectileHitCharacter = projectileHitCharacter;
+            //投射子弹的目标（粒子碰撞用）: no launch here names one, so it is cleared for this life
+            projectileHitCharacter = null;
 
             this.damageBoxData = damageBoxData;
 
@@ -383,9 +383,7 @@ namespace ZendaRa.StrategyGameKit
                 //避免存储重复值。
                 if (targetHashSet.Contains(targetCharacterInstanceId))
                 {
-                    // Leaves the whole frame, not just this hit, once an already-hit character
-                    // comes up, so targets after it in the buffer are not processed this frame.
-                    return;
+                    continue;
                 }
 
                 // Recorded before the team and kind filters below, so a character filtered out
