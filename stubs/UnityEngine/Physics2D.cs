@@ -99,7 +99,7 @@ namespace UnityEngine
             var hits = new List<RaycastHit2D>();
             Vector2 dir = direction.normalized;
             if (dir == Vector2.zero || float.IsInfinity(distance)) distance = dir == Vector2.zero ? 0 : 1e3f;
-            float step = Mathf.Max(extent / 4, 0.01f);
+            float step = Mathf.Max(Mathf.Max(extent / 4, distance / 200), 0.01f);
             foreach (Collider2D c in Live(layerMask))
             {
                 Collider2D.Shape target = c.WorldShape();
