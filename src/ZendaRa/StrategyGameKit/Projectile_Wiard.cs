@@ -636,7 +636,7 @@ namespace ZendaRa.StrategyGameKit
             if (collider.gameObject.layer == groundLayerId) //碰撞层为地面层
             {
                 touchGround = true;
-                if(character.IsLeaderPlayer)
+                if(this.character.IsLeaderPlayer)
                 {                   
                         LaunchDamageBoxOrProjectile(collider);
                         // This guards against returning an object that LaunchDamageBoxOrProjectile
