@@ -1,4 +1,6 @@
 using UnityEngine;
+using UnityEngine.UI;
+using ZendaRa;
 
 namespace Host
 {
@@ -12,11 +14,34 @@ namespace Host
         public static void Register()
         {
             Engine.AddScene("LoadingScene", LoadingScene);
+            Engine.AddScene("HomeScene", HomeScene);
         }
 
         static void LoadingScene()
         {
             new GameObject("LoadingSceneManager").AddComponent<LoadingSceneManager>();
+        }
+
+        // The home menu: its manager (background, hero carousel, menu), the tutorial manager, the
+        // camera the background canvas and the carousel taps use, and the UI canvas.
+        static void HomeScene()
+        {
+            GameObject camera = new GameObject("Main Camera");
+            camera.tag = "MainCamera";
+            camera.transform.position = new Vector3(0, 0, -10);
+            Camera cam = camera.AddComponent<Camera>();
+            cam.orthographic = true;
+            cam.orthographicSize = 5;
+
+            GameObject canvas = new GameObject("Canvas");
+            canvas.tag = "UIRoot";
+            canvas.AddComponent<RectTransform>();
+            canvas.AddComponent<Canvas>().renderMode = RenderMode.ScreenSpaceOverlay;
+            canvas.AddComponent<CanvasScaler>().referenceResolution = new Vector2(1370, 768);
+            canvas.AddComponent<ScreenAdaptation>();
+
+            new GameObject("HomeSceneManager").AddComponent<HomeSceneManager>();
+            new GameObject("GuideManager").AddComponent<GuideManager>();
         }
     }
 }
