@@ -64,6 +64,8 @@ public class DodgeMovement_Common : DodgeMovement {
 	
 
 	public override bool LosingControl() {
+		// An interrupted dodge must not set IDLE_FIGHT later from its timer.
+		StopAllCoroutines ();
 		return false;
 	}
 

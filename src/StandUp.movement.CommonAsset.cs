@@ -52,8 +52,10 @@ public class StandUpMovement_Common : StandUpMovement {
 
 	public override bool LosingControl ()
 	{
-		// Stops the lunge when control is lost; returning false lets the state change.
+		// Stops the lunge and the stand-up timer when control is lost, so the timer cannot set
+		// GROUND during a later movement; returning false lets the state change.
 		moveFront = false;
+		StopAllCoroutines ();
 		return false;
 	}
 
