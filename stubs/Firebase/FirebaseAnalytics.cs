@@ -4,7 +4,6 @@ namespace Firebase.Analytics
 {
     public static class FirebaseAnalytics
     {
-        public static void LogEvent(string name) => UnityEngine.Debug.Log("[Analytics] " + name);
         public static void LogEvent(string name, string parameterName, string parameterValue) => UnityEngine.Debug.Log($"[Analytics] {name} {parameterName}={parameterValue}");
     }
 }

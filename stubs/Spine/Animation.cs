@@ -1,5 +1,5 @@
 // Stand-in for Spine.Animation (Spine runtime): a named clip. There is no skeleton data, so every
-// clip lasts Animation.ClipLength seconds. `duration` is public under its lower-case name.
+// clip lasts Animation.ClipLength seconds. `name` and `duration` are public under these names.
 namespace Spine
 {
     public class Animation
@@ -10,8 +10,5 @@ namespace Spine
         public float duration;
 
         public Animation(string name, float duration) { this.name = name; this.duration = duration; }
-
-        public string Name => name;
-        public float Duration => duration;
     }
 }

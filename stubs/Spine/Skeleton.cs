@@ -3,11 +3,9 @@ namespace Spine
 {
     public class Skeleton
     {
-        public string SkinName { get; private set; }
+        internal string m_Skin;
 
-        public void SetSkin(string skinName) => SkinName = skinName;
+        public void SetSkin(string skinName) => m_Skin = skinName;
         public void SetSlotsToSetupPose() { }
-        public void SetBonesToSetupPose() { }
-        public void SetToSetupPose() { }
     }
 }

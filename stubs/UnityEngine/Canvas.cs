@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine.Canvas (Unity engine API): holds how its UI would be drawn. A root
-// canvas in ScreenSpaceCamera mode with a camera is kept in front of that camera each frame, one
-// pixel to a world unit of 2 x orthographicSize / Screen.height, as Unity does; nothing is drawn.
+// canvas in ScreenSpaceCamera mode with a worldCamera is kept in front of that camera each frame
+// (plane distance 100), one pixel to 2 x orthographicSize / Screen.height world units, its size
+// the screen's, as Unity does; nothing is drawn.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -10,18 +11,18 @@ namespace UnityEngine
     [RequireComponent(typeof(RectTransform))]
     public class Canvas : Behaviour
     {
+        const float PlaneDistance = 100;
+
         public RenderMode renderMode;
         public Camera worldCamera;
-        public float planeDistance = 100;
         public string sortingLayerName = "Default";
         public int sortingOrder;
-        public bool overrideSorting;
 
         static readonly List<Canvas> s_All = new List<Canvas>();
 
         public Canvas() { s_All.Add(this); }
 
-        public bool isRootCanvas
+        internal bool IsRoot
         {
             get
             {
@@ -32,8 +33,8 @@ namespace UnityEngine
         }
 
         // The camera that maps this canvas to the screen, or null when its world position is in
-        // screen pixels (overlay).
-        internal Camera ScreenCamera => renderMode == RenderMode.ScreenSpaceOverlay || renderMode == RenderMode.ScreenSpaceCamera && worldCamera == null ? null : worldCamera ?? Camera.main;
+        // screen pixels (overlay, or ScreenSpaceCamera without a camera).
+        internal Camera ScreenCamera => renderMode == RenderMode.WorldSpace ? Camera.main : renderMode == RenderMode.ScreenSpaceCamera ? worldCamera : null;
 
         internal static void Reset()
         {
@@ -47,14 +48,14 @@ namespace UnityEngine
             s_All.RemoveAll(c => c.m_Destroyed);
             foreach (Canvas c in s_All.ToArray())
             {
-                if (c.renderMode != RenderMode.ScreenSpaceCamera || c.worldCamera == null || !c.isActiveAndEnabled || !c.isRootCanvas) continue;
+                if (c.renderMode != RenderMode.ScreenSpaceCamera || c.worldCamera == null || !c.isActiveAndEnabled || !c.IsRoot) continue;
                 Transform cam = c.worldCamera.transform;
                 var rt = (RectTransform)c.transform;
                 float s = 2 * c.worldCamera.orthographicSize / Screen.height;
                 rt.sizeDelta = new Vector2(Screen.width, Screen.height);
                 rt.localScale = new Vector3(s, s, s);
                 rt.rotation = cam.rotation;
-                rt.position = cam.position + cam.forward * c.planeDistance;
+                rt.position = cam.position + cam.forward * PlaneDistance;
             }
         }
     }

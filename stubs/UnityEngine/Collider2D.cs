@@ -1,6 +1,5 @@
 // Stand-in for UnityEngine.Collider2D (Unity engine API): the base of the 2D shapes. A collider
-// takes part in queries and trigger messages while it is enabled on an active object whose
-// Rigidbody2D (if any) is simulated.
+// takes part in queries and trigger messages while it is enabled on an active object.
 using System;
 
 namespace UnityEngine
@@ -22,31 +21,10 @@ namespace UnityEngine
             }
         }
 
-        public Bounds bounds
-        {
-            get
-            {
-                Shape s = WorldShape();
-                Vector2 min = s.min, max = s.max;
-                return new Bounds((min + max) / 2, max - min);
-            }
-        }
-
-        public bool OverlapPoint(Vector2 point) => WorldShape().Contains(point);
-
-        internal bool InWorld
-        {
-            get
-            {
-                if (m_Destroyed || !isActiveAndEnabled) return false;
-                Rigidbody2D rb = attachedRigidbody;
-                return rb == null || rb.simulated;
-            }
-        }
-
         internal abstract Shape WorldShape();
 
-        // A shape in world space: a circle, or a convex polygon with its corners in order.
+        // A shape in world space: a circle, or a convex polygon with its corners in order, with
+        // its bounding box.
         internal struct Shape
         {
             public bool circle;
@@ -136,22 +114,18 @@ namespace UnityEngine
             }
 
             // Distance along the unit direction at which a ray from origin first meets the shape
-            // (0 when it starts inside), or -1; normal is the surface normal there.
-            public float Ray(Vector2 origin, Vector2 dir, out Vector2 normal)
+            // (0 when it starts inside), or -1.
+            public float Ray(Vector2 origin, Vector2 dir)
             {
-                normal = -dir;
                 if (Contains(origin)) return 0;
-                float best = -1;
                 if (circle)
                 {
                     Vector2 m = origin - center;
                     float b = Vector2.Dot(m, dir), c = m.sqrMagnitude - radius * radius, disc = b * b - c;
-                    if (disc < 0) return -1;
-                    float t = -b - (float)Math.Sqrt(disc);
-                    if (t < 0) return -1;
-                    normal = (origin + dir * t - center).normalized;
-                    return t;
+                    float t = disc < 0 ? -1 : -b - (float)Math.Sqrt(disc);
+                    return t < 0 ? -1 : t;
                 }
+                float best = -1;
                 for (int i = 0; i < points.Length; i++)
                 {
                     Vector2 a = points[i], e = points[(i + 1) % points.Length] - a;
@@ -159,10 +133,7 @@ namespace UnityEngine
                     if (Math.Abs(den) < 1e-9f) continue;
                     Vector2 d = a - origin;
                     float t = (d.x * e.y - d.y * e.x) / den, u = (d.x * dir.y - d.y * dir.x) / den;
-                    if (t < 0 || u < 0 || u > 1 || (best >= 0 && t >= best)) continue;
-                    best = t;
-                    Vector2 n = new Vector2(e.y, -e.x).normalized;
-                    normal = Vector2.Dot(n, dir) > 0 ? -n : n;
+                    if (t >= 0 && u >= 0 && u <= 1 && (best < 0 || t < best)) best = t;
                 }
                 return best;
             }

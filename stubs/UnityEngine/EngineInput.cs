@@ -96,7 +96,7 @@ namespace UnityEngine
             {
                 Vector2 p = Vector2.Lerp(from, to, (float)i / DragMoveFrames);
                 Input.mousePosition = p;
-                Input.SetTouch(new Touch { fingerId = 0, position = p, deltaPosition = p - last, phase = TouchPhase.Moved, tapCount = 1 });
+                Input.SetTouch(new Touch { fingerId = 0, position = p, deltaPosition = p - last, phase = TouchPhase.Moved });
                 last = p;
                 Frame();
             }
@@ -115,7 +115,7 @@ namespace UnityEngine
         {
             Input.mousePosition = p;
             Input.Press(KeyCode.Mouse0);
-            Input.SetTouch(new Touch { fingerId = 0, position = p, phase = TouchPhase.Began, tapCount = 1 });
+            Input.SetTouch(new Touch { fingerId = 0, position = p, phase = TouchPhase.Began });
             FrameWith(() =>
             {
                 GameObject hit = PointerDownTarget(p);
@@ -127,13 +127,13 @@ namespace UnityEngine
         {
             Input.mousePosition = p;
             Input.Release(KeyCode.Mouse0);
-            Input.SetTouch(new Touch { fingerId = 0, position = p, phase = TouchPhase.Ended, tapCount = 1 });
+            Input.SetTouch(new Touch { fingerId = 0, position = p, phase = TouchPhase.Ended });
             Frame();
         }
 
         static void SendPointerDown(GameObject go, Vector2 p)
         {
-            var data = new PointerEventData { position = p, pressPosition = p, pointerId = 0, pointerPress = go };
+            var data = new PointerEventData { position = p, pointerId = 0 };
             foreach (IPointerDownHandler h in go.GetComponents<IPointerDownHandler>())
                 if (!(h is Behaviour b) || b.isActiveAndEnabled) h.OnPointerDown(data);
         }
@@ -159,7 +159,7 @@ namespace UnityEngine
 
         static Vector2 ToScreen(Canvas canvas, Vector3 world)
         {
-            if (canvas != null && canvas.renderMode != RenderMode.WorldSpace && canvas.ScreenCamera == null) return world;
+            if (canvas != null && canvas.ScreenCamera == null) return world;
             Camera cam = canvas != null ? canvas.ScreenCamera : Camera.main;
             return cam != null ? (Vector2)cam.WorldToScreenPoint(world) : (Vector2)world;
         }
@@ -191,7 +191,7 @@ namespace UnityEngine
 
         /// <summary>The active UI tree under the "UIRoot"-tagged canvas, one object a line, indented
         /// by depth: its name, then each Text's text in quotes, each Image's sprite (img=NAME, with
-        /// fill=F for a filled image) and each Button's state ([button], or [button off] when it is
+        /// fill=F when not all of it shows) and each Button's state ([button], or [button off] when it is
         /// not interactable).</summary>
         public static string UI()
         {
@@ -218,7 +218,7 @@ namespace UnityEngine
                 else if (c is Image image && image.enabled)
                 {
                     sb.Append(" img=").Append(image.sprite != null ? image.sprite.name : "none");
-                    if (image.type == Image.Type.Filled) sb.Append($" fill={image.fillAmount:F2}");
+                    if (image.fillAmount < 1) sb.Append($" fill={image.fillAmount:F2}");
                 }
                 else if (c is Button button) sb.Append(button.IsInteractable() ? " [button]" : " [button off]");
             }

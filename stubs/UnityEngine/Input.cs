@@ -12,26 +12,21 @@ namespace UnityEngine
         static readonly List<Touch> s_Touches = new List<Touch>();
 
         public static Vector3 mousePosition { get; internal set; }
-        public static bool multiTouchEnabled { get; set; } = true;
-        public static bool anyKey => s_Held.Count > 0;
         public static bool anyKeyDown => s_Down.Count > 0;
         public static int touchCount => s_Touches.Count;
-        public static Touch[] touches => s_Touches.ToArray();
-        public static bool touchSupported => true;
 
-        public static bool GetKey(KeyCode key) => s_Held.Contains(key);
         public static bool GetKeyDown(KeyCode key) => s_Down.Contains(key);
-        public static bool GetKeyUp(KeyCode key) => s_Up.Contains(key);
-        public static bool GetMouseButton(int button) => GetKey(KeyCode.Mouse0 + button);
-        public static bool GetMouseButtonDown(int button) => GetKeyDown(KeyCode.Mouse0 + button);
-        public static bool GetMouseButtonUp(int button) => GetKeyUp(KeyCode.Mouse0 + button);
+        public static bool GetMouseButton(int button) => s_Held.Contains(KeyCode.Mouse0 + button);
+        public static bool GetMouseButtonDown(int button) => s_Down.Contains(KeyCode.Mouse0 + button);
+        public static bool GetMouseButtonUp(int button) => s_Up.Contains(KeyCode.Mouse0 + button);
         public static Touch GetTouch(int index) => s_Touches[index];
 
         internal static void Press(KeyCode key) { if (s_Held.Add(key)) s_Down.Add(key); }
         internal static void Release(KeyCode key) { if (s_Held.Remove(key)) s_Up.Add(key); }
         internal static void SetTouch(Touch touch) { s_Touches.Clear(); s_Touches.Add(touch); }
 
-        // At the end of each frame: down/up states expire and a finished touch is gone.
+        // At the end of each frame: down/up states expire, a finished touch is gone and a new or
+        // moved one stands still.
         static void EndFrame()
         {
             s_Down.Clear(); s_Up.Clear();
@@ -39,7 +34,9 @@ namespace UnityEngine
             for (int i = 0; i < s_Touches.Count; i++)
             {
                 Touch t = s_Touches[i];
-                if (t.phase == TouchPhase.Began || t.phase == TouchPhase.Moved) { t.phase = TouchPhase.Stationary; t.deltaPosition = Vector2.zero; s_Touches[i] = t; }
+                t.phase = TouchPhase.Stationary;
+                t.deltaPosition = Vector2.zero;
+                s_Touches[i] = t;
             }
         }
 

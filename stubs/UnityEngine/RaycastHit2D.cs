@@ -8,13 +8,8 @@ namespace UnityEngine
 
         public Collider2D collider => m_Collider;
         public Vector2 point { get; internal set; }
-        public Vector2 normal { get; internal set; }
-        public Vector2 centroid { get; internal set; }
         public float distance { get; internal set; }
         public float fraction { get; internal set; }
         public Transform transform => m_Collider != null ? m_Collider.transform : null;
-        public Rigidbody2D rigidbody => m_Collider != null ? m_Collider.attachedRigidbody : null;
-
-        public static implicit operator bool(RaycastHit2D hit) => hit.m_Collider != null;
     }
 }

@@ -9,10 +9,8 @@ namespace UnityEngine
         public bool enabled = true;
         public string sortingLayerName = "Default";
         public int sortingOrder;
-        public Material[] sharedMaterials = new Material[0];
+        [SerializeField] Material[] m_Materials = new Material[0];
         [NonSerialized] bool m_Instanced;
-
-        public Material sharedMaterial { get { return sharedMaterials.Length > 0 ? sharedMaterials[0] : null; } set { sharedMaterials = new[] { value }; } }
 
         public Material[] materials
         {
@@ -21,12 +19,10 @@ namespace UnityEngine
                 if (!m_Instanced)
                 {
                     m_Instanced = true;
-                    sharedMaterials = Array.ConvertAll(sharedMaterials, m => m == null ? null : new Material(m));
+                    m_Materials = Array.ConvertAll(m_Materials, m => m == null ? null : new Material(m));
                 }
-                return (Material[])sharedMaterials.Clone();
+                return (Material[])m_Materials.Clone();
             }
-            set { sharedMaterials = value; m_Instanced = true; }
         }
-        public Material material { get { Material[] m = materials; return m.Length > 0 ? m[0] : null; } set { materials = new[] { value }; } }
     }
 }

@@ -6,15 +6,11 @@ using System;
 namespace UnityEngine
 {
     public enum RigidbodyType2D { Dynamic, Kinematic, Static }
-    public enum ForceMode2D { Force, Impulse }
 
     public class Rigidbody2D : Component
     {
         public float gravityScale = 1;
         public float mass = 1;
-        public float drag;
-        public bool simulated = true;
-        public float angularVelocity;
         [SerializeField] RigidbodyType2D m_BodyType;
         [NonSerialized] Vector2 m_Velocity;
         [NonSerialized] Vector2 m_Force;
@@ -24,33 +20,23 @@ namespace UnityEngine
         public RigidbodyType2D bodyType
         {
             get { return m_BodyType; }
-            set { m_BodyType = value; if (value == RigidbodyType2D.Static) { m_Velocity = Vector2.zero; angularVelocity = 0; } }
+            set { m_BodyType = value; if (value == RigidbodyType2D.Static) m_Velocity = Vector2.zero; }
         }
-        public bool isKinematic { get { return m_BodyType == RigidbodyType2D.Kinematic; } set { bodyType = value ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic; } }
         public Vector2 velocity { get { return m_Velocity; } set { if (m_BodyType != RigidbodyType2D.Static) m_Velocity = value; } }
-        public Vector2 position { get { return transform.position; } set { transform.position = new Vector3(value.x, value.y, transform.position.z); } }
         public float rotation { get { return transform.eulerAngles.z; } set { transform.rotation = Quaternion.Euler(0, 0, value); } }
 
-        public void AddForce(Vector2 force) => AddForce(force, ForceMode2D.Force);
-        public void AddForce(Vector2 force, ForceMode2D mode)
+        public void AddForce(Vector2 force)
         {
-            if (m_BodyType != RigidbodyType2D.Dynamic) return;
-            if (mode == ForceMode2D.Impulse) m_Velocity += force / mass;
-            else m_Force += force;
+            if (m_BodyType == RigidbodyType2D.Dynamic) m_Force += force;
         }
 
         internal void Step(float dt)
         {
             if (m_BodyType == RigidbodyType2D.Static) return;
-            if (m_BodyType == RigidbodyType2D.Dynamic)
-            {
-                m_Velocity += (Physics2D.gravity * gravityScale + m_Force / mass) * dt;
-                m_Velocity *= 1 / (1 + dt * drag);
-            }
+            if (m_BodyType == RigidbodyType2D.Dynamic) m_Velocity += (Physics2D.gravity * gravityScale + m_Force / mass) * dt;
             m_Force = Vector2.zero;
             Vector3 p = transform.position;
             transform.position = new Vector3(p.x + m_Velocity.x * dt, p.y + m_Velocity.y * dt, p.z);
-            if (angularVelocity != 0) rotation += angularVelocity * dt;
         }
     }
 }

@@ -1,6 +1,6 @@
 // Stand-in for Spine.Unity.SkeletonAnimation (Spine runtime for Unity): a skeleton that plays clips.
 // It is set up on Awake (or on first use): the skeleton wears initialSkinName and the serialized
-// animation starts on track 0. The Engine's update advances every active one by
+// "_animationName" starts on track 0. The Engine's update advances every active one by
 // Time.deltaTime x timeScale. The world read-out shows the clip on track 0 and the skin.
 using System;
 using System.Collections.Generic;
@@ -14,32 +14,29 @@ namespace Spine.Unity
         [SerializeField] string _animationName = "";
         public bool loop;
         public float timeScale = 1;
-        [NonSerialized] public Skeleton skeleton;
+        [NonSerialized] Skeleton skeleton;
         [NonSerialized] public AnimationState state;
 
         static readonly List<SkeletonAnimation> s_All = new List<SkeletonAnimation>();
 
-        public bool valid => skeleton != null;
-        public Skeleton Skeleton { get { Initialize(false); return skeleton; } }
-        public AnimationState AnimationState { get { Initialize(false); return state; } }
+        public Skeleton Skeleton { get { Initialize(); return skeleton; } }
+        public AnimationState AnimationState { get { Initialize(); return state; } }
 
         // Setting a clip starts it on track 0 at once, unless that clip is still playing there.
         public string AnimationName
         {
-            get { TrackEntry e = state?.GetCurrent(0); return e == null ? _animationName : e.animation.name; }
             set
             {
-                Initialize(false);
+                Initialize();
                 _animationName = value;
                 TrackEntry current = state.GetCurrent(0);
-                if (string.IsNullOrEmpty(value)) state.ClearTrack(0);
-                else if (current == null || current.animation.name != value || !current.Loop && current.IsComplete) state.SetAnimation(0, value, loop);
+                if (current == null || current.animation.name != value || !current.m_Loop && current.IsComplete) state.SetAnimation(0, value, loop);
             }
         }
 
-        public void Initialize(bool overwrite)
+        void Initialize()
         {
-            if (valid && !overwrite) return;
+            if (skeleton != null) return;
             skeleton = new Skeleton();
             if (!string.IsNullOrEmpty(initialSkinName)) skeleton.SetSkin(initialSkinName);
             state = new AnimationState();
@@ -48,7 +45,7 @@ namespace Spine.Unity
 
         void Awake()
         {
-            Initialize(false);
+            Initialize();
             s_All.Add(this);
         }
 
@@ -57,7 +54,7 @@ namespace Spine.Unity
         static void UpdateAll()
         {
             foreach (SkeletonAnimation a in s_All.ToArray())
-                if (a.isActiveAndEnabled && a.state != null) a.state.Update(Time.deltaTime * a.timeScale);
+                if (a.isActiveAndEnabled) a.state.Update(Time.deltaTime * a.timeScale);
         }
 
         static string Describe(GameObject go)
@@ -65,7 +62,7 @@ namespace Spine.Unity
             SkeletonAnimation a = go.GetComponent<SkeletonAnimation>();
             if (a == null || a.state == null) return null;
             TrackEntry e = a.state.GetCurrent(0);
-            string skin = a.skeleton.SkinName;
+            string skin = a.skeleton.m_Skin;
             return "spine=" + (e == null ? "none" : e.animation.name) + (string.IsNullOrEmpty(skin) ? "" : " skin=" + skin);
         }
 

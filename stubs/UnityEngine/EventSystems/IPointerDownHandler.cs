@@ -2,9 +2,7 @@
 // hears a press that starts on its object (sent by Engine.Press, Tap and Drag).
 namespace UnityEngine.EventSystems
 {
-    public interface IEventSystemHandler { }
-
-    public interface IPointerDownHandler : IEventSystemHandler
+    public interface IPointerDownHandler
     {
         void OnPointerDown(PointerEventData eventData);
     }

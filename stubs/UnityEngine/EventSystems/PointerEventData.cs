@@ -5,10 +5,7 @@ namespace UnityEngine.EventSystems
     public class PointerEventData
     {
         public Vector2 position { get; set; }
-        public Vector2 pressPosition { get; set; }
-        public Vector2 delta { get; set; }
         public int pointerId { get; set; }
-        public GameObject pointerPress { get; set; }
 
         internal PointerEventData() { }
     }
