@@ -1,6 +1,5 @@
 // Stand-in for UnityEngine.Collider2D (Unity engine API): the base of the 2D shapes. A collider
-// takes part in queries and trigger messages while it is enabled on an active object whose
-// Rigidbody2D (if any) is simulated.
+// takes part in queries and trigger messages while it is enabled on an active object.
 using System;
 
 namespace UnityEngine
@@ -22,46 +21,29 @@ namespace UnityEngine
             }
         }
 
-        public Bounds bounds
-        {
-            get
-            {
-                Shape s = WorldShape();
-                if (s.circle) return new Bounds(s.center, new Vector3(s.radius * 2, s.radius * 2, 0));
-                Vector2 min = s.points[0], max = s.points[0];
-                foreach (Vector2 p in s.points) { min = new Vector2(Mathf.Min(min.x, p.x), Mathf.Min(min.y, p.y)); max = new Vector2(Mathf.Max(max.x, p.x), Mathf.Max(max.y, p.y)); }
-                return new Bounds((min + max) / 2, max - min);
-            }
-        }
-
-        public bool OverlapPoint(Vector2 point) => WorldShape().Contains(point);
-
-        internal bool InWorld
-        {
-            get
-            {
-                if (m_Destroyed || !isActiveAndEnabled) return false;
-                Rigidbody2D rb = attachedRigidbody;
-                return rb == null || rb.simulated;
-            }
-        }
-
         internal abstract Shape WorldShape();
 
-        // A shape in world space: a circle, or a convex polygon with its corners in order.
+        // A shape in world space: a circle, or a convex polygon with its corners in order, with
+        // its bounding box.
         internal struct Shape
         {
             public bool circle;
             public Vector2 center;
             public float radius;
             public Vector2[] points;
+            public Vector2 min, max;
 
-            public static Shape Circle(Vector2 c, float r) => new Shape { circle = true, center = c, radius = r };
+            public static Shape Circle(Vector2 c, float r) => new Shape { circle = true, center = c, radius = r, min = c - new Vector2(r, r), max = c + new Vector2(r, r) };
             public static Shape Polygon(Vector2[] pts)
             {
-                Vector2 c = Vector2.zero;
-                foreach (Vector2 p in pts) c += p;
-                return new Shape { points = pts, center = c / pts.Length };
+                Vector2 c = Vector2.zero, min = pts[0], max = pts[0];
+                foreach (Vector2 p in pts)
+                {
+                    c += p;
+                    min = new Vector2(Math.Min(min.x, p.x), Math.Min(min.y, p.y));
+                    max = new Vector2(Math.Max(max.x, p.x), Math.Max(max.y, p.y));
+                }
+                return new Shape { points = pts, center = c / pts.Length, min = min, max = max };
             }
 
             public Shape Moved(Vector2 d)
@@ -74,6 +56,7 @@ namespace UnityEngine
 
             public bool Contains(Vector2 p)
             {
+                if (p.x < min.x - 1e-6f || p.y < min.y - 1e-6f || p.x > max.x + 1e-6f || p.y > max.y + 1e-6f) return false;
                 if (circle) return (p - center).sqrMagnitude <= radius * radius;
                 float sign = 0;
                 for (int i = 0; i < points.Length; i++)
@@ -89,6 +72,7 @@ namespace UnityEngine
 
             public bool Overlaps(Shape o)
             {
+                if (max.x < o.min.x || o.max.x < min.x || max.y < o.min.y || o.max.y < min.y) return false;
                 if (circle && o.circle) return (center - o.center).sqrMagnitude <= (radius + o.radius) * (radius + o.radius);
                 if (circle) return o.Overlaps(this);
                 if (o.circle)
@@ -130,22 +114,18 @@ namespace UnityEngine
             }
 
             // Distance along the unit direction at which a ray from origin first meets the shape
-            // (0 when it starts inside), or -1; normal is the surface normal there.
-            public float Ray(Vector2 origin, Vector2 dir, out Vector2 normal)
+            // (0 when it starts inside), or -1.
+            public float Ray(Vector2 origin, Vector2 dir)
             {
-                normal = -dir;
                 if (Contains(origin)) return 0;
-                float best = -1;
                 if (circle)
                 {
                     Vector2 m = origin - center;
                     float b = Vector2.Dot(m, dir), c = m.sqrMagnitude - radius * radius, disc = b * b - c;
-                    if (disc < 0) return -1;
-                    float t = -b - (float)Math.Sqrt(disc);
-                    if (t < 0) return -1;
-                    normal = (origin + dir * t - center).normalized;
-                    return t;
+                    float t = disc < 0 ? -1 : -b - (float)Math.Sqrt(disc);
+                    return t < 0 ? -1 : t;
                 }
+                float best = -1;
                 for (int i = 0; i < points.Length; i++)
                 {
                     Vector2 a = points[i], e = points[(i + 1) % points.Length] - a;
@@ -153,10 +133,7 @@ namespace UnityEngine
                     if (Math.Abs(den) < 1e-9f) continue;
                     Vector2 d = a - origin;
                     float t = (d.x * e.y - d.y * e.x) / den, u = (d.x * dir.y - d.y * dir.x) / den;
-                    if (t < 0 || u < 0 || u > 1 || (best >= 0 && t >= best)) continue;
-                    best = t;
-                    Vector2 n = new Vector2(e.y, -e.x).normalized;
-                    normal = Vector2.Dot(n, dir) > 0 ? -n : n;
+                    if (t >= 0 && u >= 0 && u <= 1 && (best < 0 || t < best)) best = t;
                 }
                 return best;
             }
