@@ -8,7 +8,7 @@ public class LoadingSceneManager : MonoBehaviour
 {
     void Start()
     {
-        ZendaRaFramework.Create("Prefab/Framework").loadEvent = LoadEventSuccess;
+        ZendaRa.ZendaRaFramework.Create("Prefab/Framework").loadEvent = LoadEventSuccess;
     }
 
     void LoadEventSuccess(LoadEvenetType obj)
