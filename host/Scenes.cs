@@ -35,9 +35,11 @@ namespace Host
 
             GameObject canvas = new GameObject("Canvas");
             canvas.tag = "UIRoot";
-            canvas.AddComponent<RectTransform>();
+            RectTransform rect = canvas.AddComponent<RectTransform>();
+            rect.sizeDelta = new Vector2(Screen.width, Screen.height);
+            rect.position = new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
             canvas.AddComponent<Canvas>().renderMode = RenderMode.ScreenSpaceOverlay;
-            canvas.AddComponent<CanvasScaler>().referenceResolution = new Vector2(1370, 768);
+            canvas.AddComponent<CanvasScaler>();
             canvas.AddComponent<ScreenAdaptation>();
 
             new GameObject("HomeSceneManager").AddComponent<HomeSceneManager>();
