@@ -100,11 +100,15 @@ namespace UnityEngine
                 }
             }
             types.AddRange(stubs.GetTypes().Where(t => t.Namespace != null && !t.Namespace.StartsWith("UnityEngine") && !t.IsGenericTypeDefinition));
+            // A type whose initializer fails (it would fail in Unity too) is left as it is.
             foreach (Type t in types)
-                foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-            foreach (Type t in types)
-                try { t.TypeInitializer?.Invoke(null, null); } catch (Exception) { }
+                try
+                {
+                    foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                        if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+                    t.TypeInitializer?.Invoke(null, null);
+                }
+                catch (Exception) { }
         }
 
         public static void AddScene(string name, Action build) { s_Scenes[name] = build; }
