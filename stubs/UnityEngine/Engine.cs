@@ -83,15 +83,23 @@ namespace UnityEngine
                     s_IgnoredLayerPairs.Add((LayerMask.NameToLayer(pair[0].GetString()), LayerMask.NameToLayer(pair[1].GetString())));
         }
 
-        // Unity reloads the scripting domain when play starts: the game's statics begin anew.
+        static Dictionary<FieldInfo, object> s_StaticStart;
+
+        // Unity reloads the scripting domain when play starts: the game's statics begin anew. The
+        // first Start records their first values; each later Start puts those back.
         static void ResetGameStatics()
         {
+            if (s_StaticStart != null)
+            {
+                foreach (var pair in s_StaticStart) pair.Key.SetValue(null, pair.Value);
+                return;
+            }
+            try { Assembly.Load("Game"); } catch (Exception) { }
             Assembly stubs = typeof(Engine).Assembly;
             var types = new List<Type>();
             foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
             {
-                if (a.IsDynamic || a == stubs || !a.GetReferencedAssemblies().Any(n => n.Name == stubs.GetName().Name)) continue;
-                if (a.GetName().Name != "Game") continue;
+                if (a.IsDynamic || a.GetName().Name != "Game") continue;
                 foreach (Type t in a.GetTypes())
                 {
                     if (!t.IsGenericTypeDefinition) types.Add(t);
@@ -99,14 +107,13 @@ namespace UnityEngine
                         if (b.IsConstructedGenericType && !b.ContainsGenericParameters && !types.Contains(b)) types.Add(b);
                 }
             }
-            types.AddRange(stubs.GetTypes().Where(t => t.Namespace != null && !t.Namespace.StartsWith("UnityEngine") && !t.IsGenericTypeDefinition));
-            // A type whose initializer fails (it would fail in Unity too) is left as it is.
+            s_StaticStart = new Dictionary<FieldInfo, object>();
+            // A type whose initializer fails (it would fail in Unity too) is left out.
             foreach (Type t in types)
                 try
                 {
                     foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                        if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-                    t.TypeInitializer?.Invoke(null, null);
+                        if (!f.IsLiteral && !f.IsInitOnly) s_StaticStart[f] = f.GetValue(null);
                 }
                 catch (Exception) { }
         }
@@ -431,18 +438,23 @@ namespace UnityEngine
             return sb.ToString();
         }
 
+        // A root always prints; a child prints only where a describer has something to say of it.
         static void DescribeWorld(GameObject go, int depth, StringBuilder sb)
         {
-            Vector3 p = go.transform.position;
-            sb.Append(new string(' ', depth * 2)).Append(go.name).Append($" ({p.x:F2}, {p.y:F2})");
+            var sbLine = new StringBuilder();
             foreach (var describe in s_Describers)
             {
                 string s = describe(go);
-                if (!string.IsNullOrEmpty(s)) sb.Append(' ').Append(s);
+                if (!string.IsNullOrEmpty(s)) sbLine.Append(' ').Append(s);
             }
-            sb.AppendLine();
+            bool show = depth == 0 || sbLine.Length > 0;
+            if (show)
+            {
+                Vector3 p = go.transform.position;
+                sb.Append(new string(' ', depth * 2)).Append(go.name).Append($" ({p.x:F2}, {p.y:F2})").Append(sbLine).AppendLine();
+            }
             foreach (Transform t in go.transform.m_Children.ToArray())
-                if (t.gameObject.activeInHierarchy && t.gameObject.m_Tag != "UIRoot") DescribeWorld(t.gameObject, depth + 1, sb);
+                if (t.gameObject.activeInHierarchy && t.gameObject.m_Tag != "UIRoot") DescribeWorld(t.gameObject, show ? depth + 1 : depth, sb);
         }
     }
 }

@@ -18,7 +18,7 @@ namespace Game.Tests
         public static string Start(string scene, string saveFolder = null)
         {
             saveFolder ??= NewSaveFolder();
-            Engine.Output = TextWriter.Null;
+            Engine.Output = Environment.GetEnvironmentVariable("GAME_LOG") != null ? Console.Out : TextWriter.Null;
             Engine.Start(AppContext.BaseDirectory, saveFolder, 1334, 750);
             Host.Scenes.Register();
             Engine.LoadScene(scene);
