@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 using ZendaRa;
 
 namespace Host
@@ -7,7 +6,7 @@ namespace Host
     /// <summary>
     /// Stands in for the game's scene files, which are not part of the script folder: each builder
     /// creates the scene's root objects and attaches the game's own components, as loading the
-    /// scene in Unity would.
+    /// scene in Unity would. Whole hierarchies come from prefabs under src/Resources/Prefab/Scene.
     /// </summary>
     public static class Scenes
     {
@@ -15,6 +14,18 @@ namespace Host
         {
             Engine.AddScene("LoadingScene", LoadingScene);
             Engine.AddScene("HomeScene", HomeScene);
+            Engine.AddScene("FightScene_Test", FightScene);
+        }
+
+        /// <summary>
+        /// Puts a prefab into the scene under its own name, as a scene object.
+        /// </summary>
+        static GameObject Place(string path)
+        {
+            GameObject prefab = Resources.Load<GameObject>(path);
+            GameObject go = Object.Instantiate(prefab);
+            go.name = prefab.name;
+            return go;
         }
 
         static void LoadingScene()
@@ -23,27 +34,21 @@ namespace Host
         }
 
         // The home menu: its manager (background, hero carousel, menu), the tutorial manager, the
-        // camera the background canvas and the carousel taps use, and the UI canvas.
+        // camera that the background canvas and the carousel taps use, and the UI canvas.
         static void HomeScene()
         {
-            GameObject camera = new GameObject("Main Camera");
-            camera.tag = "MainCamera";
-            camera.transform.position = new Vector3(0, 0, -10);
-            Camera cam = camera.AddComponent<Camera>();
-            cam.orthographic = true;
-            cam.orthographicSize = 5;
-
-            GameObject canvas = new GameObject("Canvas");
-            canvas.tag = "UIRoot";
-            RectTransform rect = canvas.AddComponent<RectTransform>();
-            rect.sizeDelta = new Vector2(Screen.width, Screen.height);
-            rect.position = new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
-            canvas.AddComponent<Canvas>().renderMode = RenderMode.ScreenSpaceOverlay;
-            canvas.AddComponent<CanvasScaler>();
-            canvas.AddComponent<ScreenAdaptation>();
-
+            Place("Prefab/Scene/HomeCamera");
+            Place("Prefab/Scene/UIRoot").GetComponent<Canvas>().worldCamera = Camera.main;
             new GameObject("HomeSceneManager").AddComponent<HomeSceneManager>();
             new GameObject("GuideManager").AddComponent<GuideManager>();
+        }
+
+        static void FightScene()
+        {
+            Place("Prefab/Scene/FightCamera");
+            Place("Prefab/Scene/UIRoot").GetComponent<Canvas>().worldCamera = Camera.main;
+            new GameObject("BGRoot").tag = "BGRoot";
+            Place("Prefab/Scene/FightSceneManager");
         }
     }
 }
