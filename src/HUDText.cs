@@ -80,8 +80,6 @@ public class HUDText : MonoBehaviour
     {
         if (singleton)
         {
-            // Clears active children of this object, which differs from targetPoint unless both
-            // are the same.
             DestroyAll();
         }
 
@@ -135,13 +133,12 @@ public class HUDText : MonoBehaviour
 
     public void DestroyAll()
     {
-        // Returning a child may reparent it and shift indices, so some active children can be
-        // skipped.
-        for (int i = 0; i < transform.childCount; i++)
+        // Labels hang under targetPoint; walked from the end because returning one reparents it.
+        for (int i = targetPoint.childCount - 1; i >= 0; i--)
         {
-            if (transform.GetChild(i).gameObject.activeSelf)
+            if (targetPoint.GetChild(i).gameObject.activeSelf)
             {
-                ResourceManager.Instance.ReturnObjectToPool(transform.GetChild(i).gameObject);
+                ResourceManager.Instance.ReturnObjectToPool(targetPoint.GetChild(i).gameObject);
             }
         }
     }
