@@ -15,6 +15,7 @@ namespace Host
             Engine.AddScene("LoadingScene", LoadingScene);
             Engine.AddScene("HomeScene", HomeScene);
             Engine.AddScene("FightScene_Test", FightScene);
+            Engine.AddScene("FightScene", FightScene);
         }
 
         /// <summary>
