@@ -158,6 +158,8 @@ namespace UnityEngine
             }
             RunStarts();
             Broadcast("Update");
+            // Scripts made during Update start before the end of the frame, and update from the next.
+            RunStarts();
             RunCoroutines(false);
             RunInvokes();
             foreach (Action hook in s_UpdateHooks.ToArray()) Guard(hook);
