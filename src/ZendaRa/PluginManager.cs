@@ -2,12 +2,13 @@ using System;
 using Firebase.Analytics;
 using UnityEngine;
 using UnityEngine.Advertisements;
+using UnityEngine.Purchasing;
 using ZendaRa.StrategyGameKit;
 
 namespace ZendaRa
 {
     /// <summary>
-    /// 第三方插件的入口：Unity 广告（激励视频、插屏）和 Firebase 统计（含排行榜分数上报）
+    /// 第三方插件的入口：Unity 广告（激励视频、插屏）、商店内购和 Firebase 统计（含排行榜分数上报）
     /// </summary>
     public class PluginManager : Singleton<PluginManager>
     {
@@ -41,6 +42,14 @@ namespace ZendaRa
                     Advertisement.Show(RewardedVideoPlacement, options);
                     break;
             }
+        }
+
+        /// <summary>
+        /// 向商店购买商品，onResult 收到是否已付款
+        /// </summary>
+        public void BuyProduct(string productId, Action<bool> onResult)
+        {
+            StoreController.InitiatePurchase(productId, onResult);
         }
 
         /// <summary>

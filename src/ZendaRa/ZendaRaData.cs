@@ -1,25 +1,24 @@
 using System.Collections.Generic;
-using ZendaRa.StrategyGameKit;
+using System.Linq;
 
 namespace ZendaRa
 {
     /// <summary>
     /// 内购商品表：充值表的每一档和首充礼包，按商品 id 取
     /// </summary>
-    public class ZendaRaData : Singleton<ZendaRaData>
+    public class ZendaRaData : XJScriptableObject
     {
-        public Dictionary<string, IapProduct> iapProductDataDictionary = new Dictionary<string, IapProduct>();
+        public static ZendaRaData Instance;
 
-        public ZendaRaData()
+        public List<IapProduct> iapProductDataList;
+
+        public Dictionary<string, IapProduct> iapProductDataDictionary;
+
+        public override void Init()
         {
-            foreach (RechargeData rechargeData in StrategyGameData.Instance.rechargeDataConfig.rechargeDataList)
-            {
-                iapProductDataDictionary[rechargeData.rechargeId] = new IapProduct(rechargeData.rechargeId);
-            }
-            foreach (string id in StrategyGameData.Instance.firstPurchaseDataConfig.FirstPurchaseDataDictionary.Keys)
-            {
-                iapProductDataDictionary[id] = new IapProduct(id);
-            }
+            base.Init();
+            Instance = this;
+            iapProductDataDictionary = iapProductDataList.ToDictionary(product => product.id, product => product);
         }
     }
 }

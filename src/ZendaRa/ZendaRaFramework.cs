@@ -21,6 +21,11 @@ namespace ZendaRa
         /// </summary>
         public WiardGameData wiardGameData;
 
+        /// <summary>
+        /// 内购商品表
+        /// </summary>
+        public ZendaRaData zendaRaData;
+
         public Action<LoadEvenetType> loadEvent;
 
         /// <summary>
@@ -47,6 +52,7 @@ namespace ZendaRa
         {
             strategyGameData.Init();
             wiardGameData.Init();
+            zendaRaData.Init();
             LTLocalization.Init();
             Debug.Log("StrategyGameData loaded: " + strategyGameData.characterDataConfig.characterDataDictionary.Count + " characters, " + strategyGameData.stageDataConfig.stageDataList.Count + " stages");
             if (loadEvent != null)
