@@ -44,12 +44,16 @@ namespace Host
             new GameObject("GuideManager").AddComponent<GuideManager>();
         }
 
+        // The fight: the camera, the UI canvas, the background root, the fight manager with its
+        // unit loader, and the touch controller (spell drags, panning) whose target the camera
+        // follows.
         static void FightScene()
         {
             Place("Prefab/Scene/FightCamera");
             Place("Prefab/Scene/UIRoot").GetComponent<Canvas>().worldCamera = Camera.main;
             new GameObject("BGRoot").tag = "BGRoot";
             Place("Prefab/Scene/FightSceneManager");
+            Place("Prefab/Scene/SceneController").GetComponent<SceneController>().mainCamera = Camera.main;
         }
     }
 }

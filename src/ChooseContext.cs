@@ -1,12 +1,13 @@
 using ZendaRa;
 
 /// <summary>
-/// The game mode choice (main mission or endless), opened from the home menu's play button.
+/// The stage map, opened from the home menu's play button and again when a fight returns to the
+/// map.
 /// </summary>
 public class ChooseContext : BaseContext
 {
     public ChooseContext()
-        : base(Singleton<UIManager>.Instance.GetUIType("ChooseModeView"))
+        : base(Singleton<UIManager>.Instance.GetUIType("MapView"))
     {
 
     }
