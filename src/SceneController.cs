@@ -281,7 +281,7 @@ public class SceneController : MonoBehaviour
                                     {
                                         targetPosition = targetGroundNoSlideablePosition;
                                         moveObject.transform.position = targetGroundNoSlideablePosition;
-                                        colliderObj.transform.position = mainCamera.ScreenToWorldPoint(new Vector3(Screen.width / 4, Screen.height / 3, 10));
+                                        colliderObj.transform.position = mainCamera.ScreenToWorldPoint(new Vector3(Screen.width / 4, Screen.height / 3f, 10));
                                     }
                                     break;
                             }
