@@ -1,10 +1,12 @@
 using System;
+using ZendaRa;
 
 /// <summary>
-/// 法术等级数据, keyed by the spell id and the two-digit level
+/// 法术等级数据, keyed by the spell id and the two-digit level; its prices buy that level in the
+/// magic lab
 /// </summary>
 [Serializable]
-public class SkillLevelData
+public class SkillLevelData : ZendaRaObject
 {
     public string id;
     /// <summary>

@@ -124,8 +124,6 @@ namespace ZendaRa
                         break;
                     case ZendaRaObjectType.CHARACTERGROW:
                         var characterGrowData = (CharacterGrowData)zendaRaObject;
-                        // Unlike the other cases, this full-level branch leaves adsText.text
-                        // unchanged, so it keeps whatever label it had before.
                         if (isFullLevel)
                         {
                             btn.enabled = false;
@@ -134,6 +132,7 @@ namespace ZendaRa
                             this.adsCoinText.color = Color.white;
                             this.adsCoinText.gameObject.SetActive(false);
                             this.coinImg.gameObject.SetActive(false);
+                            this.adsText.text = LTLocalization.GetText("21");
                         }
                         else
                         {
@@ -259,15 +258,13 @@ namespace ZendaRa
                         }
                         break;
                     default:
-                        // Here adsText itself is hidden instead of adsCoinText, so the full-level
-                        // text set just after is on an inactive object and never seen.
                         if (isFullLevel)
                         {
                             btn.enabled = false;
                             btn.image.sprite = WiardGameData.Instance.UISpriteArray.mySprites[0];
                             this.adsCoinText.color = Color.white;
                             this.adsText.color = Color.white;
-                            this.adsText.gameObject.SetActive(false);
+                            this.adsCoinText.gameObject.SetActive(false);
                             this.coinImg.gameObject.SetActive(false);
                             this.adsText.text = LTLocalization.GetText("21");
                         }
@@ -388,9 +385,6 @@ namespace ZendaRa
                     // COMBATMAGICSLOT has no case here and falls into default, which reads adsNeed
                     // from the base object.
                     default:
-                        // The click sound was already played above, so this case plays it a second
-                        // time.
-                        AudioManager.Instance.PlayTone("UI_Click");
                         if (StrategyGameData.Instance.profile.AdsCount >= zendaRaObject.adsNeed)
                         {
                             StrategyGameData.Instance.profile.AdsCount -= zendaRaObject.adsNeed;
