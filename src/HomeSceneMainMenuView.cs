@@ -396,14 +396,14 @@ public class HomeSceneMainMenuView : BaseView
         isStopRaycast=false;
         currentWeaponId = StrategyGameData.Instance.profile.WeaponId;
         currentEquipId = StrategyGameData.Instance.profile.EquipId;
-        // Compares against the ids read at init, which are never updated, so once the weapon
-        // differs, every later resume rebuilds the hero, even if nothing changed this time.
+        // Compares against the weapon the hero last wore, so it is rebuilt only when that changed.
         if (originalWeaponId != currentWeaponId)
         {
             // The previous hero instance must be destroyed before a new one is generated, or two
             // heroes stand on the home screen.
             Destroy(obj);
             GeneratePlayer();
+            originalWeaponId = currentWeaponId;
         }
 
         // The same lookup as in Init; the tower sprite is reapplied on each resume while the equip

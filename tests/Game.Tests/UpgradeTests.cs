@@ -32,6 +32,8 @@ namespace Game.Tests
         static string CarouselSkin(string id) => GameObject.Find("PlayerScroll(Clone)").GetComponentsInChildren<CharacterSelectItem>()
             .Single(item => item.CharacterId == id).GetComponentInChildren<SkeletonAnimation>().initialSkinName;
 
+        static string HeroSkin() => GameObject.Find("Player(Clone)/Skeleton").GetComponent<SkeletonAnimation>().initialSkinName;
+
         // Fireball cast on the first enemy, given blood enough to outlive it
         static int FireballDamage(string saveFolder)
         {
@@ -122,17 +124,36 @@ namespace Game.Tests
             Engine.Click("PlayerInformationView/bg/weapon/ButtonCoin");
             Assert.Equal(gold, profile.Gold);
             Assert.Equal("2002", profile.WeaponId);
-            Engine.Click("PlayerInformationView/bg/weapon/list/2001");
-            Assert.Equal("2001", profile.WeaponId);
-            Engine.Click("PlayerInformationView/bg/weapon/list/2002");
             Engine.Click("PlayerInformationView/bg/Button_close");
             GameRun.Frames(1);
-            Assert.Equal("weapon2", GameObject.Find("Player(Clone)/Skeleton").GetComponent<SkeletonAnimation>().initialSkinName);
+            Assert.Equal("weapon2", HeroSkin());
 
+            Engine.Tap(PlayerX, PlayerY);
+            Engine.Click("PlayerInformationView/bg/weapon/list/2001");
+            Engine.Click("PlayerInformationView/bg/Button_close");
+            GameRun.Frames(1);
+            Assert.Equal("weapon1", HeroSkin());
+
+            Engine.Tap(PlayerX, PlayerY);
+            Engine.Click("PlayerInformationView/bg/weapon/list/2002");
             GameRun.Start("FightScene_Test", save);
             for (int i = 0; i < 100 && FightSceneManager.Instance?.MainPlayer == null; i++) Engine.Frame();
             Assert.Equal(45, FightSceneManager.Instance.MainPlayer.AttackValue);
             Assert.Contains("skin=weapon2", Engine.World());
+        }
+
+        [Fact]
+        public void TheTowerShowsTheUpgradedEquipment()
+        {
+            StrategyGameProfile profile = StartHome(null);
+            profile.Gold = StrategyGameData.Instance.equipConfig.equipDataDictionary["3002"].goldNeed;
+            Engine.Tap(PlayerX, PlayerY);
+            Engine.Click("PlayerInformationView/bg/equip/ButtonCoin");
+            Assert.Equal(0, profile.Gold);
+            Assert.Equal("3002", profile.EquipId);
+
+            Engine.Click("PlayerInformationView/bg/Button_close");
+            Assert.Equal("ta2", GameObject.Find("bg(Clone)/ground/ta").GetComponent<SpriteRenderer>().sprite.name);
         }
 
         [Fact]
