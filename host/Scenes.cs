@@ -34,14 +34,14 @@ namespace Host
             new GameObject("LoadingSceneManager").AddComponent<LoadingSceneManager>();
         }
 
-        // The home menu: its manager (background, hero carousel, menu), the tutorial manager, the
-        // camera that the background canvas and the carousel taps use, and the UI canvas.
+        // The home menu: its manager (background, hero carousel, menu), the camera that the
+        // background canvas and the carousel taps use, and the UI canvas. The tutorial manager
+        // lives on the framework object, since a guide step may wait across a scene load.
         static void HomeScene()
         {
             Place("Prefab/Scene/HomeCamera");
             Place("Prefab/Scene/UIRoot").GetComponent<Canvas>().worldCamera = Camera.main;
             new GameObject("HomeSceneManager").AddComponent<HomeSceneManager>();
-            new GameObject("GuideManager").AddComponent<GuideManager>();
         }
 
         static void FightScene()
