@@ -22,6 +22,8 @@ namespace Game.Tests
 
         static string GuideText() => UI("GuideView/conversation/Text")?.GetComponent<Text>().text;
 
+        static string Step(string id) => StrategyGameData.Instance.guideDataConfig.guideDataDictionary[id].converstationContext;
+
         static int Gold => StrategyGameData.Instance.profile.Gold;
 
         [Fact]
@@ -29,8 +31,44 @@ namespace Game.Tests
         {
             StartHome();
             Assert.Equal("HomeSceneMainMenuView", Singleton<ContextManager>.Instance.PeekStackTopView());
-            Assert.Equal("Tap Play to start your first battle.", GuideText());
+            Assert.Equal(Step("11001"), GuideText());
             Assert.NotNull(GuideView_.Instance);
+        }
+
+        [Fact]
+        public void FollowingTheGuideWalksIntoTheFirstFightAndBack()
+        {
+            StartHome();
+            Engine.Click("HomeSceneMainMenuView/play");
+            Engine.Click("MapView/1001");
+            Engine.Click("LevelInfo/bg/Button");
+            GameRun.Frames(5);
+            Assert.Equal("FightView", Singleton<ContextManager>.Instance.PeekStackTopView());
+            Assert.Equal(Step("11005"), GuideText());
+
+            Engine.Click("GuideView/mask");
+            for (int i = 0; i < 5000 && UI("WinView") == null; i++) Engine.Frame();
+            GameRun.Frames(1);
+            Assert.Equal(Step("11006"), GuideText());
+
+            Engine.Click("WinView/WinViewBG/ButtonQuit");
+            GameRun.Frames(10);
+            Assert.Equal(Step("11007"), GuideText());
+
+            Engine.Click("MapView/btn_return");
+            GameRun.Frames(1);
+            Assert.Equal(Step("11008"), GuideText());
+        }
+
+        [Fact]
+        public void AFinishedStepIsNotShownAgainAfterARestart()
+        {
+            string save = StartHome();
+            Engine.Click("HomeSceneMainMenuView/play");
+
+            StartHome(save);
+            Assert.NotEqual(Step("11001"), GuideText());
+            Assert.Equal(Step("11003"), GuideText());
         }
 
         [Fact]
