@@ -134,9 +134,6 @@ public class FightCharacterSelectView : BaseView
         base.OnResume(context);
         UIMask.Create(maskColor, this.transform, touchMaskToClose);
         gameObject.SetActive(true);
-        // InitOnce runs again on resume, which adds a second set of listeners to the button found
-        // anew on the fresh object.
-        InitOnce();
     }
 
     private void GetElement()

@@ -388,9 +388,6 @@ namespace ZendaRa
                     // COMBATMAGICSLOT has no case here and falls into default, which reads adsNeed
                     // from the base object.
                     default:
-                        // The click sound was already played above, so this case plays it a second
-                        // time.
-                        AudioManager.Instance.PlayTone("UI_Click");
                         if (StrategyGameData.Instance.profile.AdsCount >= zendaRaObject.adsNeed)
                         {
                             StrategyGameData.Instance.profile.AdsCount -= zendaRaObject.adsNeed;

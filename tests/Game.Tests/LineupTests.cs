@@ -1,0 +1,109 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using ZendaRa;
+using ZendaRa.StrategyGameKit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The lineup editor opened from the home menu. On a new game the lineup is troop 100 and spell
+    /// 10000; troops 100 and 110 and spells 10000 and 10014 are unlocked; two troop slots and one
+    /// spell slot are open.
+    /// </summary>
+    public class LineupTests
+    {
+        const string Editor = "FightCharacterSelectView/bg/";
+        const string Troops = Editor + "scrollrect/mask/content/fight_candidate_item";
+        const string Spells = Editor + "skillscrollrect/mask/content/fight_skillCandidate_item";
+
+        static string OpenEditor(string saveFolder = null)
+        {
+            saveFolder = GameRun.Start("LoadingScene", saveFolder);
+            GuideManager.GuideStarts = false;
+            GameRun.Frames(10);
+            Engine.Click("HomeSceneMainMenuView/embattle");
+            return saveFolder;
+        }
+
+        static string TopView() => Singleton<ContextManager>.Instance.PeekStackTopView();
+
+        static FightCandidateConfig Lineup() => StrategyGameData.Instance.fightCandidateConfig;
+
+        static Transform Editors(string path) => GameObject.FindWithTag("UIRoot").transform.Find(Editor + path);
+
+        [Fact]
+        public void ConfirmedMovesAreSavedAndTheNextFightCallsThem()
+        {
+            string save = OpenEditor();
+            Engine.Click(Troops + "1");
+            Engine.Click(Editor + "Image/CombatlineUp/fight_candidate_item(Clone)");
+            Engine.Click(Spells + "0");
+            Engine.Click(Spells + "1");
+            Engine.Click(Editor + "Button");
+
+            Assert.Equal("HomeSceneMainMenuView", TopView());
+            Assert.Equal(new[] { "110" }, PlayerPrefsX.GetStringArray("FightCandidateConfigKey"));
+            Assert.Equal(new[] { "10014" }, PlayerPrefsX.GetStringArray("FightMagiCandidatecConfigKey"));
+
+            GameRun.Start("FightScene_Test", save);
+            GameRun.Frames(20);
+            Assert.Equal(new[] { "110" }, CharacterLoader.Instance.TeammateContainer.Select(u => u.Id));
+            Assert.Empty(Engine.Errors);
+        }
+
+        [Fact]
+        public void ClosingWithoutConfirmKeepsTheOldLineup()
+        {
+            OpenEditor();
+            Engine.Click(Troops + "1");
+            Engine.Click(Spells + "0");
+            Engine.Click(Editor + "btn_close");
+
+            Assert.Equal("HomeSceneMainMenuView", TopView());
+            Assert.Equal(new[] { "100" }, Lineup().FightCandidateList);
+            Assert.Equal(new[] { "10000" }, Lineup().FightMagiCandidateList);
+            Assert.Equal(new[] { "100" }, PlayerPrefsX.GetStringArray("FightCandidateConfigKey"));
+
+            Engine.Click("HomeSceneMainMenuView/embattle");
+            Assert.Equal(1, Editors("Image/CombatlineUp").childCount);
+            Assert.Equal(1, Editors("skillbg/CombatlineUp").childCount);
+        }
+
+        [Fact]
+        public void AFullLineupTakesNoMore()
+        {
+            OpenEditor();
+            Engine.Click(Spells + "1");
+
+            Assert.Equal(1, Editors("skillbg/CombatlineUp").childCount);
+            Assert.False(Editors("skillscrollrect/mask/content/fight_skillCandidate_item1/bg/select").gameObject.activeSelf);
+            Engine.Click(Editor + "Button");
+            Assert.Equal(new[] { "10000" }, Lineup().FightMagiCandidateList);
+        }
+
+        [Fact]
+        public void ASlotBoughtWithAdCreditsOpensAndTakesASpell()
+        {
+            OpenEditor();
+            Engine.Click(Editor + "btn_close");
+            Engine.Click("HomeSceneMainMenuView/ads");
+            Engine.Click("HomeSceneMainMenuView/ads");
+            Engine.Click("HomeSceneMainMenuView/embattle");
+
+            Engine.Click(Editor + "skillbg/slot1/lock");
+            Assert.Equal("BuySlotView", TopView());
+            Engine.Click("BuySlotView/bg/ButtonAds");
+
+            Assert.Equal(0, StrategyGameData.Instance.profile.AdsCount);
+            Assert.Equal(2, PlayerPrefs.GetInt("CurrentCombatMagicSlotId"));
+            Assert.Equal("FightCharacterSelectView", TopView());
+            Assert.False(Editors("skillbg/slot1/lock").gameObject.activeSelf);
+
+            Engine.Click(Spells + "1");
+            Engine.Click(Editor + "Button");
+            Assert.Equal(new[] { "10000", "10014" }, Lineup().FightMagiCandidateList);
+            Assert.Equal("HomeSceneMainMenuView", TopView());
+        }
+    }
+}
