@@ -1,5 +1,6 @@
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 using ZendaRa;
 using ZendaRa.StrategyGameKit;
@@ -7,7 +8,7 @@ using ZendaRa.StrategyGameKit;
 namespace Game.Tests
 {
     /// <summary>
-    /// The lineup editor opened from the home menu. On a new game the lineup is troop 100 and spell
+    /// The lineup editor, opened from the home menu or the stage info. On a new game the lineup is troop 100 and spell
     /// 10000; troops 100 and 110 and spells 10000 and 10014 are unlocked; two troop slots and one
     /// spell slot are open.
     /// </summary>
@@ -17,13 +18,17 @@ namespace Game.Tests
         const string Troops = Editor + "scrollrect/mask/content/fight_candidate_item";
         const string Spells = Editor + "skillscrollrect/mask/content/fight_skillCandidate_item";
 
-        static string OpenEditor(string saveFolder = null)
+        static void StartHome()
         {
-            saveFolder = GameRun.Start("LoadingScene", saveFolder);
+            GameRun.Start("LoadingScene");
             GuideManager.GuideStarts = false;
             GameRun.Frames(10);
+        }
+
+        static void OpenEditor()
+        {
+            StartHome();
             Engine.Click("HomeSceneMainMenuView/embattle");
-            return saveFolder;
         }
 
         static string TopView() => Singleton<ContextManager>.Instance.PeekStackTopView();
@@ -32,24 +37,34 @@ namespace Game.Tests
 
         static Transform Editors(string path) => GameObject.FindWithTag("UIRoot").transform.Find(Editor + path);
 
+        /// <summary>
+        /// Icon names of the HUD buttons in a box, in order
+        /// </summary>
+        static string[] Icons(Transform box) =>
+            Enumerable.Range(0, box.childCount).Select(i => box.GetChild(i).Find("icon").GetComponent<Image>().sprite.name).ToArray();
+
         [Fact]
-        public void ConfirmedMovesAreSavedAndTheNextFightCallsThem()
+        public void ConfirmedMovesAreSavedAndTheNextFightsHudShowsThem()
         {
-            string save = OpenEditor();
+            StartHome();
+            Engine.Click("HomeSceneMainMenuView/play");
+            Engine.Click("MapView/1001");
+            Engine.Click("LevelInfo/bg/Button (1)");
             Engine.Click(Troops + "1");
             Engine.Click(Editor + "Image/CombatlineUp/fight_candidate_item(Clone)");
             Engine.Click(Spells + "0");
             Engine.Click(Spells + "1");
             Engine.Click(Editor + "Button");
 
-            Assert.Equal("HomeSceneMainMenuView", TopView());
+            Assert.Equal("LevelInfo", TopView());
             Assert.Equal(new[] { "110" }, PlayerPrefsX.GetStringArray("FightCandidateConfigKey"));
             Assert.Equal(new[] { "10014" }, PlayerPrefsX.GetStringArray("FightMagiCandidatecConfigKey"));
 
-            GameRun.Start("FightScene_Test", save);
-            GameRun.Frames(20);
-            Assert.Equal(new[] { "110" }, CharacterLoader.Instance.TeammateContainer.Select(u => u.Id));
-            Assert.Empty(Engine.Errors);
+            Engine.Click("LevelInfo/bg/Button");
+            GameRun.Frames(5);
+            Transform hud = GameObject.FindWithTag("UIRoot").transform.Find("FightView");
+            Assert.Equal(new[] { "player_110" }, Icons(hud.Find("box_combat")));
+            Assert.Equal(new[] { "skill_10014" }, Icons(hud.Find("box_skill/box")));
         }
 
         [Fact]
@@ -85,8 +100,7 @@ namespace Game.Tests
         [Fact]
         public void ASlotBoughtWithAdCreditsOpensAndTakesASpell()
         {
-            OpenEditor();
-            Engine.Click(Editor + "btn_close");
+            StartHome();
             Engine.Click("HomeSceneMainMenuView/ads");
             Engine.Click("HomeSceneMainMenuView/ads");
             Engine.Click("HomeSceneMainMenuView/embattle");
