@@ -43,12 +43,12 @@ public class DropPackManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// The loop runs only while both UI targets are already set, and it has no yield on that path,
-    /// so it keeps the frame busy for as long as both stay set.
+    /// Looks for the UI targets once a frame until both are found, then keeps their screen
+    /// positions.
     /// </summary>
     IEnumerator Init()
     {
-        while (UI_gold!=null&&UI_diamond!=null)
+        while (UI_gold==null||UI_diamond==null)
         {
             if (UI_diamond == null)
             {
@@ -163,11 +163,11 @@ public class DropPackManager : MonoBehaviour {
                 AudioManager.Instance.PlayTone("diaojinbi");
             }
             goldItem = dropItemObject.GetComponent<GoldItem>();
-            // ran2 - radius is never positive, so the fly time comes out between 0.82 and 1. Only
+            // The farther the landing point, the longer the flight, from 1 to 1.3 seconds. Only
             // the first pickup is flagged true.
             goldItem.Init(new Vector3(characterPosition.x, characterPosition.y + 1f, -2f),
                 characterPosition + new Vector3(ran2 * Mathf.Cos(ran1), ran2 * Mathf.Sin(ran1) / 2f, -2f),
-                flyTime_min + (flyTime_max - flyTime_min) * (ran2 - radius)
+                flyTime_min + (flyTime_max - flyTime_min) * (ran2 / radius)
                 , dropItem.cashType, character.CharacterData.selfType, dropItem,i==0?true:false);
         }
     }
@@ -223,7 +223,7 @@ public class DropPackManager : MonoBehaviour {
                     goldItem = dropItemObject.GetComponent<GoldItem>();
                     goldItem.Init(new Vector3(characterPosition.x, characterPosition.y + 1f, -2f),
                         characterPosition + new Vector3(ran2 * Mathf.Cos(ran1), ran2 * Mathf.Sin(ran1) / 2f, -2f),
-                        flyTime_min + (flyTime_max - flyTime_min) * (ran2 - radius)
+                        flyTime_min + (flyTime_max - flyTime_min) * (ran2 / radius)
                         , dropPackageData.dropItemList[i].cashType, character.CharacterData.selfType, dropPackageData.dropItemList[i], j == 0 ? true : false);
                 }
                 // Stops after the first item that matches, so one package drops at most one item

@@ -57,8 +57,9 @@ namespace ZendaRa.StrategyGameKit
             Vector3 uiPosition = cashType == GameCashType.DIAMOND ? DropPackManager.Instance.UI_diamond_position : DropPackManager.Instance.UI_gold_position;
             Vector3 target = Camera.main.ScreenToWorldPoint(uiPosition);
             target.z = landPosition.z;
-            for (float t = 0; t < collectTime; t += Time.deltaTime)
+            for (float t = 0; t < collectTime; )
             {
+                t += Time.deltaTime;
                 transform.position = Vector3.Lerp(landPosition, target, t / collectTime);
                 yield return null;
             }
