@@ -43,12 +43,12 @@ public class DropPackManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Looks for the UI targets once a frame until both are found, then keeps their screen
-    /// positions.
+    /// Looks for the UI targets once a frame and keeps their screen positions, until both
+    /// positions are known.
     /// </summary>
     IEnumerator Init()
     {
-        while (UI_gold==null||UI_diamond==null)
+        while (UI_gold_position==Vector3.zero||UI_diamond_position==Vector3.zero)
         {
             if (UI_diamond == null)
             {

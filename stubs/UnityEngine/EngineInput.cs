@@ -234,6 +234,7 @@ namespace UnityEngine
                 if (c.m_Destroyed) continue;
                 if (c is SpriteRenderer r && r.enabled && r.sprite != null) sb.Append(" sprite=").Append(r.sprite.name);
                 else if (c is Text text && text.enabled) sb.Append(" \"").Append((text.text ?? "").Replace("\n", "\\n")).Append('"');
+                else if (c is ParticleSystem) sb.Append(" particles");
             }
             return sb.Length > 0 ? sb.ToString(1, sb.Length - 1) : null;
         }

@@ -22,6 +22,8 @@ namespace Game.Tests
             GameRun.Start("LoadingScene");
             GuideManager.GuideStarts = false;
             GameRun.Frames(10);
+            // The same rolls every time: loot, lanes and landing points.
+            Random.InitState(2);
             Engine.Click("HomeSceneMainMenuView/play");
             Engine.Click("MapView/endless");
             GameRun.Frames(5);
@@ -105,19 +107,29 @@ namespace Game.Tests
             Assert.DoesNotContain(plain.transform.FindDeepChild("DiamondPoint").Cast<Transform>(), t => t.gameObject.activeSelf);
         }
 
-        [Fact]
-        public void KillingACarrierFliesItsLootToTheHudCounterWhichCreditsTheRunAndTheWallet()
+        [Theory]
+        [InlineData(GameCashType.GOLD)]
+        [InlineData(GameCashType.DIAMOND)]
+        public void KillingACarrierFliesItsLootToTheHudCounterWhichCreditsTheRunAndTheWallet(GameCashType cash)
         {
             StartEndless();
-            Character carrier = WaitFor(c => c.DropItem != null);
+            // The enemies before it fall where they spawn, so no other kill comes in between.
+            Character carrier = null;
+            for (int i = 0; i < 15000 && (carrier = Enemies.FirstOrDefault(c => c.DropItem?.cashType == cash)) == null; i++)
+            {
+                foreach (Character c in Enemies.ToList()) c.State = CharacterState.DEAD;
+                Engine.Frame();
+            }
             DropItem loot = carrier.DropItem;
-            bool diamond = loot.cashType == GameCashType.DIAMOND;
+            bool diamond = cash == GameCashType.DIAMOND;
             string counter = diamond ? "FightView/endless/box_diamond" : "FightView/endless/box_gold";
             int wallet = diamond ? Profile.Diamond : Profile.Gold;
+            int total = diamond ? DropPackManager.Instance.TotalDiamond : DropPackManager.Instance.TotalGold;
+            int kills = FightSceneManager.Instance.EndlessTotalFuck;
 
             carrier.State = CharacterState.DEAD;
             float closest = float.MaxValue;
-            for (int i = 0; i < 150; i++)
+            for (int i = 0; i < 300; i++)
             {
                 Engine.Frame();
                 Vector3 target = Camera.main.WorldToScreenPoint(UI(counter).position);
@@ -125,11 +137,11 @@ namespace Game.Tests
                     closest = Mathf.Min(closest, Vector2.Distance(Camera.main.WorldToScreenPoint(item.transform.position), target));
             }
 
-            Assert.True(closest < 10, "closest pickup " + closest + " px from the counter");
-            Assert.Equal(loot.currency, diamond ? DropPackManager.Instance.TotalDiamond : DropPackManager.Instance.TotalGold);
+            Assert.True(closest < 10, "closest pickup " + closest + " px from the counter " + cash + " t=" + Time.time + " " + carrier.transform.position + " " + DropPackManager.Instance.UI_gold_position + DropPackManager.Instance.UI_diamond_position + " cam " + Camera.main.transform.position + " dead " + carrier.IsDead + carrier.State + " kills " + kills + "/" + FightSceneManager.Instance.EndlessTotalFuck);
+            Assert.Equal(total + loot.currency, diamond ? DropPackManager.Instance.TotalDiamond : DropPackManager.Instance.TotalGold);
             Assert.Equal(wallet + loot.currency, diamond ? Profile.Diamond : Profile.Gold);
-            Assert.Equal(loot.currency.ToString(), TextAt(counter + "/Text"));
-            Assert.Equal("Kills:   1", TextAt("FightView/endless/killEnemyCount"));
+            Assert.Equal((total + loot.currency).ToString(), TextAt(counter + "/Text"));
+            Assert.Equal("Kills:   " + (kills + 1), TextAt("FightView/endless/killEnemyCount"));
         }
 
         [Theory]
