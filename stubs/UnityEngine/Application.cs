@@ -14,8 +14,6 @@ namespace UnityEngine
         public static RuntimePlatform platform => RuntimePlatform.Android;
         public static bool isEditor => false;
         public static bool isPlaying => true;
-        public static int targetFrameRate { get; set; } = 60;
-        public static bool runInBackground { get; set; }
         public static bool isQuitting { get; internal set; }
 
         public static void Quit()

@@ -5,6 +5,5 @@ namespace UnityEngine
     {
         public bool isDone => true;
         public float progress => 1;
-        public bool allowSceneActivation { get; set; } = true;
     }
 }

@@ -258,8 +258,8 @@ namespace UnityEngine
             return result;
         }
 
-        // Sends a message to every enabled script on the object and its active children (Unity's
-        // BroadcastMessage), used by the stand-in's physics and application events.
+        // Sends a message to every awake, enabled script on the object (the stand-in's physics
+        // messages).
         internal static void SendToScripts(GameObject go, string name, object arg)
         {
             foreach (Component c in go.m_Components.ToArray())
@@ -414,8 +414,6 @@ namespace UnityEngine
         internal static void CancelInvoke(MonoBehaviour owner, string method) =>
             s_Invokes.RemoveAll(i => i.owner == (object)owner && (method == null || i.method == method));
 
-        internal static bool IsInvoking(MonoBehaviour owner, string method) =>
-            s_Invokes.Any(i => i.owner == (object)owner && (method == null || i.method == method));
 
         static void RunInvokes()
         {

@@ -146,13 +146,6 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        public void SendMessage(string methodName) => SendMessage(methodName, null);
-        public void SendMessage(string methodName, object value)
-        {
-            foreach (Component c in m_Components.ToArray())
-                if (c is MonoBehaviour mb) Engine.CallMessage(mb, methodName, value);
-        }
-
         public static GameObject Find(string name)
         {
             // A leading "/" anchors the path at a root object; otherwise the first segment may be
@@ -172,7 +165,6 @@ namespace UnityEngine
 
         public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
         public static GameObject FindGameObjectWithTag(string tag) => Engine.AllGameObjects().FirstOrDefault(g => g.activeInHierarchy && g.m_Tag == tag);
-        public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.AllGameObjects().Where(g => g.activeInHierarchy && g.m_Tag == tag).ToArray();
 
         internal override void DestroyNow()
         {

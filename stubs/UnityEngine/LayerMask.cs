@@ -10,7 +10,6 @@ namespace UnityEngine
         public static implicit operator LayerMask(int v) => new LayerMask { value = v };
 
         public static int NameToLayer(string name) => System.Array.IndexOf(Engine.s_Layers, name);
-        public static string LayerToName(int layer) => layer >= 0 && layer < 32 ? Engine.s_Layers[layer] ?? "" : "";
         public static int GetMask(params string[] names)
         {
             int mask = 0;

@@ -15,7 +15,6 @@ namespace UnityEngine
         static int s_NextId;
 
         public virtual string name { get { return m_Name; } set { m_Name = value; } }
-        public int GetInstanceID() => m_InstanceId;
 
         internal static bool IsNull(Object o) => ReferenceEquals(o, null) || o.m_Destroyed;
 

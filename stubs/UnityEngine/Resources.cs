@@ -27,10 +27,12 @@ namespace UnityEngine
 
         static Object LoadFile(string path)
         {
+            // A path that has no file is remembered too (as null), so art asked for every frame
+            // does not go to the disk each time.
             if (s_Loaded.TryGetValue(path, out var cached)) return cached;
             string file = Path.Combine(Root, path + ".json");
             Object asset = File.Exists(file) ? JsonAssets.LoadAsset(File.ReadAllText(file), Path.GetFileName(path)) : null;
-            if (asset != null) s_Loaded[path] = asset;
+            s_Loaded[path] = asset;
             return asset;
         }
 
@@ -45,7 +47,6 @@ namespace UnityEngine
         }
 
         public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation();
-        public static void UnloadAsset(Object asset) { }
 
         internal static void Reset() => s_Loaded.Clear();
     }

@@ -6,7 +6,5 @@ namespace UnityEngine
         public static int width { get; internal set; } = 1334;
         public static int height { get; internal set; } = 750;
         public static float dpi => 326;
-        public static bool fullScreen { get; set; } = true;
-        public static int sleepTimeout { get; set; }
     }
 }

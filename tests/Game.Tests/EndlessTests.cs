@@ -137,7 +137,7 @@ namespace Game.Tests
                     closest = Mathf.Min(closest, Vector2.Distance(Camera.main.WorldToScreenPoint(item.transform.position), target));
             }
 
-            Assert.True(closest < 10, "closest pickup " + closest + " px from the counter " + cash + " t=" + Time.time + " " + carrier.transform.position + " " + DropPackManager.Instance.UI_gold_position + DropPackManager.Instance.UI_diamond_position + " cam " + Camera.main.transform.position + " dead " + carrier.IsDead + carrier.State + " kills " + kills + "/" + FightSceneManager.Instance.EndlessTotalFuck);
+            Assert.True(closest < 10, "closest pickup " + closest + " px from the counter");
             Assert.Equal(total + loot.currency, diamond ? DropPackManager.Instance.TotalDiamond : DropPackManager.Instance.TotalGold);
             Assert.Equal(wallet + loot.currency, diamond ? Profile.Diamond : Profile.Gold);
             Assert.Equal((total + loot.currency).ToString(), TextAt(counter + "/Text"));

@@ -5,6 +5,5 @@ namespace UnityEngine.SceneManagement
     {
         public Scene(string name) { this.name = name; }
         public string name { get; }
-        public bool IsValid() => name != null;
     }
 }

@@ -13,7 +13,6 @@ namespace UnityEngine.SceneManagement
         public static Scene GetActiveScene() => new Scene(Engine.s_ActiveScene);
         public static void LoadScene(string sceneName) => Engine.RequestScene(sceneName);
         public static void LoadScene(string sceneName, LoadSceneMode mode) => Engine.RequestScene(sceneName);
-        public static AsyncOperation LoadSceneAsync(string sceneName) { Engine.RequestScene(sceneName); return new AsyncOperation(); }
 
         internal static void RaiseLoaded(string name) => sceneLoaded?.Invoke(new Scene(name), LoadSceneMode.Single);
         internal static void Reset() => sceneLoaded = null;
