@@ -47,7 +47,7 @@ public class MagicLabView : BaseView
         if (!data.Unlock)
         {
             levelText.text = LTLocalization.GetText("Locked");
-            InitPay(item, data, delegate { data.Unlock = true; Refresh(item, data); }, false);
+            PayButtons.Init(item, data, delegate { data.Unlock = true; Refresh(item, data); }, false);
             return;
         }
 
@@ -56,22 +56,6 @@ public class MagicLabView : BaseView
         // n + 1 in two digits; no row for the next level means full level.
         SkillLevelData next;
         StrategyGameData.Instance.skillLevelConfig.SkillLevelDataDictionary.TryGetValue(data.skillLevelId + (data.Level + 2).ToString("D2"), out next);
-        InitPay(item, next != null ? (ZendaRaObject)next : data, delegate { data.Level++; Refresh(item, data); }, next == null);
-    }
-
-    /// <summary>
-    /// Offers the currencies the object asks for; at full level the gold button shows it, disabled.
-    /// </summary>
-    private void InitPay(Transform parent, ZendaRaObject price, Action successEvent, bool isFullLevel)
-    {
-        ButtonCoin coinBtn = parent.Find("ButtonCoin").GetComponent<ButtonCoin>();
-        ButtonDiamond diamondBtn = parent.Find("ButtonDiamond").GetComponent<ButtonDiamond>();
-        ButtonAds adsBtn = parent.Find("ButtonAds").GetComponent<ButtonAds>();
-        coinBtn.gameObject.SetActive(isFullLevel || price.goldNeed > 0);
-        diamondBtn.gameObject.SetActive(!isFullLevel && price.diamondNeed > 0);
-        adsBtn.gameObject.SetActive(!isFullLevel && price.adsNeed > 0);
-        coinBtn.Init(price, successEvent, isFullLevel);
-        diamondBtn.Init(price, successEvent, isFullLevel);
-        adsBtn.Init(price, successEvent, isFullLevel);
+        PayButtons.Init(item, next != null ? (ZendaRaObject)next : data, delegate { data.Level++; Refresh(item, data); }, next == null);
     }
 }

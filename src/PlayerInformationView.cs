@@ -65,29 +65,14 @@ public class PlayerInformationView : BaseView
         }
         // With every weapon owned, the buttons show the full level.
         bool allOwned = unlockCount >= weaponDataList.Count;
-        InitPay(transform.Find("bg/weapon"), allOwned ? weaponData : weaponDataList[unlockCount], BuyWeapon, allOwned);
+        PayButtons.Init(transform.Find("bg/weapon"), allOwned ? weaponData : weaponDataList[unlockCount], BuyWeapon, allOwned);
 
         EquipData equipData = equipDataDictionary[profile.EquipId];
         equipText.text = LTLocalization.GetText("Defence") + " " + equipData.defence + "  " + LTLocalization.GetText("Hp") + " " + equipData.hp;
         bool isFullLevel = equipData.nextLevelId == "-1";
-        InitPay(transform.Find("bg/equip"), isFullLevel ? equipData : equipDataDictionary[equipData.nextLevelId], UpgradeEquip, isFullLevel);
+        PayButtons.Init(transform.Find("bg/equip"), isFullLevel ? equipData : equipDataDictionary[equipData.nextLevelId], UpgradeEquip, isFullLevel);
     }
 
-    /// <summary>
-    /// Offers the currencies the object asks for; at full level the gold button shows it, disabled.
-    /// </summary>
-    private void InitPay(Transform parent, ZendaRaObject price, Action successEvent, bool isFullLevel)
-    {
-        ButtonCoin coinBtn = parent.Find("ButtonCoin").GetComponent<ButtonCoin>();
-        ButtonDiamond diamondBtn = parent.Find("ButtonDiamond").GetComponent<ButtonDiamond>();
-        ButtonAds adsBtn = parent.Find("ButtonAds").GetComponent<ButtonAds>();
-        coinBtn.gameObject.SetActive(isFullLevel || price.goldNeed > 0);
-        diamondBtn.gameObject.SetActive(!isFullLevel && price.diamondNeed > 0);
-        adsBtn.gameObject.SetActive(!isFullLevel && price.adsNeed > 0);
-        coinBtn.Init(price, successEvent, isFullLevel);
-        diamondBtn.Init(price, successEvent, isFullLevel);
-        adsBtn.Init(price, successEvent, isFullLevel);
-    }
 
     private void ChooseWeapon(string weaponId)
     {

@@ -18,9 +18,6 @@ public class UpgradePlayerView : BaseView
     private Text defenceText;
     private Text hpText;
     private Button closeBtn;
-    private ButtonCoin coinBtn;
-    private ButtonDiamond diamondBtn;
-    private ButtonAds adsBtn;
 
     public override void InitOnce()
     {
@@ -30,9 +27,6 @@ public class UpgradePlayerView : BaseView
         defenceText = transform.Find("bg/defence").GetComponent<Text>();
         hpText = transform.Find("bg/hp").GetComponent<Text>();
         closeBtn = transform.Find("bg/Button_close").GetComponent<Button>();
-        coinBtn = transform.Find("bg/ButtonCoin").GetComponent<ButtonCoin>();
-        diamondBtn = transform.Find("bg/ButtonDiamond").GetComponent<ButtonDiamond>();
-        adsBtn = transform.Find("bg/ButtonAds").GetComponent<ButtonAds>();
         closeBtn.onClick.AddListener(delegate { AudioManager.Instance.PlayTone("UI_Click"); Singleton<ContextManager>.Instance.Pop(); });
     }
 
@@ -70,13 +64,7 @@ public class UpgradePlayerView : BaseView
 
         bool isFullLevel = next == null;
         ZendaRaObject price = isFullLevel ? (ZendaRaObject)data : next;
-        // Only the currencies the level asks for are offered; at full level the gold button shows it.
-        coinBtn.gameObject.SetActive(isFullLevel || price.goldNeed > 0);
-        diamondBtn.gameObject.SetActive(!isFullLevel && price.diamondNeed > 0);
-        adsBtn.gameObject.SetActive(!isFullLevel && price.adsNeed > 0);
-        coinBtn.Init(price, Upgrade, isFullLevel);
-        diamondBtn.Init(price, Upgrade, isFullLevel);
-        adsBtn.Init(price, Upgrade, isFullLevel);
+        PayButtons.Init(transform.Find("bg"), price, Upgrade, isFullLevel);
     }
 
     private void Upgrade()
