@@ -58,6 +58,7 @@ namespace UnityEngine
             s_PendingScene = null; s_ActiveScene = ""; s_InFrame = false;
             foreach (Action reset in s_Resets) reset();
             Time.s_Time = Time.s_Unscaled = Time.s_FixedTime = 0; Time.frameCount = 0; Time.timeScale = 1;
+            Random.InitState(12345);
             s_DataFolder = dataFolder;
             Application.s_PersistentDataPath = persistentDataPath;
             Application.isQuitting = false;
