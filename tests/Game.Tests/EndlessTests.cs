@@ -4,6 +4,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Game.Tests.GameRun;
 using ZendaRa;
 using ZendaRa.StrategyGameKit;
 
@@ -19,21 +20,13 @@ namespace Game.Tests
 
         static void StartEndless()
         {
-            GameRun.Start("LoadingScene");
-            GuideManager.GuideStarts = false;
-            GameRun.Frames(10);
+            StartHome();
             // The same rolls every time: loot, lanes and landing points.
             Random.InitState(2);
             Engine.Click("HomeSceneMainMenuView/play");
             Engine.Click("MapView/endless");
             GameRun.Frames(5);
         }
-
-        static string TopView() => Singleton<ContextManager>.Instance.PeekStackTopView();
-
-        static Transform UI(string path) => GameObject.FindWithTag("UIRoot").transform.Find(path);
-
-        static string TextAt(string path) => UI(path).GetComponent<Text>().text;
 
         static StrategyGameProfile Profile => StrategyGameData.Instance.profile;
 

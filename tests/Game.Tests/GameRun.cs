@@ -1,7 +1,10 @@
 using System;
 using System.IO;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
+using ZendaRa;
+using ZendaRa.StrategyGameKit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -24,6 +27,23 @@ namespace Game.Tests
             Engine.LoadScene(scene);
             return saveFolder;
         }
+
+        /// <summary>
+        /// The home menu of a run, with the tutorial kept off so that it covers nothing.
+        /// </summary>
+        public static StrategyGameProfile StartHome(string saveFolder = null)
+        {
+            Start("LoadingScene", saveFolder);
+            GuideManager.GuideStarts = false;
+            Frames(10);
+            return StrategyGameData.Instance.profile;
+        }
+
+        public static string TopView() => Singleton<ContextManager>.Instance.PeekStackTopView();
+
+        public static Transform UI(string path) => GameObject.FindWithTag("UIRoot").transform.Find(path);
+
+        public static string TextAt(string path) => UI(path).GetComponent<Text>().text;
 
         public static void Frames(int n)
         {

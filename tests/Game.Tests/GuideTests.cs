@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Game.Tests.GameRun;
 using ZendaRa;
 using ZendaRa.StrategyGameKit;
 
@@ -17,8 +18,6 @@ namespace Game.Tests
             GameRun.Frames(10);
             return save;
         }
-
-        static Transform UI(string path) => GameObject.FindWithTag("UIRoot").transform.Find(path);
 
         static string GuideText() => UI("GuideView/conversation/Text")?.GetComponent<Text>().text;
 

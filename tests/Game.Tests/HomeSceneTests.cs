@@ -2,6 +2,7 @@ using Spine.Unity;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Game.Tests.GameRun;
 using ZendaRa;
 using ZendaRa.StrategyGameKit;
 
@@ -16,15 +17,6 @@ namespace Game.Tests
         // Screen points (1334 x 750, camera size 5) of the carousel's centre hero, its right and
         // left neighbours, and the magic lab.
         const float CentreX = 667, RightX = 930, LeftX = 404, HeroY = 300;
-
-        static void StartHome()
-        {
-            GameRun.Start("LoadingScene");
-            GuideManager.GuideStarts = false;
-            GameRun.Frames(10);
-        }
-
-        static string TopView() => Singleton<ContextManager>.Instance.PeekStackTopView();
 
         static Transform Menu(string path) => GameObject.FindWithTag("UIRoot").transform.Find("HomeSceneMainMenuView/" + path);
 

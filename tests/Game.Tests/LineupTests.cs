@@ -2,6 +2,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Game.Tests.GameRun;
 using ZendaRa;
 using ZendaRa.StrategyGameKit;
 
@@ -18,20 +19,11 @@ namespace Game.Tests
         const string Troops = Editor + "scrollrect/mask/content/fight_candidate_item";
         const string Spells = Editor + "skillscrollrect/mask/content/fight_skillCandidate_item";
 
-        static void StartHome()
-        {
-            GameRun.Start("LoadingScene");
-            GuideManager.GuideStarts = false;
-            GameRun.Frames(10);
-        }
-
         static void OpenEditor()
         {
             StartHome();
             Engine.Click("HomeSceneMainMenuView/embattle");
         }
-
-        static string TopView() => Singleton<ContextManager>.Instance.PeekStackTopView();
 
         static FightCandidateConfig Lineup() => StrategyGameData.Instance.fightCandidateConfig;
 

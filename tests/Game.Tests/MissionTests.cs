@@ -3,6 +3,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Game.Tests.GameRun;
 using ZendaRa;
 using ZendaRa.StrategyGameKit;
 
@@ -16,13 +17,6 @@ namespace Game.Tests
     {
         const string Spell = "FightView/box_skill/box/combat_skill(Clone)";
 
-        static void StartHome()
-        {
-            GameRun.Start("LoadingScene");
-            GuideManager.GuideStarts = false;
-            GameRun.Frames(10);
-        }
-
         static void StartStage1001()
         {
             Engine.Click("HomeSceneMainMenuView/play");
@@ -30,12 +24,6 @@ namespace Game.Tests
             Engine.Click("LevelInfo/bg/Button");
             GameRun.Frames(5);
         }
-
-        static string TopView() => Singleton<ContextManager>.Instance.PeekStackTopView();
-
-        static Transform UI(string path) => GameObject.FindWithTag("UIRoot").transform.Find(path);
-
-        static string TextAt(string path) => UI(path).GetComponent<Text>().text;
 
         static StrategyGameProfile Profile => StrategyGameData.Instance.profile;
 

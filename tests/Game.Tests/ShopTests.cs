@@ -2,6 +2,7 @@ using UnityEngine;
 using UnityEngine.Purchasing;
 using UnityEngine.UI;
 using Xunit;
+using static Game.Tests.GameRun;
 using ZendaRa;
 using ZendaRa.StrategyGameKit;
 
@@ -14,18 +15,6 @@ namespace Game.Tests
     /// </summary>
     public class ShopTests
     {
-        static StrategyGameProfile StartHome()
-        {
-            GameRun.Start("LoadingScene");
-            GuideManager.GuideStarts = false;
-            GameRun.Frames(10);
-            return StrategyGameData.Instance.profile;
-        }
-
-        static string TopView() => Singleton<ContextManager>.Instance.PeekStackTopView();
-
-        static Transform UI(string path) => GameObject.FindWithTag("UIRoot").transform.Find(path);
-
         [Fact]
         public void AnUnpaidPackLeavesTheDiamondsAndTheShopOpen()
         {

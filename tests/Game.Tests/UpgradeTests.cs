@@ -2,6 +2,7 @@ using System.Linq;
 using Spine.Unity;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.GameRun;
 using ZendaRa;
 using ZendaRa.StrategyGameKit;
 
@@ -16,16 +17,6 @@ namespace Game.Tests
         // Screen points (1334 x 750) of the carousel's centre hero, its right neighbour, the hero
         // beside the menu and the magic lab.
         const float CentreX = 667, RightX = 930, HeroY = 300, PlayerX = 877, PlayerY = 520, LabX = 367, LabY = 540;
-
-        static StrategyGameProfile StartHome(string saveFolder)
-        {
-            GameRun.Start("LoadingScene", saveFolder);
-            GuideManager.GuideStarts = false;
-            GameRun.Frames(10);
-            return StrategyGameData.Instance.profile;
-        }
-
-        static string TopView() => Singleton<ContextManager>.Instance.PeekStackTopView();
 
         static CharacterData Hero(string id) => StrategyGameData.Instance.characterDataConfig.characterDataDictionary[id];
 
