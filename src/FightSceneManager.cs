@@ -255,6 +255,12 @@ public class FightSceneManager : MonoBehaviour {
     public void InitForTest()
     {
         KillAllCharacter();
+        // The previous run stops and its background, bases and hero go, so that Init builds one fight.
+        StopAllCoroutines();
+        CharacterLoader.Instance.StopAllCoroutines();
+        Destroy(currentBG);
+        CharacterLoader.Instance.PlayerTeamList.ForEach(c => Destroy(c.gameObject));
+        CharacterLoader.Instance.OpponentTeamList.ForEach(c => Destroy(c.gameObject));
         StartCoroutine(WaitInit());   
     }
 
@@ -266,7 +272,7 @@ public class FightSceneManager : MonoBehaviour {
 
 
     /// <summary>
-    /// Always kills index 1 again and again, not index i, so the first member stays alive.
+    /// Kills every member but the first and the leader.
     /// </summary>
     public void KillAllPlayer()
     {
@@ -274,11 +280,9 @@ public class FightSceneManager : MonoBehaviour {
         //留下一个宝宝
         for (int i = 1; i < playerTeamCount; i++)
         {
-            // The leader is skipped. If the leader sits at index 1, nobody else in the list gets
-            // killed.
-            if (!CharacterLoader.Instance.PlayerTeamList[1].IsLeaderPlayer)
+            if (!CharacterLoader.Instance.PlayerTeamList[i].IsLeaderPlayer)
             {
-                CharacterLoader.Instance.PlayerTeamList[1].State = CharacterState.DEAD;
+                CharacterLoader.Instance.PlayerTeamList[i].State = CharacterState.DEAD;
             }
         }
     }
@@ -289,7 +293,7 @@ public class FightSceneManager : MonoBehaviour {
         //留下一个宝宝
         for (int i = 1; i < opponentTeamCount; i++)
         {
-            CharacterLoader.Instance.OpponentTeamList[1].State = CharacterState.DEAD;
+            CharacterLoader.Instance.OpponentTeamList[i].State = CharacterState.DEAD;
         }
     }
 

@@ -212,6 +212,7 @@ public class PlayerScrollHelper : MonoBehaviour
                 Destroy(itemObject.GetComponent<DodgeMovement>());
                 Destroy(itemObject.GetComponent<GroundMovement>());
 
+                itemObject.GetComponent<Character>().enabled = false;
                 Destroy(itemObject.GetComponent<Character>());
                 Destroy(itemObject.GetComponent<BlastUpMovement_Common>());
                 Destroy(itemObject.GetComponent<AI_Mx100>());
@@ -313,6 +314,7 @@ public class PlayerScrollHelper : MonoBehaviour
                 Destroy(itemObject.GetComponent<DamageMovement>());
                 Destroy(itemObject.GetComponent<DodgeMovement>());
                 Destroy(itemObject.GetComponent<GroundMovement>());
+                itemObject.GetComponent<Character>().enabled = false;
                 Destroy(itemObject.GetComponent<Character>());
                 Destroy(itemObject.GetComponent<BlastUpMovement_Common>());
                 Destroy(itemObject.GetComponent<AI_Mx100>());

@@ -19,10 +19,17 @@ namespace ZendaRa
         private Transform uiRoot;
 
         /// <summary>
-        /// 进入场景时调用：丢弃上个场景的界面，找到本场景的 UIRoot
+        /// 进入场景时调用：销毁并丢弃之前的界面，找到本场景的 UIRoot
         /// </summary>
         public void Init()
         {
+            foreach (BaseView view in viewDictionary.Values)
+            {
+                if (view != null)
+                {
+                    Object.Destroy(view.gameObject);
+                }
+            }
             viewDictionary.Clear();
             uiRoot = GameObject.FindWithTag("UIRoot").transform;
         }

@@ -159,6 +159,7 @@ namespace Game.Tests
             Assert.Equal(0, Time.timeScale);
             Assert.True(score > 0 && DropPackManager.Instance.TotalGold + DropPackManager.Instance.TotalDiamond > 0);
             Assert.Equal(score.ToString(), TextAt(Stats + "txt_scoretitle/txt_score"));
+            Assert.Equal("Enemies defeated", TextAt(Stats + "txt_scoretitle/txt_haha"));
             Assert.Equal(DropPackManager.Instance.TotalGold.ToString(), TextAt(Stats + "img_reward/img_coin/Text"));
             Assert.Equal(DropPackManager.Instance.TotalDiamond.ToString(), TextAt(Stats + "img_reward/img_diamond/Text"));
             bool record = score > best;

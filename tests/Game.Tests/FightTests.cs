@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using Object = UnityEngine.Object;
 using ZendaRa;
 using ZendaRa.StrategyGameKit;
 
@@ -53,6 +54,44 @@ namespace Game.Tests
             GameRun.Frames(25);
             Assert.NotEqual(CharacterState.BUFF_FROZEN, enemy.State);
             Assert.NotEqual(frozenAt, enemy.transform.position);
+        }
+
+        static CharacterLoader StartFightWithTroops()
+        {
+            var loader = StartFight();
+            for (int i = 0; i < 3000 && (loader.PlayerTeamList.Count < 4 || loader.OpponentTeamList.Count < 3); i++) Engine.Frame();
+            return loader;
+        }
+
+        [Fact]
+        public void KillAllLeavesOnlyTheBasesAndTheHero()
+        {
+            var loader = StartFightWithTroops();
+
+            Assert.True(Engine.Click("FightViewTest/btn_kill"));
+            GameRun.Frames(30);
+
+            Assert.Equal(new[] { true, true }, loader.PlayerTeamList.Select(c => c.IsBase || c.IsLeaderPlayer));
+            Assert.True(Assert.Single(loader.OpponentTeamList).IsBase);
+        }
+
+        [Fact]
+        public void RestartLeavesOneFight()
+        {
+            StartFightWithTroops();
+
+            Assert.True(Engine.Click("FightViewTest/btn_restart"));
+            GameRun.Frames(50);
+            float energy = FightSceneManager.Instance.CurrentEnergy;
+            GameRun.Frames(50);
+
+            Transform uiRoot = GameObject.FindWithTag("UIRoot").transform;
+            Assert.Single(uiRoot.Cast<Transform>(), t => t.name == "FightViewTest");
+            Assert.Single(GameObject.FindWithTag("BGRoot").transform.Cast<Transform>(), t => t.name.StartsWith("MainMissionBG"));
+            Assert.Equal(2, Object.FindObjectsOfType<Character>().Count(c => c.IsBase));
+            Assert.Single(Object.FindObjectsOfType<Character>(), c => c.IsLeaderPlayer);
+            float speed = StrategyGameData.Instance.weaponConfig.weaponDataDictionary[StrategyGameData.Instance.profile.WeaponId].MpRecoverSpeed;
+            Assert.InRange(FightSceneManager.Instance.CurrentEnergy - energy, speed * 0.9f, speed * 1.1f);
         }
 
         [Fact]

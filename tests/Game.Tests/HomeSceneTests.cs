@@ -27,6 +27,7 @@ namespace Game.Tests
         {
             StartHome();
             StrategyGameProfile profile = StrategyGameData.Instance.profile;
+            Assert.Empty(Engine.Errors);
             Assert.Equal("HomeSceneMainMenuView", TopView());
             Assert.Equal(profile.Gold.ToString(), Menu("gold/Text").GetComponent<Text>().text);
 

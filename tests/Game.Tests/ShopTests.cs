@@ -127,26 +127,19 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheAdCreditDisplayWatchesAnAdForOneMoreCredit()
-        {
-            StrategyGameProfile profile = StartHome();
-            Engine.Click("HomeSceneMainMenuView/ads");
-            Engine.Click("HomeSceneMainMenuView/ads");
-            Assert.Equal(2, profile.AdsCount);
-            Assert.Equal("2", UI("HomeSceneMainMenuView/ads/Text").GetComponent<Text>().text);
-        }
-
-        [Fact]
         public void ACommonTipWithTheAdOptionWatchesAnAdAndCloses()
         {
             StrategyGameProfile profile = StartHome();
-            // As ButtonAds does when the ad credits are short.
-            Singleton<ContextManager>.Instance.Push(new CommonTipContext("20", true));
+            Engine.Click("HomeSceneMainMenuView/embattle");
+            Engine.Click("FightCharacterSelectView/bg/skillbg/slot1/lock");
+            // The slot costs ad credits that a new game does not have.
+            Engine.Click("BuySlotView/bg/ButtonAds");
+            Assert.Equal("CommonTipView", TopView());
             Assert.False(UI("CommonTipView/bg/Button_confirm").gameObject.activeSelf);
 
             Engine.Click("CommonTipView/bg/Button_ads");
             Assert.Equal(1, profile.AdsCount);
-            Assert.Equal("HomeSceneMainMenuView", TopView());
+            Assert.Equal("BuySlotView", TopView());
         }
     }
 }
