@@ -81,16 +81,18 @@ public class GuideManager : MonoBehaviour
 			}
 			else
 			{
-				// The return-button steps wait for MapView and 11005 waits for FightView before
-				// the overlay appears. All other steps show it at once.
+				// The return-button steps wait for MapView and the fight steps 11005 and 18003 wait
+				// for FightView before the overlay appears. All other steps show it at once.
 				switch(currentGuideId)
 				{
 					case "11007"://返回按钮指引
 					case "14007":
 					case "17007":
+					case "18004":
 					StartCoroutine(GetReturnRoot());
 						break;
 					case "11005":
+					case "18003":
 					StartCoroutine(GetFightRoot());
 						break;
 					default:

@@ -7,9 +7,10 @@ using ZendaRa.StrategyGameKit;
 /// The tutorial overlay of one guide step (View/HomeScene/GuideView). Instance is set while one is
 /// on screen; the home menu and the carousel ignore input meanwhile. It shows the step's
 /// conversation; a touchButton step ends with a click on the button at buttonPath (under UIRoot),
-/// any other step with a click on the overlay. Then it posts GUIDE_EVENT_END and closes.
+/// which the overlay lets touches through to, any other step with a click on the overlay. Then it
+/// posts GUIDE_EVENT_END and closes.
 /// </summary>
-public class GuideView_ : MonoBehaviour
+public class GuideView_ : MonoBehaviour, ICanvasRaycastFilter
 {
     public static GuideView_ Instance;
 
@@ -57,6 +58,12 @@ public class GuideView_ : MonoBehaviour
                 targetBtn.onClick.AddListener(OnGuideEnd);
             }
         }
+    }
+
+    // The overlay blocks every touch but those on the step's button.
+    public bool IsRaycastLocationValid(Vector2 sp, Camera eventCamera)
+    {
+        return targetBtn == null || !RectTransformUtility.RectangleContainsScreenPoint((RectTransform)targetBtn.transform, sp, eventCamera);
     }
 
     void OnGuideEnd()

@@ -823,6 +823,7 @@ public class PlayerScrollHelper : MonoBehaviour
                 break;
             case "19001":
                 Singleton<ContextManager>.Instance.Push(new PlayerInformationContext());
+                Singleton<XJEventManager>.Instance.PostNotification(XJEventType.GUIDE_EVENT_START, this, new GuideEvent("19002"));
                 break;
             case "20001":
                 // Uses the first child of this transform, which is the first item created, not

@@ -70,7 +70,8 @@ namespace UnityEngine
         }
 
         /// <summary>A touch (finger 0) and left mouse press at a screen point: a press frame, then a
-        /// release frame.</summary>
+        /// release frame. Only what lies on top is touched: a button is clicked when the touch goes
+        /// down and up on it.</summary>
         public static void Tap(float x, float y)
         {
             var p = new Vector2(x, y);
@@ -111,6 +112,9 @@ namespace UnityEngine
             Input.Release(key);
         }
 
+        // The button that the current touch went down on; it is clicked when the touch ends on it.
+        static Button s_Pressed;
+
         static void PointerDown(Vector2 p)
         {
             Input.mousePosition = p;
@@ -118,8 +122,10 @@ namespace UnityEngine
             Input.SetTouch(new Touch { fingerId = 0, position = p, phase = TouchPhase.Began });
             FrameWith(() =>
             {
-                GameObject hit = PointerDownTarget(p);
-                if (hit != null) SendPointerDown(hit, p);
+                GameObject hit = RaycastTarget(p);
+                GameObject handler = Above<IPointerDownHandler>(hit);
+                if (handler != null) SendPointerDown(handler, p);
+                s_Pressed = Above<Button>(hit)?.GetComponent<Button>();
             });
         }
 
@@ -128,7 +134,12 @@ namespace UnityEngine
             Input.mousePosition = p;
             Input.Release(KeyCode.Mouse0);
             Input.SetTouch(new Touch { fingerId = 0, position = p, phase = TouchPhase.Ended });
-            Frame();
+            FrameWith(() =>
+            {
+                Button released = Above<Button>(RaycastTarget(p))?.GetComponent<Button>();
+                if (released != null && released == s_Pressed && released.IsInteractable()) released.onClick.Invoke();
+                s_Pressed = null;
+            });
         }
 
         static void SendPointerDown(GameObject go, Vector2 p)
@@ -138,15 +149,34 @@ namespace UnityEngine
                 if (!(h is Behaviour b) || b.isActiveAndEnabled) h.OnPointerDown(data);
         }
 
-        // The topmost (last drawn) active UI object with a pointer-down handler whose rect holds
-        // the point.
-        static GameObject PointerDownTarget(Vector2 p)
+        // What a touch lands on, as Unity's graphic raycast finds it: the topmost (last drawn)
+        // active object with an enabled Image or Text on a screen canvas (the units' world-space
+        // canvases are labels that take no touches) whose rect holds the point, unless an
+        // ICanvasRaycastFilter on it or above it lets the point through.
+        static GameObject RaycastTarget(Vector2 p)
         {
             GameObject found = null;
             foreach (GameObject go in AllGameObjects())
-                if (go.activeInHierarchy && go.transform is RectTransform && go.GetComponents<IPointerDownHandler>().Length > 0 && ScreenRect(go).Contains(p))
+                if (go.activeInHierarchy && RootCanvas(go) is Canvas canvas && canvas.renderMode != RenderMode.WorldSpace
+                    && Array.Exists(go.GetComponents<Graphic>(), g => g.enabled) && ScreenRect(go).Contains(p) && PassesFilters(go, p, canvas.ScreenCamera))
                     found = go;
             return found;
+        }
+
+        static bool PassesFilters(GameObject go, Vector2 p, Camera cam)
+        {
+            for (Transform t = go.transform; t != null; t = t.m_Parent)
+                foreach (ICanvasRaycastFilter filter in t.gameObject.GetComponents<ICanvasRaycastFilter>())
+                    if (!(filter is Behaviour b && !b.isActiveAndEnabled) && !filter.IsRaycastLocationValid(p, cam)) return false;
+            return true;
+        }
+
+        // The first object from the hit upwards that has a T, as Unity's events bubble up.
+        static GameObject Above<T>(GameObject hit)
+        {
+            for (Transform t = hit != null ? hit.transform : null; t != null; t = t.m_Parent)
+                if (t.gameObject.GetComponents<T>().Length > 0) return t.gameObject;
+            return null;
         }
 
         static Canvas RootCanvas(GameObject go)
@@ -165,7 +195,7 @@ namespace UnityEngine
         }
 
         // A UI object's rect on the screen: its rect around the pivot, scaled by lossyScale.
-        static Rect ScreenRect(GameObject go)
+        internal static Rect ScreenRect(GameObject go)
         {
             var rt = (RectTransform)go.transform;
             Canvas canvas = RootCanvas(go);
