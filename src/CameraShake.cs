@@ -40,7 +40,9 @@ public class CameraShake : MonoBehaviour
         cameraShakeTime = StrategyGameData.Instance.attackDataConfig.damageBoxDataDictionary[zhendong.DamageBoxId].shockScreenTime;
 
         // Vibrato 10, randomness 90, no snapping, fade out. The same amplitude applies on all
-        // three axes, e.g. amplitude 0.2 gives a shake strength of 0.2 on each.
+        // three axes, e.g. amplitude 0.2 gives a shake strength of 0.2 on each. A shake still
+        // running is completed first, so the new one starts from the rest position.
+        transform.DOKill(true);
         transform.DOShakePosition(cameraShakeTime, Vector3.one * cameraShakeAmplitude, 10, 90f, false, true);
     }
 

@@ -73,6 +73,7 @@ public class DropPackManager : MonoBehaviour {
                 UI_gold_position = Camera.main.WorldToScreenPoint(UI_gold_position);
                 UI_gold_position = new Vector3(UI_gold_position.x, UI_gold_position.y, 0);
             }
+            yield return null;
         }
         StopCoroutine("Init");
     }

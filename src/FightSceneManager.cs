@@ -181,14 +181,16 @@ public class FightSceneManager : MonoBehaviour {
         else
         {
 
-            // Endless mode only. The EnemyFactory is added without a check, so calling Init again
-            // adds another one.
+            // Endless mode only. Calling Init again keeps the one DropPackManager and EnemyFactory.
             if (!gameObject.HasComponent<DropPackManager>())
             {
                 gameObject.AddComponent<DropPackManager>();
             }
 
-            gameObject.AddComponent<EnemyFactory>();
+            if (!gameObject.HasComponent<EnemyFactory>())
+            {
+                gameObject.AddComponent<EnemyFactory>();
+            }
 
             GameObject bgPrefab = (GameObject)Resources.Load("Prefab/Background/EndlessBG");
             currentBG = Instantiate(bgPrefab, GameObject.FindWithTag("BGRoot").transform);
@@ -309,7 +311,7 @@ public class FightSceneManager : MonoBehaviour {
     }
     
     /// <summary>
-    /// Adds energy at MpRecoverSpeed per second and caps it at energyMax. Nothing ever stops it.
+    /// Adds energy at MpRecoverSpeed per second and caps it at energyMax, until InitForTest stops it.
     /// </summary>
     IEnumerator GainEnergy()
     {

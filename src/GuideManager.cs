@@ -89,11 +89,11 @@ public class GuideManager : MonoBehaviour
 					case "14007":
 					case "17007":
 					case "18004":
-					StartCoroutine(GetReturnRoot());
+					StartCoroutine(GetReturnRoot(gd));
 						break;
 					case "11005":
 					case "18003":
-					StartCoroutine(GetFightRoot());
+					StartCoroutine(GetFightRoot(gd));
 						break;
 					default:
 						GameObject go=GameObject.Instantiate(guideViewPrefab) as GameObject;
@@ -268,7 +268,7 @@ public class GuideManager : MonoBehaviour
 			if(Input.GetKeyDown(KeyCode.Alpha4)){
 				XJEventManager.Instance.PostNotification(XJEventType.GUIDE_EVENT_START,0,new GuideEvent("17007"));
 			}
-			if(Input.GetKeyDown(KeyCode.Alpha4)){
+			if(Input.GetKeyDown(KeyCode.L)){
 				XJEventManager.Instance.PostNotification(XJEventType.GUIDE_EVENT_START,0,new GuideEvent("17008"));
 			}
 			if(Input.GetKeyDown(KeyCode.Alpha5)){
@@ -306,7 +306,7 @@ public class GuideManager : MonoBehaviour
 	/// Polls until the object tagged UIRoot has a MapView child. Lookups that fail because UIRoot
 	/// or MapView is missing throw, and the catch swallows them.
 	/// </summary>
-	IEnumerator GetReturnRoot()
+	IEnumerator GetReturnRoot(GuideData gd)
 	{
 		GameObject go=null;
 		while(true)
@@ -323,12 +323,11 @@ public class GuideManager : MonoBehaviour
 			yield return Yielders.GetWaitForSeconds(Time.deltaTime);
 		}
 		GameObject guidego=GameObject.Instantiate(guideViewPrefab) as GameObject;
-		// gd is read when the view appears, not when the wait began. A step started during the
-		// wait replaces it.
+		// gd is the step that began the wait, even if another step started during it.
 		guidego.GetComponent<GuideView_>().guideData = gd;
 		StopCoroutine("GetReturnRoot");
 	}
-	IEnumerator GetFightRoot()
+	IEnumerator GetFightRoot(GuideData gd)
 	{
 		GameObject go=null;
 		while(true)
@@ -345,7 +344,7 @@ public class GuideManager : MonoBehaviour
 			yield return null;
 		}
 		GameObject guidego=GameObject.Instantiate(guideViewPrefab) as GameObject;
-		// gd is read here too, after the wait, so it holds whichever step started last.
+		// gd is the step that began the wait, as in GetReturnRoot.
 		guidego.GetComponent<GuideView_>().guideData = gd;
 		StopCoroutine("GetFightRoot");
 	}

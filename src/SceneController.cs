@@ -194,6 +194,8 @@ public class SceneController : MonoBehaviour
                     Singleton<XJEventManager>.Instance.PostNotification(XJEventType.SKILL_END, this, EventArgs.Empty);
                 }
                 allowPlay = false;
+                // A wait started by this drag must not let the next drag's preview refresh early.
+                StopAllCoroutines();
                 // The preview and its collider are destroyed together and both references cleared,
                 // so the next drag starts from null.
                 GameObject.DestroyImmediate(moveObject, true);
@@ -305,7 +307,7 @@ public class SceneController : MonoBehaviour
             // Negated so content follows the finger: a right swipe moves the view left.
             targetObj.transform.position += new UnityEngine.Vector3(-1 * offset, 0.0f, 0.0f);
 
-            targetObj.transform.position = new Vector3(Mathf.Clamp(targetObj.transform.position.x, worldLeftLimit, worldRightLimit), 0.0f, 0.0f);
+            targetObj.transform.position = new Vector3(Mathf.Clamp(targetObj.transform.position.x, worldLeftLimit - 1, worldRightLimit + 1), 0.0f, 0.0f);
 
             // Screens narrower than 1.5 aspect get one extra world unit of travel at each end.
             if (Utility.DeviceAspect < 1.5f)

@@ -17,6 +17,18 @@ namespace DG.Tweening
             return t;
         }
 
+        // Ends the target's running tweens, first at their end values when complete is set.
+        internal static int Kill(UnityEngine.Object target, bool complete)
+        {
+            Tween[] killed = s_Tweens.FindAll(t => t.m_Target == target).ToArray();
+            foreach (Tween t in killed)
+            {
+                s_Tweens.Remove(t);
+                if (complete) t.Complete();
+            }
+            return killed.Length;
+        }
+
         static void Update()
         {
             foreach (Tween t in s_Tweens.ToArray())

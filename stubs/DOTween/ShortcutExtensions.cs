@@ -55,6 +55,8 @@ namespace DG.Tweening
             });
         }
 
+        public static int DOKill(this Component target, bool complete = false) => DOTween.Kill(target, complete);
+
         public static Tweener DOColor(this Graphic g, Color end, float duration)
         {
             Color from = default(Color);

@@ -20,6 +20,13 @@ namespace DG.Tweening
 
         public Tween OnComplete(TweenCallback action) { m_OnComplete = action; return this; }
 
+        // Jumps to the end value, as if the rest of the duration had passed.
+        internal void Complete()
+        {
+            m_Elapsed = m_Duration;
+            Advance();
+        }
+
         // Advances one frame; false once the tween is over.
         internal bool Advance()
         {

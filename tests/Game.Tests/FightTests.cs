@@ -106,5 +106,21 @@ namespace Game.Tests
 
             Assert.Equal(1, wins);
         }
+
+        [Fact]
+        public void ACameraShakeDuringAnotherEndsAtTheRestPosition()
+        {
+            StartFight();
+            Vector3 rest = Camera.main.transform.position;
+
+            Singleton<XJEventManager>.Instance.PostNotification(XJEventType.CAMERA_SHAKE, this, new CameraShakeEventArgs("100131"));
+            GameRun.Frames(5);
+            Assert.NotEqual(rest.y, Camera.main.transform.position.y);
+            Singleton<XJEventManager>.Instance.PostNotification(XJEventType.CAMERA_SHAKE, this, new CameraShakeEventArgs("100131"));
+            GameRun.Frames(30);
+
+            Assert.Equal(rest.y, Camera.main.transform.position.y);
+            Assert.Equal(rest.z, Camera.main.transform.position.z);
+        }
     }
 }

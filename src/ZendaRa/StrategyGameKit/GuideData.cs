@@ -59,6 +59,7 @@ namespace ZendaRa.StrategyGameKit
             this.ID = ID;
             this.NextID = NextID;
             this.IDJump = IDJump;
+            this.haveAMask = haveMask;
             this.touchButton = touchButton;
             this.imagePath = imagePath;
             this.handOffset_X = handOffset_X;
