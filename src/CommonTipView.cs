@@ -95,9 +95,9 @@ public class CommonTipView : BaseView
     void OnClickConfirm()
     {
         AudioManager.Instance.PlayTone("UI_Click");
-        // The plain confirm path opens AcitivityContext only when neither ad nor diamond mode is
-        // set.
-        if (!CommonTipContext.Instance.isWatchAds && !CommonTipContext.Instance.isBuyDiamond)
+        // The plain confirm path opens AcitivityContext only when neither ad, endless accounts nor
+        // diamond mode is set.
+        if (!CommonTipContext.Instance.isWatchAds && !CommonTipContext.Instance.isEndlessAccounts && !CommonTipContext.Instance.isBuyDiamond)
         {
             Singleton<ContextManager>.Instance.Push(new AcitivityContext());
         }

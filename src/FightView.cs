@@ -200,6 +200,8 @@
 		energyTextText.Append ("/");
 		energyTextText.Append (energyMax);
 		energyText.text = energyTextText.ToString ();
+		// The endless label shows the energy alone; in normal mode its object is hidden.
+		endlessEnergyText.text = (int)FightSceneManager.Instance.CurrentEnergy + "";
 		// energyMax must not be zero, or fillAmount becomes NaN or infinity.
 		magicBlood.fillAmount = FightSceneManager.Instance.CurrentEnergy / (float)energyMax;
 		// The kill label refreshes every 10th frame to save work. It refreshes in normal mode too,

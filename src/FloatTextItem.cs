@@ -31,8 +31,6 @@ public class FloatTextItem : PoolObject
         Transform uiRoot = GameObject.FindWithTag("UIRoot").transform.Find(Singleton<ContextManager>.Instance.PeekStackTopView());
         transform.SetParent(uiRoot);
         transform.position = position;
-        // Only this world-space overload sets initPosition; local overloads reuse whatever value
-        // the pooled object last held.
         initPosition = UnityEngine.Camera.main.WorldToScreenPoint(position);
         transform.localScale = Vector3.one * scaleFactor;
         this.floatDirection = floatDirection;
@@ -61,6 +59,9 @@ public class FloatTextItem : PoolObject
     {
         transform.SetParent(parent);
         transform.localPosition = localPosition;
+        // The jump starts from the given local position, to the right as FloatText's default.
+        initPosition = localPosition;
+        floatDirection = FloatDirection.RIGHT;
         transform.localScale = Vector3.one * scaleFactor;
         this.text.text = text;
         this.text.color = color;
@@ -120,7 +121,7 @@ public class FloatTextItem : PoolObject
         yield return Yielders.GetWaitForSeconds(time * 0.34f);
         if (local)
         {
-            transform.DOLocalMoveY(60, time * 0.67f, true);
+            transform.DOLocalMoveY(initPosition.y + 60, time * 0.67f, true);
         }
         else
         {

@@ -71,13 +71,12 @@ public class GoldPanel : MonoBehaviour
                 oldGold = newGold;
                 oldGoldInt = StrategyGameData.Instance.profile.Gold;
                 goldText.text = oldGoldInt + string.Empty;
-                // Update runs once more only while play is true, so this branch fires only if that
-                // frame crossed 0.7 s.
+                // Runs each frame from 0.5 s on; the play ends when the tip is hidden after 0.7 s.
                 if (time > 0.7f)
                 {
                     tip.gameObject.SetActive(false);
+                    play = false;
                 }
-                play = false;
             }
             else
             {

@@ -92,8 +92,6 @@ public class HUDText : MonoBehaviour
             txt = hudText.AddComponent<Text>();
             txt.font = fonts[fontIndex];
             txt.fontSize = fontSize;
-            // Colour is applied only when Text is first added, so a reused label keeps its earlier
-            // colour.
             txt.color = color;
             animator = hudText.AddComponent<Animator>();
             animator.runtimeAnimatorController = controllers[controllerIndex];
@@ -103,6 +101,7 @@ public class HUDText : MonoBehaviour
             txt = hudText.GetComponent<Text>();
             txt.font = fonts[fontIndex];
             txt.fontSize = fontSize;
+            txt.color = color;
             animator = hudText.GetComponent<Animator>();
             animator.runtimeAnimatorController = controllers[controllerIndex];
         }
@@ -121,7 +120,7 @@ public class HUDText : MonoBehaviour
         rect.offsetMax = Vector2.zero;
         txt.alignment = TextAnchor.MiddleCenter;
 
-        // Each label returns after its own lifetime, even if DestroyAll returned it earlier.
+        // Each label returns after its own lifetime, unless DestroyAll returned it earlier.
         StartCoroutine(Recycle(lifeCycle, hudText));
     }
 
@@ -133,6 +132,8 @@ public class HUDText : MonoBehaviour
 
     public void DestroyAll()
     {
+        // The labels' timers stop, so none returns a label that the pool has handed on since.
+        StopAllCoroutines();
         // Labels hang under targetPoint; walked from the end because returning one reparents it.
         for (int i = targetPoint.childCount - 1; i >= 0; i--)
         {

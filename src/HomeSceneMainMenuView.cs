@@ -406,8 +406,8 @@ public class HomeSceneMainMenuView : BaseView
             originalWeaponId = currentWeaponId;
         }
 
-        // The same lookup as in Init; the tower sprite is reapplied on each resume while the equip
-        // differs from the one read at init.
+        // The same lookup as in Init; the tower sprite is reapplied only when the equip differs
+        // from the one the tower shows.
         if (originalEquipId != currentEquipId)
         {
             int equipType = int.Parse(currentEquipId.Substring(currentEquipId.Length - 1));
@@ -419,6 +419,7 @@ public class HomeSceneMainMenuView : BaseView
                     Tower.sprite = playerEquipSpriteArray[i];
                 }
             }
+            originalEquipId = currentEquipId;
         }
 
         // 如果是第一次充值弹出游戏界面返回的话，不让再出现

@@ -24,6 +24,7 @@ namespace ZendaRa
         /// null reference.
         /// </summary>
         private ZendaRaObject zendaRaObject;
+        private bool isFullLevel;
 
         /// <summary>
         /// Subscribes on every enable; OnDisable removes the handler, so repeated enable and
@@ -48,6 +49,11 @@ namespace ZendaRa
         /// </summary>
         private void adsRefresh()
         {
+            // Without adsText nothing is shown, and the full-level text stays white.
+            if (adsText == null || isFullLevel)
+            {
+                return;
+            }
             // Only recolours; the count text is left as Init wrote it. Equal counts are
             // affordable, e.g. AdsCount 3 with adsNeed 3 turns green.
             if (StrategyGameData.Instance.profile.AdsCount < zendaRaObject.adsNeed)
@@ -77,6 +83,7 @@ namespace ZendaRa
             }
 
             this.zendaRaObject = zendaRaObject;
+            this.isFullLevel = isFullLevel;
             var btn = GetComponent<Button>();
 
             if (btn == null)
@@ -86,9 +93,16 @@ namespace ZendaRa
             }
 
             // Colours and texts are only set when adsText is assigned, but each branch also
-            // dereferences adsCoinText and coinImg, so all three must be assigned together.
+            // dereferences adsCoinText, so both must be assigned together.
             if (adsText != null)
             {
+                // A button shown at full level before is enabled and shows its price again.
+                btn.enabled = true;
+                this.adsCoinText.gameObject.SetActive(true);
+                if (coinImg != null)
+                {
+                    this.coinImg.gameObject.SetActive(true);
+                }
                 // Every case casts to its concrete data type, so objectType must match the runtime
                 // class or the cast throws InvalidCastException.
                 switch (zendaRaObject.objectType)
@@ -104,7 +118,10 @@ namespace ZendaRa
                             this.adsText.color = Color.white;
                             this.adsCoinText.color = Color.white;
                             this.adsCoinText.gameObject.SetActive(false);
-                            this.coinImg.gameObject.SetActive(false);
+                            if (coinImg != null)
+                            {
+                                this.coinImg.gameObject.SetActive(false);
+                            }
                             adsText.text = LTLocalization.GetText("21");
                         }
                         else
@@ -131,7 +148,10 @@ namespace ZendaRa
                             this.adsText.color = Color.white;
                             this.adsCoinText.color = Color.white;
                             this.adsCoinText.gameObject.SetActive(false);
-                            this.coinImg.gameObject.SetActive(false);
+                            if (coinImg != null)
+                            {
+                                this.coinImg.gameObject.SetActive(false);
+                            }
                             this.adsText.text = LTLocalization.GetText("21");
                         }
                         else
@@ -158,7 +178,10 @@ namespace ZendaRa
                             this.adsText.color = Color.white;
                             this.adsCoinText.color = Color.white;
                             this.adsCoinText.gameObject.SetActive(false);
-                            this.coinImg.gameObject.SetActive(false);
+                            if (coinImg != null)
+                            {
+                                this.coinImg.gameObject.SetActive(false);
+                            }
                             this.adsText.text = LTLocalization.GetText("21");
                         }
                         else
@@ -185,7 +208,10 @@ namespace ZendaRa
                             this.adsText.color = Color.white;
                             this.adsCoinText.color = Color.white;
                             this.adsCoinText.gameObject.SetActive(false);
-                            this.coinImg.gameObject.SetActive(false);
+                            if (coinImg != null)
+                            {
+                                this.coinImg.gameObject.SetActive(false);
+                            }
                             this.adsText.text = LTLocalization.GetText("21");
                         }
                         else
@@ -212,7 +238,10 @@ namespace ZendaRa
                             this.adsText.color = Color.white;
                             this.adsCoinText.color = Color.white;
                             this.adsCoinText.gameObject.SetActive(false);
-                            this.coinImg.gameObject.SetActive(false);
+                            if (coinImg != null)
+                            {
+                                this.coinImg.gameObject.SetActive(false);
+                            }
                             this.adsText.text = LTLocalization.GetText("21");
                         }
                         else
@@ -239,7 +268,10 @@ namespace ZendaRa
                             this.adsText.color = Color.white;
                             this.adsCoinText.color = Color.white;
                             this.adsCoinText.gameObject.SetActive(false);
-                            this.coinImg.gameObject.SetActive(false);
+                            if (coinImg != null)
+                            {
+                                this.coinImg.gameObject.SetActive(false);
+                            }
                             this.adsText.text = LTLocalization.GetText("21");
                         }
                         else
@@ -265,7 +297,10 @@ namespace ZendaRa
                             this.adsCoinText.color = Color.white;
                             this.adsText.color = Color.white;
                             this.adsCoinText.gameObject.SetActive(false);
-                            this.coinImg.gameObject.SetActive(false);
+                            if (coinImg != null)
+                            {
+                                this.coinImg.gameObject.SetActive(false);
+                            }
                             this.adsText.text = LTLocalization.GetText("21");
                         }
                         else

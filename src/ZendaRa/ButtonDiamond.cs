@@ -23,6 +23,7 @@ namespace ZendaRa
         /// reference.
         /// </summary>
         private ZendaRaObject zendaRaObject;
+        private bool isFullLevel;
 
         private void OnEnable()
         {
@@ -43,6 +44,11 @@ namespace ZendaRa
         /// <param name="gap"></param>
         private void diamondRefresh(int gap)
         {
+            // Without coinText nothing is shown, and the full-level text stays white.
+            if (coinText == null || isFullLevel)
+            {
+                return;
+            }
             // The gap argument is ignored; affordability comes from the current balance, with
             // equality counting as affordable.
             if (StrategyGameData.Instance.profile.Diamond < zendaRaObject.diamondNeed)
@@ -70,6 +76,7 @@ namespace ZendaRa
             }
 
             this.zendaRaObject = zendaRaObject;
+            this.isFullLevel = isFullLevel;
             var btn = GetComponent<Button>();
 
             if (btn == null)
@@ -87,7 +94,10 @@ namespace ZendaRa
                     this.coinText.color = Color.white;
                     this.coinDescribeText.color = Color.white;
                     this.coinText.gameObject.SetActive(false);
-                    this.coinImg.gameObject.SetActive(false);
+                    if (coinImg != null)
+                    {
+                        this.coinImg.gameObject.SetActive(false);
+                    }
                     coinDescribeText.text = LTLocalization.GetText("21");
                 }
                 else
@@ -103,6 +113,13 @@ namespace ZendaRa
                         this.coinDescribeText.color = Color.green;
                     }
                     this.coinText.text = zendaRaObject.diamondNeed + string.Empty;
+                    // A button shown at full level before is enabled and shows its price again.
+                    btn.enabled = true;
+                    this.coinText.gameObject.SetActive(true);
+                    if (coinImg != null)
+                    {
+                        this.coinImg.gameObject.SetActive(true);
+                    }
                 }
             }
 

@@ -63,6 +63,11 @@ namespace Game.Tests
             Assert.Equal("0", TextAt("FightView/endless/box_gold/Text"));
             Assert.Equal("0", TextAt("FightView/endless/box_diamond/Text"));
             Assert.Equal("Kills:   0", TextAt("FightView/endless/killEnemyCount"));
+
+            // The energy label follows the refill.
+            GameRun.Frames(100);
+            Assert.True(FightSceneManager.Instance.CurrentEnergy >= 1);
+            Assert.Equal(((int)FightSceneManager.Instance.CurrentEnergy).ToString(), TextAt("FightView/endless/box_energy/Text"));
         }
 
         [Fact]

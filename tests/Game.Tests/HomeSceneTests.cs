@@ -56,6 +56,16 @@ namespace Game.Tests
 
             Assert.Equal("weapon2", GameObject.Find("Player(Clone)/Skeleton").GetComponent<SkeletonAnimation>().initialSkinName);
             Assert.Equal("ta2", GameObject.Find("bg(Clone)/ground/ta").GetComponent<SpriteRenderer>().sprite.name);
+
+            // Back to the first weapon and equipment
+            StrategyGameData.Instance.profile.WeaponId = "2001";
+            StrategyGameData.Instance.profile.EquipId = "3001";
+            Engine.Click("HomeSceneMainMenuView/btn_setting");
+            Engine.Click("SettingView/bg/Button_close");
+            GameRun.Frames(1);
+
+            Assert.Equal("weapon1", GameObject.Find("Player(Clone)/Skeleton").GetComponent<SkeletonAnimation>().initialSkinName);
+            Assert.Equal("ta1", GameObject.Find("bg(Clone)/ground/ta").GetComponent<SpriteRenderer>().sprite.name);
         }
 
         [Fact]
