@@ -121,7 +121,7 @@ public class FloatTextItem : PoolObject
         yield return Yielders.GetWaitForSeconds(time * 0.34f);
         if (local)
         {
-            transform.DOLocalMoveY(initPosition.y + 60, time * 0.67f, true);
+            transform.DOLocalMoveY(60, time * 0.67f, true);
         }
         else
         {
