@@ -113,6 +113,9 @@ public class AI_Mx100 : AI
         // respawn. It assumes Init already created the three target lists.
         base.Reset();
         stupidWaitInvoked = true;
+        justStopRun = false;
+        attack1 = null;
+        attack2 = null;
 
         minDistanceCharacterIsInMyLeftOrRight = 0;
 
@@ -399,7 +402,7 @@ public class AI_Mx100 : AI
         opponentTeamList = CharacterLoader.Instance.OpponentTeamList;
         playerTeamList = CharacterLoader.Instance.PlayerTeamList;
 
-        if (!character.CharacterData.attackId_1.Equals("-1"))
+        if (!character.CharacterData.attackId_1.Equals("-1") && attack1 != null)
         {
             // Zero direction and zero distance make this an overlap test at the unit's position,
             // not a sweep. Every collider on any layer is returned, so team and type filtering
@@ -456,7 +459,7 @@ public class AI_Mx100 : AI
             }
         }
 
-        if (!character.CharacterData.attackId_2.Equals("-1"))
+        if (!character.CharacterData.attackId_2.Equals("-1") && attack2 != null)
         {
             hitCount_attack2 = Physics2D.CircleCastNonAlloc(new Vector2(transform.position.x, transform.position.y),
                 character.CharacterData.attackDistance_2,

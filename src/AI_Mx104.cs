@@ -151,6 +151,9 @@ public class AI_Mx104 : AI
         // Setting this true here and in Init means no pause is scheduled until FindTarget asks for
         // one by clearing it.
         stupidWaitInvoked = true;
+        justStopRun = false;
+        attack1 = null;
+        attack2 = null;
         minDistanceCharacterIsInMyLeftOrRight = 0;
         myTargetList_attack1.Clear();
         myTargetList_attack2.Clear();
@@ -176,8 +179,7 @@ public class AI_Mx104 : AI
         debugLog = GetComponentInChildren<DebugLog>(true);
 
         // "-1" as an attack id means the unit has no attack in that slot. A passive attack also
-        // leaves the field unset, but FindTarget still scans that slot and reads the field when
-        // targets are found.
+        // leaves the field unset, so FindTarget skips that slot's scan.
         if (!character.CharacterData.attackId_1.Equals("-1"))
         {
             if (attackDataDictionary[character.CharacterData.attackId_1].attackType != AttackType.PassiveAttack)
@@ -452,7 +454,7 @@ public class AI_Mx104 : AI
         playerTeamList = CharacterLoader.Instance.PlayerTeamList;
 
         //# attack1
-        if (!character.CharacterData.attackId_1.Equals("-1"))
+        if (!character.CharacterData.attackId_1.Equals("-1") && attack1 != null)
         {
             // The zero direction and zero distance make the cast a plain overlap test at the
             // unit's position. It uses no layer mask, so every collider counts, and hits beyond
@@ -499,7 +501,7 @@ public class AI_Mx104 : AI
         }
 
         //# attack2
-        if (!character.CharacterData.attackId_2.Equals("-1"))
+        if (!character.CharacterData.attackId_2.Equals("-1") && attack2 != null)
         {
             hitCount_attack2 = Physics2D.CircleCastNonAlloc(new Vector2(transform.position.x, transform.position.y), character.CharacterData.attackDistance_2, Vector2.zero, raycastHit2DArray_attack2, 0f);
 

@@ -68,6 +68,9 @@ public class AI_Mx107 : AI
         // Set to true so that a reset unit does not start a freeze timer until a new cooldown hold
         // asks for one.
         stupidWaitInvoked = true;
+        justStopRun = false;
+        attack1 = null;
+        attack2 = null;
     }
 
     public override void Init(Character character)

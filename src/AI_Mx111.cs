@@ -93,6 +93,7 @@ public class AI_Mx111 : AI
     {
         base.Reset();
         stupidWaitInvoked = true;
+        justStopRun = false;
     }
 
     public override void Init(Character character)
@@ -277,7 +278,7 @@ public class AI_Mx111 : AI
         playerTeamList = CharacterLoader.Instance.PlayerTeamList;
 
         //索敌并选择最近的目标
-        if (!character.CharacterData.attackId_1.Equals("-1"))
+        if (!character.CharacterData.attackId_1.Equals("-1") && attack1 != null)
         {
             // A zero-length cast with Vector2.zero works as an overlap test on the circle. Layer
             // mask 0 hits no layers, so this relies on GetCharacter and the shown filters rather
@@ -292,9 +293,9 @@ public class AI_Mx111 : AI
                     {
                         continue;
                     }
-                    // Own-team hits, including this unit itself, are skipped here. attack1 must be
-                    // non-null at this point, so a passive attack in a non "-1" slot would throw
-                    // on attack1.attackData.
+                    // Own-team hits, including this unit itself, are skipped here. attack1 is
+                    // non-null at this point, since a passive attack in a non "-1" slot skips the
+                    // scan.
                     if (hitCharacter.TeamType == character.TeamType)
                     {
                         continue;
@@ -318,7 +319,7 @@ public class AI_Mx111 : AI
             }
         }
 
-        if (!character.CharacterData.attackId_2.Equals("-1"))
+        if (!character.CharacterData.attackId_2.Equals("-1") && attack2 != null)
         {
             hitCount_attack2 = Physics2D.CircleCastNonAlloc(new Vector2(transform.position.x, transform.position.y), character.CharacterData.attackDistance_2, Vector2.zero, raycastHit2DArray_attack2, 0);
             if (hitCount_attack2 > 0)

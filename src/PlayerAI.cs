@@ -164,7 +164,7 @@ public class PlayerAI : AI
 
         //索敌并选择最近的目标
         hitCount_attack1 = Physics2D.CircleCastNonAlloc(new Vector2(transform.position.x, transform.position.y), character.CharacterData.attackDistance_1, Vector2.zero, raycastHit2DArray_attack1, 0);
-        if (hitCount_attack1 > 0)
+        if (hitCount_attack1 > 0 && attack1 != null)
         {
             for (int i = 0; i < hitCount_attack1; i++)
             {

@@ -8,11 +8,11 @@ public class PlayerSkillController : MonoBehaviour
 {
     private ZendaRa.StrategyGameKit.Character character;
     private Attacks_Player attacks;
-    private void Start()
+    private void Awake()
     {
         character = GetComponent<ZendaRa.StrategyGameKit.Character>();
-        // Fetched in Start, while the listener is added in OnEnable, so an event arriving before
-        // Start would find attacks null.
+        // Fetched in Awake, before OnEnable adds the listener, so an event arriving before Start
+        // finds attacks set.
         attacks = GetComponent<Attacks_Player>();
     }
 
