@@ -8,14 +8,6 @@ namespace Game.Tests
 {
     public class AITests
     {
-        static CharacterLoader StartFight()
-        {
-            GameRun.Start("FightScene_Test");
-            for (int i = 0; i < 1000 && (CharacterLoader.Instance?.OpponentTeamList == null || CharacterLoader.Instance.OpponentTeamList.Count(c => !c.IsBase) == 0); i++)
-                Engine.Frame();
-            return CharacterLoader.Instance;
-        }
-
         /// <summary>
         /// A player unit of a copy of the character's data, at x on the ground, next to the
         /// enemy base when x is 19.5.
@@ -52,7 +44,7 @@ namespace Game.Tests
         [InlineData("112", null, 2)]
         public void AUnitWithAPassiveAttackMeetsEnemiesWithoutThrowing(string id, string sharesPrefabWith, int passiveSlot)
         {
-            StartFight();
+            FightTests.StartFight();
             Action<CharacterData> passive = d =>
             {
                 if (passiveSlot == 1)
@@ -91,7 +83,7 @@ namespace Game.Tests
         [InlineData("112")]
         public void AUnitRecycledAsItStopsForCooldownsLeavesNoPauseToTheNext(string id)
         {
-            StartFight();
+            FightTests.StartFight();
             Character unit = Spawn(id, 19.5f);
             bool held = false;
             for (int i = 0; i < 1000 && !held; i++)
@@ -114,7 +106,7 @@ namespace Game.Tests
         [Fact]
         public void AHeroWithAPassiveFirstAttackMeetsAnEnemyWithoutThrowing()
         {
-            CharacterLoader loader = StartFight();
+            CharacterLoader loader = FightTests.StartFight();
             StrategyGameData.Instance.characterDataConfig.characterDataDictionary["997"].attackId_1 = "1102";
             Assert.True(Engine.Click("FightViewTest/btn_restart"));
             GameRun.Frames(50);

@@ -10,7 +10,7 @@ namespace Game.Tests
 {
     public class FightTests
     {
-        static CharacterLoader StartFight()
+        internal static CharacterLoader StartFight()
         {
             GameRun.Start("FightScene_Test");
             for (int i = 0; i < 1000 && (CharacterLoader.Instance?.OpponentTeamList == null || CharacterLoader.Instance.OpponentTeamList.Count(c => !c.IsBase) == 0); i++)
