@@ -106,5 +106,64 @@ namespace Game.Tests
 
             Assert.Equal(1, wins);
         }
+
+        static void ReleaseSkill(string skillId, Vector3 position) =>
+            Singleton<XJEventManager>.Instance.PostNotification(XJEventType.SKILL_RELEASE, null, new MagicSkillEventArgs(skillId, position));
+
+        [Fact]
+        public void AUnitFrozenWhileStandingUpStaysFrozen()
+        {
+            var loader = StartFight();
+            GameRun.Frames(50);
+            Character enemy = loader.OpponentTeamList.First(c => !c.IsBase);
+
+            ReleaseSkill("10012", enemy.transform.position);
+            for (int i = 0; i < 500 && enemy.State != CharacterState.STAND_UP; i++) Engine.Frame();
+            Assert.Equal(CharacterState.STAND_UP, enemy.State);
+            ReleaseSkill("10001", enemy.transform.position);
+            for (int i = 0; i < 30 && enemy.State != CharacterState.BUFF_FROZEN; i++) Engine.Frame();
+            Assert.Equal(CharacterState.BUFF_FROZEN, enemy.State);
+
+            // The stand-up clip would have ended by now; the freeze lasts longer.
+            GameRun.Frames(60);
+            Assert.Equal(CharacterState.BUFF_FROZEN, enemy.State);
+        }
+
+        [Fact]
+        public void AnAreaSkillAlsoHitsAUnitThatStepsInAfterItsFirstHit()
+        {
+            var loader = StartFight();
+            for (int i = 0; i < 1000 && loader.OpponentTeamList.Count(c => !c.IsBase) < 2; i++) Engine.Frame();
+            Character first = loader.OpponentTeamList.First(c => !c.IsBase);
+            Character second = loader.OpponentTeamList.Last(c => !c.IsBase);
+            Vector3 at = first.transform.position;
+
+            ReleaseSkill("10000", at);
+            for (int i = 0; i < 30 && first.Blood == first.MaxBlood; i++) Engine.Frame();
+            Assert.True(first.Blood < first.MaxBlood);
+            Assert.Equal(second.MaxBlood, second.Blood);
+
+            second.transform.position = at;
+            GameRun.Frames(3);
+            Assert.True(second.Blood < second.MaxBlood);
+        }
+
+        [Fact]
+        public void APiercingBoltOutlivesItsShooterOnlyUntilItsRangeIsFlown()
+        {
+            var loader = StartFight();
+            Character mortar = loader.GenerateOneUnit(StrategyGameData.Instance.characterDataConfig.characterDataDictionary["106"], TeamType.Player);
+            Projectile_DamagePass bolt = null;
+            for (int i = 0; i < 3000 && bolt == null; i++)
+            {
+                Engine.Frame();
+                bolt = Object.FindObjectsOfType<Projectile_DamagePass>().FirstOrDefault();
+            }
+            Assert.NotNull(bolt);
+
+            mortar.State = CharacterState.DEAD;
+            GameRun.Frames(100);
+            Assert.False(bolt.gameObject.activeSelf);
+        }
     }
 }

@@ -270,6 +270,10 @@ namespace ZendaRa.StrategyGameKit{
 
 			// segments is a "|"-separated list of damage box or projectile ids, fired in order.
 			string[] segmentArray = attackData.segments.Split("|"[0]);
+			// Set before the launch, which runs to its end inside StartCoroutine when no segment
+			// has a delay; the launch of the attack's prop type then moves RollState to 1.
+			propType = attackData.propType;
+			OnBeforeAttackRoll();
 			switch (attackData.propType){
 			case PropType.DamageBox:
 				StartCoroutine(LauchDamageBox(segmentArray,attackData.id));
@@ -278,17 +282,6 @@ namespace ZendaRa.StrategyGameKit{
 				StartCoroutine(LauchProjectile(segmentArray,target,targetPosition,attackData.id));
 				break;
 			}
-			
-			// propType is set to the opposite of the attack's prop type. The launch coroutines
-			// call OnAfterAttackRoll only when propType is DamageBox, so only projectile attacks
-			// move RollState to 1.
-			if(attackData.propType==PropType.Projectile){
-				propType = PropType.DamageBox;
-			}else{
-				propType = PropType.Projectile;
-			}
-			
-			OnBeforeAttackRoll();
 		}
 		
 		protected override void OnBeforeAttackRoll(){
@@ -347,7 +340,7 @@ namespace ZendaRa.StrategyGameKit{
 					Projectile_Wiard.CreateProjectile(projectileData,character,character.transform.position,Vector2.zero,target,targetPosition,attackDataId);
 				}
 			}
-			if(propType==PropType.DamageBox){
+			if(propType==PropType.Projectile){
 				OnAfterAttackRoll();
 			}
 		}

@@ -262,6 +262,10 @@ namespace ZendaRa.StrategyGameKit
 			}
 			
 			string[] segmentArray = attackData.segments.Split("|"[0]);
+			// Set before the launch, which runs to its end inside StartCoroutine when no segment
+			// has a delay; the launch of the attack's prop type then moves RollState to 1.
+			propType = attackData.propType;
+			OnBeforeAttackRoll();
 			switch (attackData.propType){
 			case PropType.DamageBox:
 				StartCoroutine(LauchDamageBox(segmentArray,targetPosition,attackData.id));
@@ -278,13 +282,6 @@ namespace ZendaRa.StrategyGameKit
 				break;
 			}
 			
-			if(attackData.propType == PropType.Projectile){
-				propType = PropType.DamageBox;
-			}else{
-				propType = PropType.Projectile;
-			}
-			
-			OnBeforeAttackRoll();
 			// Energy is taken for every DoAttack, including passive attacks fired in Init; no
 			// check against the current energy is made here.
 			FightSceneManager.Instance.CurrentEnergy -= attackData.energyConsume;
@@ -363,7 +360,7 @@ namespace ZendaRa.StrategyGameKit
 					Projectile_Wiard.CreateProjectile(projectileData,character,this.character.AttackBasePoint,Vector2.zero,target,targetPosition,attackDataId);
 				}
 			}
-			if(propType==PropType.DamageBox){
+			if(propType==PropType.Projectile){
 				OnAfterAttackRoll();
 			}
 		}

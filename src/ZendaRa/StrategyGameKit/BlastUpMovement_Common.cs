@@ -102,6 +102,7 @@ namespace ZendaRa.StrategyGameKit{
 				character.StartBlastUp();
 				forceControl = true;
 			}
+			shadowColor = character.Shadow.color;
 			character.Shadow.color = new Color(shadowColor.r,shadowColor.g,shadowColor.b,0);
 			// A temporary anti-freeze buff is given while airborne, and the collider becomes a
 			// trigger so the character passes through others; LosingControl undoes both.

@@ -722,6 +722,7 @@ namespace ZendaRa.StrategyGameKit
                                 DiamondAnim.transform.localPosition = Vector3.zero;
                             }
                             DiamondAnim.SetActive(true);
+                            if (GoldAnim != null) GoldAnim.SetActive(false);
 
 
                         }
@@ -734,6 +735,7 @@ namespace ZendaRa.StrategyGameKit
                                 GoldAnim.transform.localPosition = Vector3.zero;
                             }
                             GoldAnim.SetActive(true);
+                            if (DiamondAnim != null) DiamondAnim.SetActive(false);
 
                         }
                     }

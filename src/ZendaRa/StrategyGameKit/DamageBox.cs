@@ -94,7 +94,7 @@ namespace ZendaRa.StrategyGameKit
 
         /// <summary>
         /// Runs once per pooled instance, from the first Init, so the buffers are reused across
-        /// lives; the renderer lists come from the effect object given on that first Init only.
+        /// lives.
         /// </summary>
         public virtual void InitOnlyOnce()
         {
@@ -109,9 +109,42 @@ namespace ZendaRa.StrategyGameKit
             hurtPosition = new string[MAX_HIT];
 
             targetHashSet = new HashSet<int>();
+        }
 
-            // With no effect object on the first Init, the renderer arrays stay null and every
-            // later sorting step is skipped, even on reuse with an effect.
+
+
+        /// <summary>
+        /// Called on every spawn from the pool; reassigns all per-life state, the renderers of this
+        /// life's effect object included.
+        /// </summary>
+        public virtual void Init(DamageBoxData damageBoxData, Character parent, DamageBoxInfo damageBoxInfo)
+        {
+            //一次性伤害框
+            isUsed = false;
+
+            character = parent;
+
+            this.damageBoxInfo = damageBoxInfo;
+
+            //投射子弹的目标（粒子碰撞用）: no launch here names one, so it is cleared for this life
+            projectileHitCharacter = null;
+
+            this.damageBoxData = damageBoxData;
+
+            AttackDataId = damageBoxInfo.AttackId;
+
+            parentProjectile = damageBoxInfo.ParentProjectile;
+
+            duration = damageBoxData.duration;
+
+            //Awake 调用时 还没有赋值character
+            if (!hasInit)
+            {
+                InitOnlyOnce();
+                hasInit = true;
+            }
+            // The renderers are those of this life's effect object; with none, the arrays are cleared
+            // and the sorting steps skip them.
             if (damageBoxInfo.DamageBoxEffectGameObject != null)
             {
                 particleSystemRenderer = damageBoxInfo.DamageBoxEffectGameObject.GetComponentsInChildren<ParticleSystemRenderer>();
@@ -153,40 +186,11 @@ namespace ZendaRa.StrategyGameKit
 					}
 				}
             }
-        }
-
-
-
-        /// <summary>
-        /// Called on every spawn from the pool; reassigns all per-life state before the one-time
-        /// setup, because the effect object must already be in damageBoxInfo when InitOnlyOnce
-        /// reads it.
-        /// </summary>
-        public virtual void Init(DamageBoxData damageBoxData, Character parent, DamageBoxInfo damageBoxInfo)
-        {
-            //一次性伤害框
-            isUsed = false;
-
-            character = parent;
-
-            this.damageBoxInfo = damageBoxInfo;
-
-            //投射子弹的目标（粒子碰撞用）: no launch here names one, so it is cleared for this life
-            projectileHitCharacter = null;
-
-            this.damageBoxData = damageBoxData;
-
-            AttackDataId = damageBoxInfo.AttackId;
-
-            parentProjectile = damageBoxInfo.ParentProjectile;
-
-            duration = damageBoxData.duration;
-
-            //Awake 调用时 还没有赋值character
-            if (!hasInit)
+            else
             {
-                InitOnlyOnce();
-                hasInit = true;
+                particleSystemRenderer = null;
+
+                spriteRenderer = null;
             }
             // Picks physics layers from the owner's team and the attack's team flags. The checks
             // run in order, so a later match overwrites an earlier one; all flags set gives the
@@ -263,7 +267,7 @@ namespace ZendaRa.StrategyGameKit
                 }
             }
 
-            // Must follow InitOnlyOnce, which fills the renderer arrays this reads.
+            // Must follow the renderer lookup above, which fills the arrays this reads.
             SetParticleSortingOrder(damageBoxData.particleLayerFactor);
 
             AudioManager.Instance.PlayTone(damageBoxData.toneId);
@@ -738,8 +742,7 @@ namespace ZendaRa.StrategyGameKit
                     damageBox.hasParticle = false;
                 }
 
-                // Must be set before Init so that the first InitOnlyOnce can gather the effect's
-                // renderers.
+                // Must be set before Init so that Init can gather the effect's renderers.
                 damageBoxInfo.DamageBoxEffectGameObject = particle;
 
                 damageBox.Init(damageBoxData, character, damageBoxInfo);

@@ -1022,10 +1022,10 @@ namespace ZendaRa.StrategyGameKit
                 }
 
 
-                // Once the shooter is dead, no further boxes from this list are created.
+                // Once the shooter is dead, no further boxes from this list are created. This runs
+                // on the framework's host, so the projectile's own recycle timer keeps running.
                 if (character.IsDead)   //飞行器挂了则停止
                 {
-                    StopAllCoroutines();
                     yield break;
                 }
 
