@@ -93,8 +93,8 @@ namespace ZendaRa.StrategyGameKit
         public Character projectileHitCharacter { get; set; }
 
         /// <summary>
-        /// Runs once per pooled instance, from the first Init, so the buffers are reused across
-        /// lives; the renderer lists come from the effect object given on that first Init only.
+        /// Runs from the first Init, and again from each Init that brings an effect object, so the
+        /// renderer lists are those of this life's effect.
         /// </summary>
         public virtual void InitOnlyOnce()
         {
@@ -110,8 +110,6 @@ namespace ZendaRa.StrategyGameKit
 
             targetHashSet = new HashSet<int>();
 
-            // With no effect object on the first Init, the renderer arrays stay null and every
-            // later sorting step is skipped, even on reuse with an effect.
             if (damageBoxInfo.DamageBoxEffectGameObject != null)
             {
                 particleSystemRenderer = damageBoxInfo.DamageBoxEffectGameObject.GetComponentsInChildren<ParticleSystemRenderer>();
@@ -158,8 +156,8 @@ namespace ZendaRa.StrategyGameKit
 
 
         /// <summary>
-        /// Called on every spawn from the pool; reassigns all per-life state before the one-time
-        /// setup, because the effect object must already be in damageBoxInfo when InitOnlyOnce
+        /// Called on every spawn from the pool; reassigns all per-life state before InitOnlyOnce,
+        /// because the effect object must already be in damageBoxInfo when InitOnlyOnce
         /// reads it.
         /// </summary>
         public virtual void Init(DamageBoxData damageBoxData, Character parent, DamageBoxInfo damageBoxInfo)
@@ -183,10 +181,16 @@ namespace ZendaRa.StrategyGameKit
             duration = damageBoxData.duration;
 
             //Awake 调用时 还没有赋值character
-            if (!hasInit)
+            if (!hasInit || damageBoxInfo.DamageBoxEffectGameObject != null)
             {
                 InitOnlyOnce();
                 hasInit = true;
+            }
+            else
+            {
+                // A life without an effect sorts no renderers of an earlier life's effect.
+                particleSystemRenderer = null;
+                spriteRenderer = null;
             }
             // Picks physics layers from the owner's team and the attack's team flags. The checks
             // run in order, so a later match overwrites an earlier one; all flags set gives the
@@ -738,8 +742,7 @@ namespace ZendaRa.StrategyGameKit
                     damageBox.hasParticle = false;
                 }
 
-                // Must be set before Init so that the first InitOnlyOnce can gather the effect's
-                // renderers.
+                // Must be set before Init so that InitOnlyOnce can gather the effect's renderers.
                 damageBoxInfo.DamageBoxEffectGameObject = particle;
 
                 damageBox.Init(damageBoxData, character, damageBoxInfo);
