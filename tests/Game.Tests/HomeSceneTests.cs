@@ -45,27 +45,19 @@ namespace Game.Tests
         public void TheHeroWearsTheWeaponAndTheTowerTheEquipment()
         {
             StartHome();
-            Assert.Equal("weapon1", GameObject.Find("Player(Clone)/Skeleton").GetComponent<SkeletonAnimation>().initialSkinName);
-            Assert.Equal("ta1", GameObject.Find("bg(Clone)/ground/ta").GetComponent<SpriteRenderer>().sprite.name);
 
-            StrategyGameData.Instance.profile.WeaponId = "2002";
-            StrategyGameData.Instance.profile.EquipId = "3002";
-            Engine.Click("HomeSceneMainMenuView/btn_setting");
-            Engine.Click("SettingView/bg/Button_close");
-            GameRun.Frames(1);
+            // The first weapon and equipment, the second ones, then the first ones again
+            foreach (int n in new[] { 1, 2, 1 })
+            {
+                StrategyGameData.Instance.profile.WeaponId = "200" + n;
+                StrategyGameData.Instance.profile.EquipId = "300" + n;
+                Engine.Click("HomeSceneMainMenuView/btn_setting");
+                Engine.Click("SettingView/bg/Button_close");
+                GameRun.Frames(1);
 
-            Assert.Equal("weapon2", GameObject.Find("Player(Clone)/Skeleton").GetComponent<SkeletonAnimation>().initialSkinName);
-            Assert.Equal("ta2", GameObject.Find("bg(Clone)/ground/ta").GetComponent<SpriteRenderer>().sprite.name);
-
-            // Back to the first weapon and equipment
-            StrategyGameData.Instance.profile.WeaponId = "2001";
-            StrategyGameData.Instance.profile.EquipId = "3001";
-            Engine.Click("HomeSceneMainMenuView/btn_setting");
-            Engine.Click("SettingView/bg/Button_close");
-            GameRun.Frames(1);
-
-            Assert.Equal("weapon1", GameObject.Find("Player(Clone)/Skeleton").GetComponent<SkeletonAnimation>().initialSkinName);
-            Assert.Equal("ta1", GameObject.Find("bg(Clone)/ground/ta").GetComponent<SpriteRenderer>().sprite.name);
+                Assert.Equal("weapon" + n, GameObject.Find("Player(Clone)/Skeleton").GetComponent<SkeletonAnimation>().initialSkinName);
+                Assert.Equal("ta" + n, GameObject.Find("bg(Clone)/ground/ta").GetComponent<SpriteRenderer>().sprite.name);
+            }
         }
 
         [Fact]
