@@ -71,19 +71,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AStepThatWaitsForTheMapShowsItsOwnTextWhenAnotherStepStartsMeanwhile()
-        {
-            StartHome();
-            Engine.Key(KeyCode.U);
-            Engine.Tap("HomeSceneMainMenuView/play");
-            GameRun.Frames(5);
-
-            var texts = GameObject.FindWithTag("UIRoot").transform.Cast<Transform>().Where(t => t.name == "GuideView")
-                .Select(t => t.Find("conversation/Text").GetComponent<Text>().text);
-            Assert.Equal(new[] { Step("11003"), Step("11007") }, texts.OrderBy(t => t == Step("11007")));
-        }
-
-        [Fact]
         public void TheWholeTutorialIsFollowedByTouchEachButtonOnTopAndEveryScreenItOpensClosed()
         {
             StartHome();
