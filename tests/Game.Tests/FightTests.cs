@@ -42,7 +42,7 @@ namespace Game.Tests
             GameRun.Frames(50);
             Character enemy = loader.OpponentTeamList.First(c => !c.IsBase);
 
-            Singleton<XJEventManager>.Instance.PostNotification(XJEventType.SKILL_RELEASE, this, new MagicSkillEventArgs("10001", enemy.transform.position));
+            ReleaseSkill("10001", enemy.transform.position);
             for (int i = 0; i < 100 && enemy.State != CharacterState.BUFF_FROZEN; i++) Engine.Frame();
             Assert.Equal(CharacterState.BUFF_FROZEN, enemy.State);
             Vector3 frozenAt = enemy.transform.position;
