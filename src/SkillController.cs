@@ -1,5 +1,4 @@
 using ZendaRa;
-using RDBehaviorTree;
 using ZendaRa.StrategyGameKit;
 using UnityEngine;
 
