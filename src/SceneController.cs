@@ -231,7 +231,7 @@ public class SceneController : MonoBehaviour
                             // while the finger moves.
                             if (curTime - lastTime >= duration)
                             {
-                                GenerateSkillRreview1();
+                                RefreshSkillPreview();
                                 lastTime = curTime;
                             }
                         }
@@ -242,7 +242,7 @@ public class SceneController : MonoBehaviour
                         {
                             GenerateGroundSkillEffect();
                             duration = moveObject.GetComponent<ParticleSystem>().main.duration;
-                            StartCoroutine(GenerateSkillRreview(duration));
+                            StartCoroutine(WaitForPreviewRefresh(duration));
                         }
 
                         if (moveObject != null)
@@ -392,7 +392,7 @@ public class SceneController : MonoBehaviour
     /// <summary>
     /// 生成技能预览
     /// </summary>
-    private void GenerateSkillRreview1()
+    private void RefreshSkillPreview()
     {
         // The old preview is destroyed and rebuilt; the sky or ground row is chosen by the same
         // 60% rule as TouchMove.
@@ -592,7 +592,7 @@ public class SceneController : MonoBehaviour
     /// <summary>
     /// 等待特效播放一轮后允许刷新预览
     /// </summary>
-    IEnumerator GenerateSkillRreview(float duration)
+    IEnumerator WaitForPreviewRefresh(float duration)
     {
         yield return Yielders.GetWaitForSeconds(duration);
 
