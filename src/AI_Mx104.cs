@@ -733,18 +733,18 @@ public class AI_Mx104 : AI
         // and stops scanning. Neither attack is prepared and the pause flags stay false, so Decide
         // moves it toward that foe. The loop keeps the last flying foe in list order, not the
         // nearest.
-        bool cd = false;
+        bool hasSkyWarningTarget = false;
         if (minDistanceCharacter_attack1 == null)
         {
             for (int i = 0; i < myTargetList_warning.Count; i++)
             {
                 if (myTargetList_warning[i].CharacterData.selfType == CharacterType.Sky)
                 {
-                    cd = true;
+                    hasSkyWarningTarget = true;
                     minDistanceCharacter_warning = myTargetList_warning[i];
                 }
             }
-            if (cd)
+            if (hasSkyWarningTarget)
             {
                 SwitchDirection(minDistanceCharacter_warning);
                 return;
