@@ -485,7 +485,7 @@ public class SceneController : MonoBehaviour
             //先创建一个碰撞盒子
             GameObject newObj = Resources.Load(colliderStr) as GameObject;
 
-            colliderObj = GameObject.Instantiate(newObj) as GameObject;
+            colliderObj = GameObject.Instantiate(newObj);
             colliderObj.transform.position = mainCamera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x + colliderOffset.x, Screen.height / 3.5f + colliderOffset.y, 10));
             // 可以给个角度
             Quaternion mapToWorldRotation = new Quaternion();
@@ -572,7 +572,7 @@ public class SceneController : MonoBehaviour
         {
             //先创建一个碰撞盒子
             GameObject newObj = Resources.Load(colliderStr) as GameObject;
-            colliderObj = GameObject.Instantiate(newObj) as GameObject;
+            colliderObj = GameObject.Instantiate(newObj);
             colliderObj.transform.position = mainCamera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x + colliderOffset.x, Screen.height * 0.8f + colliderOffset.y, 10));
 
             // 可以给个角度
