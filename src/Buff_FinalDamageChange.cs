@@ -24,8 +24,7 @@ public class Buff_FinalDamageChange : Buff
         // child so repeated buffs do not stack copies.
         if (character_goal.CrazyPoint.childCount == 0)
         {
-            GameObject effect = Resources.Load("Particle/Prefab/jnb_100131") as GameObject;
-            crazyEffect = Object.Instantiate(effect, character_goal.CrazyPoint);
+            crazyEffect = Object.Instantiate(Resources.Load("Particle/Prefab/jnb_100131") as GameObject, character_goal.CrazyPoint);
             crazyEffect.transform.ResetTransform(Space.Self);
         }
         else

@@ -31,9 +31,8 @@ public class Buff_FirstAttackAward : ZendaRa.StrategyGameKit.Buff
     {
         if (character_goal.Attacks != null)
         {
-            int currentCount = character_goal.Attacks.AttackCount;
             // Ends the buff on the first attack made after Init.
-            if ((currentCount - initAttackCount) > 0)
+            if ((character_goal.Attacks.AttackCount - initAttackCount) > 0)
             {
                 // Removed from the list before Destroy so the buff list never holds a destroyed
                 // component.

@@ -36,10 +36,9 @@ public class Buff_Rush: Buff
     {
         yield return Yielders.GetWaitForSeconds(buffData.value);
         character_goal.CharacterData.speed_forward += buffData.value;
-        Buff buff = character_goal.gameObject.AddComponent<Buff_FirstAttackAward>();
         // Chains a first-attack buff onto the same character, with the character as both causer
         // and target.
-        buff.Init(new BuffInfo(StrategyGameData.Instance.attackDataConfig.buffDataDictionary["key"]), character_goal, character_goal);
+        character_goal.gameObject.AddComponent<Buff_FirstAttackAward>().Init(new BuffInfo(StrategyGameData.Instance.attackDataConfig.buffDataDictionary["key"]), character_goal, character_goal);
         buffEffect = true;
     }
 }

@@ -483,9 +483,7 @@ public class SceneController : MonoBehaviour
         if (colliderObj == null)
         {
             //先创建一个碰撞盒子
-            GameObject newObj = Resources.Load(colliderStr) as GameObject;
-
-            colliderObj = GameObject.Instantiate(newObj);
+            colliderObj = GameObject.Instantiate(Resources.Load(colliderStr) as GameObject);
             colliderObj.transform.position = mainCamera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x + colliderOffset.x, Screen.height / 3.5f + colliderOffset.y, 10));
             // 可以给个角度
             Quaternion mapToWorldRotation = new Quaternion();
@@ -571,8 +569,7 @@ public class SceneController : MonoBehaviour
         if (colliderObj == null)
         {
             //先创建一个碰撞盒子
-            GameObject newObj = Resources.Load(colliderStr) as GameObject;
-            colliderObj = GameObject.Instantiate(newObj);
+            colliderObj = GameObject.Instantiate(Resources.Load(colliderStr) as GameObject);
             colliderObj.transform.position = mainCamera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x + colliderOffset.x, Screen.height * 0.8f + colliderOffset.y, 10));
 
             // 可以给个角度

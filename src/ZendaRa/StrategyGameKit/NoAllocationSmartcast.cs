@@ -44,13 +44,9 @@ namespace ZendaRa.StrategyGameKit
             if (Disabled) {
                 return EmptyRaycastHit;
             }
-            Vector3 vector = WorldPosition;
-            Vector3 dir = Transform.rotation * (Vector3)GetDirection();
             // LookAhead is added to the fixed length: with LookAhead 0.1 the ray is 0.43 long,
             // cast along the direction rotated by the transform.
-            float distance = Length + LookAhead;
-
-            return Physics2D.Raycast(vector, dir, distance, LayerMask);
+            return Physics2D.Raycast(WorldPosition, Transform.rotation * (Vector3)GetDirection(), Length + LookAhead, LayerMask);
         }
     }
 }
