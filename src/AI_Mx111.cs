@@ -280,9 +280,9 @@ public class AI_Mx111 : AI
         //索敌并选择最近的目标
         if (!character.CharacterData.attackId_1.Equals("-1") && attack1 != null)
         {
-            // A zero-length cast with Vector2.zero works as an overlap test on the circle. Layer
-            // mask 0 hits no layers, so this relies on GetCharacter and the shown filters rather
-            // than the mask. Results past 100 hits are dropped.
+            // A zero-length cast with Vector2.zero works as an overlap test on the circle. No
+            // layer mask is given, so every layer is hit and this relies on GetCharacter and the
+            // shown filters. Results past 100 hits are dropped.
             hitCount_attack1 = Physics2D.CircleCastNonAlloc(new Vector2(transform.position.x, transform.position.y), character.CharacterData.attackDistance_1, Vector2.zero, raycastHit2DArray_attack1, 0);
             if (hitCount_attack1 > 0)
             {
