@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.IO;
 using Google.Protobuf;
-using ZendaRa.DataTable;
 
 namespace ZendaRa.StrategyGameKit
 {

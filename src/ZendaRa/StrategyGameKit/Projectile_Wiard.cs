@@ -4,10 +4,8 @@ using System.Collections.Generic;
 using Spine.Unity;
 using ZendaRa;
 using DG.Tweening;
-using ZendaRaFramework;
 using System;
 using Spine;
-using ZendaRa.Game;
 
 namespace ZendaRa.StrategyGameKit
 {
