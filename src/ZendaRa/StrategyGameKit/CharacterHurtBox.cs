@@ -40,7 +40,7 @@ namespace ZendaRa.StrategyGameKit {
         public virtual void Damage(DamageInfo info) {
             Character attacker=info.DamageBox.Character;
             DamageBoxData damageBoxData=info.DamageBox.DamageBoxData;
-            Vector3 pos1=info.DamageBox.transform.position;
+            Vector3 damageBoxPosition=info.DamageBox.transform.position;
 
 
             // Knockback happens only for a positive shift and only when the target has no super
@@ -51,13 +51,13 @@ namespace ZendaRa.StrategyGameKit {
                 if(!damageBoxData.targetEffectResourcePath.Equals("-1")){
                     ParticleManager.Instance.PlayEffect(ParticleManager.RootPath+damageBoxData.targetEffectResourcePath,
                         Quaternion.identity,
-                        pos1,
+                        damageBoxPosition,
                         this.character.transform,
                         this.character.FacingDirection);
                 }
             }
 
-            string attackDataId="-1";
+            string skillLevelId="-1";
             float value;
 
             //玩家攻击
@@ -68,10 +68,10 @@ namespace ZendaRa.StrategyGameKit {
                         // The level lookup id is the base id plus the next level as two digits, so
                         // Level 3 gives id+"04" and Level 9 gives id+"10"; the zero pad applies
                         // only while Level+1 is below 10.
-                        attackDataId=info.DamageBox.AttackDataId+"0"+(attackDataDictionary[info.DamageBox.AttackDataId].Level+1);
+                        skillLevelId=info.DamageBox.AttackDataId+"0"+(attackDataDictionary[info.DamageBox.AttackDataId].Level+1);
                     }
                     else{
-                        attackDataId=info.DamageBox.AttackDataId+(attackDataDictionary[info.DamageBox.AttackDataId].Level+1);
+                        skillLevelId=info.DamageBox.AttackDataId+(attackDataDictionary[info.DamageBox.AttackDataId].Level+1);
                     }
 
 
@@ -80,7 +80,7 @@ namespace ZendaRa.StrategyGameKit {
                     // 100*(0.5+factor2) before the level multiplier and the flat bonus.
                     value=(attacker.AttackValue)
                     *(1-this.character.DefenceValue*factor1/(this.character.DefenceValue*factor1+1)+factor2)
-                    *StrategyGameData.Instance.skillLevelConfig.SkillLevelDataDictionary[attackDataId].addValue1
+                    *StrategyGameData.Instance.skillLevelConfig.SkillLevelDataDictionary[skillLevelId].addValue1
                     +StrategyGameData.Instance.attackDataConfig.attackDataDictionary[info.DamageBox.AttackDataId].damageAddedValue;
                         
 
@@ -171,12 +171,12 @@ namespace ZendaRa.StrategyGameKit {
                 if(attackDataDictionary[info.DamageBox.AttackDataId].Level>0){
 
                     //-1为非法后置
-                    if(Mathf.Abs(StrategyGameData.Instance.skillLevelConfig.SkillLevelDataDictionary[attackDataId].addValue2+1)<0.0001f){
+                    if(Mathf.Abs(StrategyGameData.Instance.skillLevelConfig.SkillLevelDataDictionary[skillLevelId].addValue2+1)<0.0001f){
                         DealWithBuffIfExist(info);
                     }
                     else{
                         DealWithBuffIfExist(info, true, 
-                            StrategyGameData.Instance.skillLevelConfig.SkillLevelDataDictionary[attackDataId].addValue2);
+                            StrategyGameData.Instance.skillLevelConfig.SkillLevelDataDictionary[skillLevelId].addValue2);
                     }
                 }
                 //无卡片情况下
@@ -226,11 +226,11 @@ namespace ZendaRa.StrategyGameKit {
             float value=0f){
             // buffId holds several ids separated by '|'. Ids that are not in the buff table are
             // skipped.
-            string[] attackDataIdArray=info.DamageBox.DamageBoxData.buffId.Split('|');
-            for (int i=0; i < attackDataIdArray.Length; i++) {
+            string[] buffIdArray=info.DamageBox.DamageBoxData.buffId.Split('|');
+            for (int i=0; i < buffIdArray.Length; i++) {
                 Dictionary<string,BuffData> buffDataDictionary = StrategyGameData.Instance.attackDataConfig.buffDataDictionary;
-                if (buffDataDictionary.ContainsKey (attackDataIdArray [i])) {
-                    BuffData data = buffDataDictionary [attackDataIdArray [i]];
+                if (buffDataDictionary.ContainsKey (buffIdArray [i])) {
+                    BuffData data = buffDataDictionary [buffIdArray [i]];
                     switch (data.buffType) {
                     case BuffType.Buff_Freeze:
                         // Freeze is blocked by either anti-freeze buff, and dizzy is blocked by
