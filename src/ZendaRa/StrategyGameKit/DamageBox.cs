@@ -625,7 +625,7 @@ namespace ZendaRa.StrategyGameKit
                 }
 
                 // Index of the target with the highest sorting order; ties keep the earliest.
-                int sortingOrderCriteria = 0;
+                int topTargetIndex = 0;
                 int lastSortingOrder = int.MinValue;
                 for (int i = 0; i < targetAdd; i++)
                 {
@@ -633,7 +633,7 @@ namespace ZendaRa.StrategyGameKit
                     if (lastSortingOrder < compareInExtremeSortingOrder)
                     {
                         lastSortingOrder = compareInExtremeSortingOrder;
-                        sortingOrderCriteria = i;
+                        topTargetIndex = i;
                     }
                 }
 
@@ -644,7 +644,7 @@ namespace ZendaRa.StrategyGameKit
                     {
                         // Every renderer gets the same order here, so the effect's internal
                         // layering collapses, unlike the First branch.
-                        particleSystemRenderer[i].sortingOrder = targetCharacterHurBoxArray[sortingOrderCriteria].Character.SkeletonMesRender[0].sortingOrder + 1;
+                        particleSystemRenderer[i].sortingOrder = targetCharacterHurBoxArray[topTargetIndex].Character.SkeletonMesRender[0].sortingOrder + 1;
                     }
                 }
 
@@ -653,7 +653,7 @@ namespace ZendaRa.StrategyGameKit
                 {
                     for (int i = 0; i < spriteRenderer.Length; i++)
                     {
-                        spriteRenderer[i].sortingOrder = targetCharacterHurBoxArray[sortingOrderCriteria].Character.SkeletonMesRender[0].sortingOrder + 1;
+                        spriteRenderer[i].sortingOrder = targetCharacterHurBoxArray[topTargetIndex].Character.SkeletonMesRender[0].sortingOrder + 1;
                     }
                 }
 
@@ -678,8 +678,8 @@ namespace ZendaRa.StrategyGameKit
             // Spawns a box for an attack. With a projectile it takes the projectile's position and
             // rotation; otherwise it sits at the owner's position without rotation. offset.x is
             // mirrored by FacingDirection.
-            GameObject medusa_MagicStone_BlackTeam = ResourceManager.Instance.GetObjectFromPool("damage_box", true, 5, typeof(DamageBox), true);
-            if (medusa_MagicStone_BlackTeam != null)
+            GameObject damageBoxObject = ResourceManager.Instance.GetObjectFromPool("damage_box", true, 5, typeof(DamageBox), true);
+            if (damageBoxObject != null)
             {
                 //对角色的偏移位置 新生成的damagebox 位置
                 if (character != null)
@@ -688,18 +688,18 @@ namespace ZendaRa.StrategyGameKit
                     // them.
                     if (damageBoxInfo.ParentProjectile != null)
                     {
-                        medusa_MagicStone_BlackTeam.transform.position = damageBoxInfo.ParentProjectile.transform.position +
+                        damageBoxObject.transform.position = damageBoxInfo.ParentProjectile.transform.position +
                         new Vector3(character.FacingDirection * damageBoxData.offset.x, damageBoxData.offset.y, damageBoxData.offset.z);
-                        medusa_MagicStone_BlackTeam.transform.rotation = damageBoxInfo.ParentProjectile.transform.rotation;
+                        damageBoxObject.transform.rotation = damageBoxInfo.ParentProjectile.transform.rotation;
                     }
                     else
                     {
-                        medusa_MagicStone_BlackTeam.transform.position = character.transform.position + new Vector3(character.FacingDirection * damageBoxData.offset.x, damageBoxData.offset.y, damageBoxData.offset.z);
-                        medusa_MagicStone_BlackTeam.transform.rotation = Quaternion.identity;
+                        damageBoxObject.transform.position = character.transform.position + new Vector3(character.FacingDirection * damageBoxData.offset.x, damageBoxData.offset.y, damageBoxData.offset.z);
+                        damageBoxObject.transform.rotation = Quaternion.identity;
                     }
                 }
                 GameObject particle = null;
-                DamageBox damageBox = medusa_MagicStone_BlackTeam.GetComponent<DamageBox>();
+                DamageBox damageBox = damageBoxObject.GetComponent<DamageBox>();
                 //粒子特效不为-1
                 if (!damageBoxData.effectResourcePath.Equals("-1"))
                 //设置一个 是否有粒子的bool参数。
@@ -715,7 +715,7 @@ namespace ZendaRa.StrategyGameKit
                         {
                             Vector3 offset = new Vector3(damageBoxData.particleOffset.x, damageBoxData.particleOffset.y, 0);
 
-                            particle = ParticleManager.Instance.PlayEffect(ParticleManager.RootPath + damageBoxData.effectResourcePath, Quaternion.identity, offset + medusa_MagicStone_BlackTeam.transform.position, null
+                            particle = ParticleManager.Instance.PlayEffect(ParticleManager.RootPath + damageBoxData.effectResourcePath, Quaternion.identity, offset + damageBoxObject.transform.position, null
                                 , character.FacingDirection, false, damageBoxData.particleDuration);
                         }
                     }
@@ -723,17 +723,17 @@ namespace ZendaRa.StrategyGameKit
                     {
                         Vector3 offset = new Vector3(damageBoxData.particleOffset.x, damageBoxData.particleOffset.y, 0);
 
-                        particle = ParticleManager.Instance.PlayEffect(ParticleManager.RootPath + damageBoxData.effectResourcePath, Quaternion.identity, offset + medusa_MagicStone_BlackTeam.transform.position, null
+                        particle = ParticleManager.Instance.PlayEffect(ParticleManager.RootPath + damageBoxData.effectResourcePath, Quaternion.identity, offset + damageBoxObject.transform.position, null
                             , character.FacingDirection, false, damageBoxData.particleDuration);
                     }
                     else
                     {
                         // Rotates the particle offset by the box's z angle, e.g. at 90° offset
                         // (1,0) becomes (0,1).
-                        Vector3 offset = new Vector3(damageBoxData.particleOffset.x * Mathf.Cos(medusa_MagicStone_BlackTeam.transform.rotation.eulerAngles.z * Mathf.PI / 180) - damageBoxData.particleOffset.y * Mathf.Sin(medusa_MagicStone_BlackTeam.transform.rotation.eulerAngles.z * Mathf.PI / 180),
-                                            damageBoxData.particleOffset.x * Mathf.Sin(medusa_MagicStone_BlackTeam.transform.rotation.eulerAngles.z * Mathf.PI / 180) + damageBoxData.particleOffset.y * Mathf.Cos(medusa_MagicStone_BlackTeam.transform.rotation.eulerAngles.z * Mathf.PI / 180), 0);
+                        Vector3 offset = new Vector3(damageBoxData.particleOffset.x * Mathf.Cos(damageBoxObject.transform.rotation.eulerAngles.z * Mathf.PI / 180) - damageBoxData.particleOffset.y * Mathf.Sin(damageBoxObject.transform.rotation.eulerAngles.z * Mathf.PI / 180),
+                                            damageBoxData.particleOffset.x * Mathf.Sin(damageBoxObject.transform.rotation.eulerAngles.z * Mathf.PI / 180) + damageBoxData.particleOffset.y * Mathf.Cos(damageBoxObject.transform.rotation.eulerAngles.z * Mathf.PI / 180), 0);
 
-                        particle = ParticleManager.Instance.PlayEffect(ParticleManager.RootPath + damageBoxData.effectResourcePath, medusa_MagicStone_BlackTeam.transform.rotation, offset + medusa_MagicStone_BlackTeam.transform.position, null
+                        particle = ParticleManager.Instance.PlayEffect(ParticleManager.RootPath + damageBoxData.effectResourcePath, damageBoxObject.transform.rotation, offset + damageBoxObject.transform.position, null
                             , character.FacingDirection, false, damageBoxData.particleDuration);
                     }
                 }
@@ -753,13 +753,13 @@ namespace ZendaRa.StrategyGameKit
         public static void CreateDamageBox(DamageBoxData damageBoxData,
                                             Vector3 position, DamageBoxInfo damageBoxInfo)
         {
-            GameObject medusa_MagicStone_BlackTeam = ResourceManager.Instance.GetObjectFromPool("DamageBox/" + damageBoxData.id, true, 2, typeof(DamageBox), true);
-            if (medusa_MagicStone_BlackTeam != null)
+            GameObject damageBoxObject = ResourceManager.Instance.GetObjectFromPool("DamageBox/" + damageBoxData.id, true, 2, typeof(DamageBox), true);
+            if (damageBoxObject != null)
             {
-                medusa_MagicStone_BlackTeam.transform.position = position + new Vector3(1 * damageBoxData.offset.x, damageBoxData.offset.y, damageBoxData.offset.z);
-                medusa_MagicStone_BlackTeam.transform.rotation = Quaternion.identity;
+                damageBoxObject.transform.position = position + new Vector3(1 * damageBoxData.offset.x, damageBoxData.offset.y, damageBoxData.offset.z);
+                damageBoxObject.transform.rotation = Quaternion.identity;
                 GameObject particle = null;
-                DamageBox damageBox = medusa_MagicStone_BlackTeam.GetComponent<DamageBox>();
+                DamageBox damageBox = damageBoxObject.GetComponent<DamageBox>();
 
                 if (!damageBoxData.effectResourcePath.Equals("-1"))
                 //设置一个 是否有粒子的bool参数。
@@ -773,7 +773,7 @@ namespace ZendaRa.StrategyGameKit
 
                             particle = ParticleManager.Instance.PlayEffect(ParticleManager.RootPath + damageBoxData.effectResourcePath,
                                 Quaternion.identity,
-                                offset + medusa_MagicStone_BlackTeam.transform.position, null, 1, false, damageBoxData.particleDuration);
+                                offset + damageBoxObject.transform.position, null, 1, false, damageBoxData.particleDuration);
                         }
                     }
 
@@ -783,7 +783,7 @@ namespace ZendaRa.StrategyGameKit
 
                         particle = ParticleManager.Instance.PlayEffect(ParticleManager.RootPath + damageBoxData.effectResourcePath,
                             Quaternion.identity,
-                            offset + medusa_MagicStone_BlackTeam.transform.position, null, 1, false, damageBoxData.particleDuration);
+                            offset + damageBoxObject.transform.position, null, 1, false, damageBoxData.particleDuration);
                     }
                 }
                 else
