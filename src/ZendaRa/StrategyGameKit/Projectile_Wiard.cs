@@ -1012,8 +1012,7 @@ namespace ZendaRa.StrategyGameKit
             for (int i = 0; i < damageBoxArray.Length; i++)     //遍历启动子弹自带伤害框
             {
                 string damageBoxId = damageBoxArray[i];
-                Dictionary<string, DamageBoxData> damageBoxDataArray = StrategyGameData.Instance.attackDataConfig.damageBoxDataDictionary;
-                DamageBoxData damageBoxData = damageBoxDataArray[damageBoxId];
+                DamageBoxData damageBoxData = StrategyGameData.Instance.attackDataConfig.damageBoxDataDictionary[damageBoxId];
                 if (damageBoxData.delayTime > 0)        //如果伤害框延迟时间大于0就等待延迟
                 {
                     yield return Yielders.GetWaitForSeconds(damageBoxData.delayTime);
