@@ -50,7 +50,7 @@ namespace ZendaRa.StrategyGameKit
 
         protected bool hasInitOnce;
 
-        protected int groundLayerId = 8;
+        protected int groundLayerId = DamageBox.GROUND_LAYER;
 
         /// <summary>
         /// These are read from CharacterLoader once per instance and bound the sorting orders that
