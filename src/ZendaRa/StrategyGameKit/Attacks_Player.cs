@@ -118,7 +118,7 @@ namespace ZendaRa.StrategyGameKit
 			return true;
 		}
 
-        void PlayAnimation()
+        void PlaySkillAnimation()
 		{
 			// Every skeleton gets the same non-looping clip. An attackId not listed here leaves
 			// the current animation unchanged, yet its duration is still used below.
@@ -210,19 +210,19 @@ namespace ZendaRa.StrategyGameKit
             StopAllCoroutines();
             IsNormalAttacking = false;
             DoAttack(attackDataDictionary[attackId],null, targetPosition);
-			//call PlayAnimation according to attackId
-			PlayAnimation();
+			//call PlaySkillAnimation according to attackId
+			PlaySkillAnimation();
         }
 
         void NormalAttack()
         {
             base.Attack();
             DoAttack(attackDataDictionary[attackId],target, target.transform.position);
-            //call PlayAnimation according to attackId
-            PlayAnimation2();
+            //call PlayNormalAttackAnimation according to attackId
+            PlayNormalAttackAnimation();
         }
 
-        private void PlayAnimation2()
+        private void PlayNormalAttackAnimation()
         {
             for (int i = 0; i < character.SkeletonAnimation.Length; i++)
             {
