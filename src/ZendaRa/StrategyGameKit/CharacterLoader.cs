@@ -232,9 +232,8 @@ namespace ZendaRa.StrategyGameKit
         /// <returns></returns>
         public Character GenerateBase(TeamType teamType, Vector3 position)
         {
-            CharacterData data = characterDataDictionary["998"];
             // The edits below go to the copy returned by Clone, keeping the per-team values apart.
-            CharacterData temp = data.Clone();
+            CharacterData temp = characterDataDictionary["998"].Clone();
             temp.Id = "Base";//这样是为了创建的时候区分是否是玩家本身
             temp.selfType = CharacterType.Base;//角色类型为基地
             if (teamType == TeamType.Player)
