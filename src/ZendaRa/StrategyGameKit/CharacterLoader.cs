@@ -233,41 +233,41 @@ namespace ZendaRa.StrategyGameKit
         public Character GenerateBase(TeamType teamType, Vector3 position)
         {
             // The edits below go to the copy returned by Clone, keeping the per-team values apart.
-            CharacterData temp = characterDataDictionary["998"].Clone();
-            temp.Id = "Base";//这样是为了创建的时候区分是否是玩家本身
-            temp.selfType = CharacterType.Base;//角色类型为基地
+            CharacterData baseData = characterDataDictionary["998"].Clone();
+            baseData.Id = "Base";//这样是为了创建的时候区分是否是玩家本身
+            baseData.selfType = CharacterType.Base;//角色类型为基地
             if (teamType == TeamType.Player)
             {
-                temp.resourceFileName = "PlayerBase";
+                baseData.resourceFileName = "PlayerBase";
                 //如果等级是0级，取初始数据，否则取升级值
-                if (temp.Level == 0)
+                if (baseData.Level == 0)
                 {
                     // Level 0 uses the base hp; level n reads growList[n-1], so level 1 takes
                     // growList[0].
-                    temp.hp = StrategyGameData.Instance.characterDataConfig.characterDataDictionary["998"].hp;
+                    baseData.hp = StrategyGameData.Instance.characterDataConfig.characterDataDictionary["998"].hp;
                 }
                 else
                 {
-                    temp.hp = StrategyGameData.Instance.characterDataConfig.characterDataDictionary["998"].growList[temp.Level - 1].hp;
+                    baseData.hp = StrategyGameData.Instance.characterDataConfig.characterDataDictionary["998"].growList[baseData.Level - 1].hp;
                 }
             }
 
             if (teamType == TeamType.Opponent)
             {
-                temp.resourceFileName = "EnemyBase";
+                baseData.resourceFileName = "EnemyBase";
                 if (StrategyGameData.Instance.currentGameMode == GameMode.Stage)
                 {
-                    temp.hp = StrategyGameData.Instance.stageDataConfig.stageDataDictionary[stageId].statueHp;
+                    baseData.hp = StrategyGameData.Instance.stageDataConfig.stageDataDictionary[stageId].statueHp;
                 }
                 else
                 {
                     // In endless mode the enemy base gets float.MaxValue hp.
-                    temp.hp = float.MaxValue;
+                    baseData.hp = float.MaxValue;
                 }
             }
 
-            temp.deathType = DeathType.ParticleAndAnimation;
-            Character character = GenerateOneUnit(temp, teamType, new BornConfig(position)); //生成对象
+            baseData.deathType = DeathType.ParticleAndAnimation;
+            Character character = GenerateOneUnit(baseData, teamType, new BornConfig(position)); //生成对象
             // With the default GroundSortingOrderMin of 1000 this is 100, below the ground band,
             // so the base draws behind characters in that band. The "Skeleton" child must carry a
             // MeshRenderer.
