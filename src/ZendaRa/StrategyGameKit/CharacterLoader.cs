@@ -215,15 +215,15 @@ namespace ZendaRa.StrategyGameKit
             // leader and selects the weapon skin path.
             Dictionary<string, WeaponData> weaponDict = StrategyGameData.Instance.weaponConfig.weaponDataDictionary;
             Dictionary<string, EquipData> equipDict = StrategyGameData.Instance.equipConfig.equipDataDictionary;//装备
-            CharacterData characterDataTemp = StrategyGameData.Instance.characterDataConfig.characterDataDictionary["997"];
-            characterDataTemp.Id = "Player";//这样是为了创建的时候区分是否是玩家本身
-            characterDataTemp.attack = weaponDict[StrategyGameData.Instance.profile.WeaponId].Attack;
-            characterDataTemp.defence = equipDict[StrategyGameData.Instance.profile.EquipId].defence;
-            characterDataTemp.hp = equipDict[StrategyGameData.Instance.profile.EquipId].hp;
+            CharacterData playerData = StrategyGameData.Instance.characterDataConfig.characterDataDictionary["997"];
+            playerData.Id = "Player";//这样是为了创建的时候区分是否是玩家本身
+            playerData.attack = weaponDict[StrategyGameData.Instance.profile.WeaponId].Attack;
+            playerData.defence = equipDict[StrategyGameData.Instance.profile.EquipId].defence;
+            playerData.hp = equipDict[StrategyGameData.Instance.profile.EquipId].hp;
 
-            characterDataTemp.resourceFileName = "Player";
+            playerData.resourceFileName = "Player";
 
-            return GenerateOneUnit(characterDataTemp, TeamType.Player, new BornConfig(position));
+            return GenerateOneUnit(playerData, TeamType.Player, new BornConfig(position));
         }
 
         /// <summary>
