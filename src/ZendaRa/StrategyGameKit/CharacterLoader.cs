@@ -321,7 +321,7 @@ namespace ZendaRa.StrategyGameKit
             }
         }
 
-        private void ChangeSkin(GameObject prefab, NPCData npcData)
+        private void ChangeSkin(GameObject characterObject, NPCData npcData)
         {
             if (npcData == null)
             {
@@ -335,10 +335,10 @@ namespace ZendaRa.StrategyGameKit
             {
                 // initialSkinName is read when the skeleton is initialized, so this sets the skin
                 // for the next build, not the current skeleton.
-                prefab.GetComponentInChildren<SkeletonAnimation>().initialSkinName = "default";
+                characterObject.GetComponentInChildren<SkeletonAnimation>().initialSkinName = "default";
                 return;
             }
-            SkeletonAnimation[] skeletonAnimation = prefab.GetComponentsInChildren<SkeletonAnimation>();
+            SkeletonAnimation[] skeletonAnimation = characterObject.GetComponentsInChildren<SkeletonAnimation>();
 
             for (int i = 0; i < skeletonAnimation.Length; i++)
             {
@@ -386,18 +386,18 @@ namespace ZendaRa.StrategyGameKit
 
             #region 换装
             // The pooled object is activated before the skin change and positioning below.
-            GameObject prefab = ResourceManager.Instance.GetObjectFromPool("Prefab/Character/" + characterData.resourceFileName, true, 1, typeof(Character), false);
-            prefab.SetActive(true);
+            GameObject characterObject = ResourceManager.Instance.GetObjectFromPool("Prefab/Character/" + characterData.resourceFileName, true, 1, typeof(Character), false);
+            characterObject.SetActive(true);
             if (teamType == TeamType.Player)
             {
                 if (!characterData.Id.Equals("Player"))
                 {
                     //下发不为null的characterData，NPCData是为Opponent设置的
-                    ChangeSkin(prefab, characterData);
+                    ChangeSkin(characterObject, characterData);
                 }
                 else
                 {
-                    ChangeSkinForPlayer(prefab);
+                    ChangeSkinForPlayer(characterObject);
                 }
             }
             else
@@ -405,14 +405,14 @@ namespace ZendaRa.StrategyGameKit
                 // Enemies spawned without npcData keep the skin the pooled object already has.
                 if (npcData != null)
                 {
-                    ChangeSkin(prefab, npcData);
+                    ChangeSkin(characterObject, npcData);
                 }
             }
             #endregion
 
             #region 生成
             #region 抽取数据
-            Character newCharacter = prefab.GetComponent<Character>();
+            Character newCharacter = characterObject.GetComponent<Character>();
 
             if (teamType == TeamType.Player)
             {
@@ -427,45 +427,45 @@ namespace ZendaRa.StrategyGameKit
                         //方便多人开发，场景类型不同，生成位置不同
                         if (bornConfig != null)
                         {
-                            prefab.transform.position = bornConfig.BornPosition;
+                            characterObject.transform.position = bornConfig.BornPosition;
                         }
                         else
                         {
-                            prefab.transform.position = new Vector3(groundBornPosition[groundIndex].x, groundBornPosition[groundIndex].y, 0);
+                            characterObject.transform.position = new Vector3(groundBornPosition[groundIndex].x, groundBornPosition[groundIndex].y, 0);
                         }
                         // Names count from 1 while InstanceId counts from 0, both taken from the
                         // same totalCount.
-                        prefab.name = "Player" + characterData.name + " - No." + (totalCount + 1);
+                        characterObject.name = "Player" + characterData.name + " - No." + (totalCount + 1);
                         break;
                     case CharacterType.Sky:
                         // Picks sky lanes 0–2.
                         int skyIndex = Random.Range(0, 3);
                         if (bornConfig != null)
                         {
-                            prefab.transform.position = bornConfig.BornPosition;
+                            characterObject.transform.position = bornConfig.BornPosition;
                         }
                         else
                         {
-                            prefab.transform.position = new Vector3(skyBornPosition[skyIndex].x, skyBornPosition[skyIndex].y, 0);
+                            characterObject.transform.position = new Vector3(skyBornPosition[skyIndex].x, skyBornPosition[skyIndex].y, 0);
                         }
-                        prefab.name = "Player" + characterData.name + " - No." + (totalCount + 1);
+                        characterObject.name = "Player" + characterData.name + " - No." + (totalCount + 1);
                         break;
 
                     case CharacterType.Magic:
                         if (bornConfig != null)
                         {
-                            prefab.transform.position = bornConfig.BornPosition;
+                            characterObject.transform.position = bornConfig.BornPosition;
                         }
                         else
                         {
                             // Without a bornConfig, magic units always use ground lane 0 (lane 4
                             // for enemies).
-                            prefab.transform.position = new Vector3(groundBornPosition[0].x, groundBornPosition[0].y, 0);
+                            characterObject.transform.position = new Vector3(groundBornPosition[0].x, groundBornPosition[0].y, 0);
                         }
-                        prefab.name = "Player" + characterData.name + " - No." + (totalCount + 1);
+                        characterObject.name = "Player" + characterData.name + " - No." + (totalCount + 1);
                         break;
                 }
-                prefab.layer = LayerMask.NameToLayer("Player");
+                characterObject.layer = LayerMask.NameToLayer("Player");
                 // A pooled instance may have served the opponent before.
                 newCharacter.startFacingDirection = 1;
             }
@@ -480,40 +480,40 @@ namespace ZendaRa.StrategyGameKit
                         int groundIndex = Random.Range(4, 8);
                         if (bornConfig != null)
                         {
-                            prefab.transform.position = bornConfig.BornPosition;
+                            characterObject.transform.position = bornConfig.BornPosition;
                         }
                         else
                         {
-                            prefab.transform.position = new Vector3(groundBornPosition[groundIndex].x, groundBornPosition[groundIndex].y, 0);
+                            characterObject.transform.position = new Vector3(groundBornPosition[groundIndex].x, groundBornPosition[groundIndex].y, 0);
                         }
-                        prefab.name = "Enemy" + characterData.name + " - No." + (totalCount + 1);
+                        characterObject.name = "Enemy" + characterData.name + " - No." + (totalCount + 1);
                         break;
                     case CharacterType.Sky:
                         // Enemy sky lanes 3–5.
                         int skyIndex = Random.Range(3, 6);
                         if (bornConfig != null)
                         {
-                            prefab.transform.position = bornConfig.BornPosition;
+                            characterObject.transform.position = bornConfig.BornPosition;
                         }
                         else
                         {
-                            prefab.transform.position = new Vector3(skyBornPosition[skyIndex].x, skyBornPosition[skyIndex].y, 0);
+                            characterObject.transform.position = new Vector3(skyBornPosition[skyIndex].x, skyBornPosition[skyIndex].y, 0);
                         }
-                        prefab.name = "Enemy" + characterData.name + " - No." + (totalCount + 1);
+                        characterObject.name = "Enemy" + characterData.name + " - No." + (totalCount + 1);
                         break;
                     case CharacterType.Magic:
                         if (bornConfig != null)
                         {
-                            prefab.transform.position = bornConfig.BornPosition;
+                            characterObject.transform.position = bornConfig.BornPosition;
                         }
                         else
                         {
-                            prefab.transform.position = new Vector3(groundBornPosition[4].x, groundBornPosition[4].y, 0);
+                            characterObject.transform.position = new Vector3(groundBornPosition[4].x, groundBornPosition[4].y, 0);
                         }
-                        prefab.name = "Enemy" + characterData.name + " - No." + (totalCount + 1);
+                        characterObject.name = "Enemy" + characterData.name + " - No." + (totalCount + 1);
                         break;
                 }
-                prefab.layer = LayerMask.NameToLayer("Enemy");
+                characterObject.layer = LayerMask.NameToLayer("Enemy");
                 // Enemies start facing -1, opposite the player side.
                 newCharacter.startFacingDirection = -1;
             }
@@ -524,7 +524,7 @@ namespace ZendaRa.StrategyGameKit
                 newCharacter.IsLeaderPlayer = true;
             }
             // Recorded after positioning so it holds the final spawn point.
-            newCharacter.BornPosition = prefab.transform.position;
+            newCharacter.BornPosition = characterObject.transform.position;
             #endregion
 
             #region 确立队伍信息
