@@ -717,8 +717,7 @@ namespace ZendaRa.StrategyGameKit
                             // diamondPoint. Later spawns only toggle it.
                             if (DiamondAnim == null)
                             {
-                                var clone = Resources.Load("Particle/Prefab/zuanshi") as GameObject;
-                                DiamondAnim = GameObject.Instantiate<GameObject>(clone, diamondPoint);
+                                DiamondAnim = GameObject.Instantiate<GameObject>(Resources.Load("Particle/Prefab/zuanshi") as GameObject, diamondPoint);
                                 DiamondAnim.transform.localPosition = Vector3.zero;
                             }
                             DiamondAnim.SetActive(true);
@@ -730,8 +729,7 @@ namespace ZendaRa.StrategyGameKit
                         {
                             if (GoldAnim == null)
                             {
-                                var clone = Resources.Load("Particle/Prefab/Gold") as GameObject;
-                                GoldAnim = GameObject.Instantiate<GameObject>(clone, diamondPoint);
+                                GoldAnim = GameObject.Instantiate<GameObject>(Resources.Load("Particle/Prefab/Gold") as GameObject, diamondPoint);
                                 GoldAnim.transform.localPosition = Vector3.zero;
                             }
                             GoldAnim.SetActive(true);
