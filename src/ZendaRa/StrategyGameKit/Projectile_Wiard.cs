@@ -4,10 +4,8 @@ using System.Collections.Generic;
 using Spine.Unity;
 using ZendaRa;
 using DG.Tweening;
-using ZendaRaFramework;
 using System;
 using Spine;
-using ZendaRa.Game;
 
 namespace ZendaRa.StrategyGameKit
 {
@@ -52,7 +50,7 @@ namespace ZendaRa.StrategyGameKit
 
         protected bool hasInitOnce;
 
-        protected int groundLayerId = 8;
+        protected int groundLayerId = DamageBox.GROUND_LAYER;
 
         /// <summary>
         /// These are read from CharacterLoader once per instance and bound the sorting orders that
@@ -1014,8 +1012,7 @@ namespace ZendaRa.StrategyGameKit
             for (int i = 0; i < damageBoxArray.Length; i++)     //遍历启动子弹自带伤害框
             {
                 string damageBoxId = damageBoxArray[i];
-                Dictionary<string, DamageBoxData> damageBoxDataArray = StrategyGameData.Instance.attackDataConfig.damageBoxDataDictionary;
-                DamageBoxData damageBoxData = damageBoxDataArray[damageBoxId];
+                DamageBoxData damageBoxData = StrategyGameData.Instance.attackDataConfig.damageBoxDataDictionary[damageBoxId];
                 if (damageBoxData.delayTime > 0)        //如果伤害框延迟时间大于0就等待延迟
                 {
                     yield return Yielders.GetWaitForSeconds(damageBoxData.delayTime);
