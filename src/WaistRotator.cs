@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using ZendaRa.StrategyGameKit;
-using ReaFrame;
 
 /// <summary>
 /// Drives the local Z rotation of each listed unit towards a target angle, easing there each frame
