@@ -24,16 +24,4 @@ namespace ZendaRa.StrategyGameKit
         public float successRate;
         public int successNeedGold;
     }
-
-    [Serializable]
-    public class CharacterDamageDataConfig
-    {
-
-        /// <summary>
-        /// Kept as a plain list with no lookup dictionary, so finding an entry means scanning the
-        /// list.
-        /// </summary>
-        public List<CharacterDamageData> characterDamageDataList;
-
-    }
 }
