@@ -6,7 +6,7 @@ public class DropPackageData
 {
     public string id;
     /// <summary>
-    /// Every item in the list rolls its own chance.
+    /// One roll picks at most one item: each chance in turn is taken from it until it falls inside one.
     /// </summary>
     public List<DropItem> dropItemList;
 }
