@@ -18,8 +18,8 @@ public class DropPackManager : MonoBehaviour {
 
     private Character character;
     private float chanceRemain;
-    float ran1;
-    float ran2;
+    float angle;
+    float distance;
     public int TotalGold;
     public int TotalDiamond;
 
@@ -149,8 +149,8 @@ public class DropPackManager : MonoBehaviour {
         {
             // Picks a random point in a circle of the given radius, squashed to half height below
             // the character.
-            ran1 = Random.Range(0f, 2 * Mathf.PI);
-            ran2 = Random.Range(0f, radius);
+            angle = Random.Range(0f, 2 * Mathf.PI);
+            distance = Random.Range(0f, radius);
 
             if (dropItem.cashType == GameCashType.DIAMOND)
             {
@@ -167,8 +167,8 @@ public class DropPackManager : MonoBehaviour {
             // The farther the landing point, the longer the flight, from 1 to 1.3 seconds. Only
             // the first pickup is flagged true.
             goldItem.Init(new Vector3(characterPosition.x, characterPosition.y + 1f, -2f),
-                characterPosition + new Vector3(ran2 * Mathf.Cos(ran1), ran2 * Mathf.Sin(ran1) / 2f, -2f),
-                flyTime_min + (flyTime_max - flyTime_min) * (ran2 / radius)
+                characterPosition + new Vector3(distance * Mathf.Cos(angle), distance * Mathf.Sin(angle) / 2f, -2f),
+                flyTime_min + (flyTime_max - flyTime_min) * (distance / radius)
                 , dropItem.cashType, character.CharacterData.selfType, dropItem,i==0?true:false);
         }
     }
@@ -207,8 +207,8 @@ public class DropPackManager : MonoBehaviour {
 
                 for (int j = 0; j < createCount; j++)
                 {
-                    ran1 = Random.Range(0f, 2 * Mathf.PI);
-                    ran2 = Random.Range(0f, radius);
+                    angle = Random.Range(0f, 2 * Mathf.PI);
+                    distance = Random.Range(0f, radius);
 
                     if (dropPackageData.dropItemList[i].cashType == GameCashType.DIAMOND)
                     {
@@ -223,8 +223,8 @@ public class DropPackManager : MonoBehaviour {
                     }
                     goldItem = dropItemObject.GetComponent<GoldItem>();
                     goldItem.Init(new Vector3(characterPosition.x, characterPosition.y + 1f, -2f),
-                        characterPosition + new Vector3(ran2 * Mathf.Cos(ran1), ran2 * Mathf.Sin(ran1) / 2f, -2f),
-                        flyTime_min + (flyTime_max - flyTime_min) * (ran2 / radius)
+                        characterPosition + new Vector3(distance * Mathf.Cos(angle), distance * Mathf.Sin(angle) / 2f, -2f),
+                        flyTime_min + (flyTime_max - flyTime_min) * (distance / radius)
                         , dropPackageData.dropItemList[i].cashType, character.CharacterData.selfType, dropPackageData.dropItemList[i], j == 0 ? true : false);
                 }
                 // Stops after the first item that matches, so one package drops at most one item
