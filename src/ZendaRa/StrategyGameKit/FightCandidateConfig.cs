@@ -15,10 +15,9 @@ namespace ZendaRa.StrategyGameKit
             set
             {
                 fightCandidateList = value;
-                string[] temp = fightCandidateList.ToArray();
                 // Assigning through the property writes the whole array to PlayerPrefs straight
                 // away; calling Add on the returned list does not save it.
-                PlayerPrefsX.SetStringArray(pKey, temp);
+                PlayerPrefsX.SetStringArray(pKey, fightCandidateList.ToArray());
             }
         }
         /// <summary>
@@ -33,8 +32,7 @@ namespace ZendaRa.StrategyGameKit
             set
             {
                 fightMagicCandidateList = value;
-                string[] temp = fightMagicCandidateList.ToArray();
-                PlayerPrefsX.SetStringArray(mKey, temp);
+                PlayerPrefsX.SetStringArray(mKey, fightMagicCandidateList.ToArray());
             }
         }
 
