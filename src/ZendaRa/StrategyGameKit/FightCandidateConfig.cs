@@ -48,14 +48,14 @@ namespace ZendaRa.StrategyGameKit
             // anything already in the list stays and can end up duplicated.
             if (UnityEngine.PlayerPrefs.HasKey(pKey))
             {
-                string[] temp = PlayerPrefsX.GetStringArray(pKey);
-                for (int i = 0; i < temp.Length; i++)
+                string[] savedIds = PlayerPrefsX.GetStringArray(pKey);
+                for (int i = 0; i < savedIds.Length; i++)
                 {
                     // Empty strings from the stored array are skipped so blank slots do not become
                     // ids.
-                    if (temp[i] != string.Empty)
+                    if (savedIds[i] != string.Empty)
                     {
-                        fightCandidateList.Add(temp[i]);
+                        fightCandidateList.Add(savedIds[i]);
                     }
                 }
             }
@@ -69,12 +69,12 @@ namespace ZendaRa.StrategyGameKit
 
             if (UnityEngine.PlayerPrefs.HasKey(mKey))
             {
-                string[] temp = PlayerPrefsX.GetStringArray(mKey);
-                for (int i = 0; i < temp.Length; i++)
+                string[] savedIds = PlayerPrefsX.GetStringArray(mKey);
+                for (int i = 0; i < savedIds.Length; i++)
                 {
-                    if (temp[i] != string.Empty)
+                    if (savedIds[i] != string.Empty)
                     {
-                        fightMagicCandidateList.Add(temp[i]);
+                        fightMagicCandidateList.Add(savedIds[i]);
                     }
                 }
             }
