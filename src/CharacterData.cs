@@ -260,13 +260,13 @@ public class CharacterData : ZendaRaObject
     {
         // Throws when the save file does not exist yet.
         var arr = File.ReadAllBytes(protobufFilePath);
-        var b = CharacterDataProtobuf.Parser.ParseFrom(arr);
+        var characterDataProtobuf = CharacterDataProtobuf.Parser.ParseFrom(arr);
         // Overwrites Id with the stored one, so a stored Id that differs from the table Id takes
         // over.
-        Id = b.Id;
-        level = b.Level;
-        unlock = b.Unlock;
-        inTeam = b.InTeam;
+        Id = characterDataProtobuf.Id;
+        level = characterDataProtobuf.Level;
+        unlock = characterDataProtobuf.Unlock;
+        inTeam = characterDataProtobuf.InTeam;
     }
 
     /// <summary>
