@@ -121,11 +121,8 @@ public sealed class AttackDataProtobuf : pb::IMessage<AttackDataProtobuf> {
 		}
 		set
 		{
-			{
-				// A null value throws ArgumentNullException.
-				id_ = pb::ProtoPreconditions.CheckNotNull(value, "value");
-				;
-			}
+			// A null value throws ArgumentNullException.
+			id_ = pb::ProtoPreconditions.CheckNotNull(value, "value");
 		}
 	}
 
@@ -140,10 +137,7 @@ public sealed class AttackDataProtobuf : pb::IMessage<AttackDataProtobuf> {
 		}
 		set
 		{
-			{
-				level_ = value;
-				;
-			}
+			level_ = value;
 		}
 	}
 
@@ -158,10 +152,7 @@ public sealed class AttackDataProtobuf : pb::IMessage<AttackDataProtobuf> {
 		}
 		set
 		{
-			{
-				unlock_ = value;
-				;
-			}
+			unlock_ = value;
 		}
 	}
 
