@@ -15,10 +15,9 @@ namespace ZendaRa.StrategyGameKit
             set
             {
                 fightCandidateList = value;
-                string[] temp = fightCandidateList.ToArray();
                 // Assigning through the property writes the whole array to PlayerPrefs straight
                 // away; calling Add on the returned list does not save it.
-                PlayerPrefsX.SetStringArray(pKey, temp);
+                PlayerPrefsX.SetStringArray(pKey, fightCandidateList.ToArray());
             }
         }
         /// <summary>
@@ -33,8 +32,7 @@ namespace ZendaRa.StrategyGameKit
             set
             {
                 fightMagicCandidateList = value;
-                string[] temp = fightMagicCandidateList.ToArray();
-                PlayerPrefsX.SetStringArray(mKey, temp);
+                PlayerPrefsX.SetStringArray(mKey, fightMagicCandidateList.ToArray());
             }
         }
 
@@ -50,14 +48,14 @@ namespace ZendaRa.StrategyGameKit
             // anything already in the list stays and can end up duplicated.
             if (UnityEngine.PlayerPrefs.HasKey(pKey))
             {
-                string[] temp = PlayerPrefsX.GetStringArray(pKey);
-                for (int i = 0; i < temp.Length; i++)
+                string[] savedIds = PlayerPrefsX.GetStringArray(pKey);
+                for (int i = 0; i < savedIds.Length; i++)
                 {
                     // Empty strings from the stored array are skipped so blank slots do not become
                     // ids.
-                    if (temp[i] != string.Empty)
+                    if (savedIds[i] != string.Empty)
                     {
-                        fightCandidateList.Add(temp[i]);
+                        fightCandidateList.Add(savedIds[i]);
                     }
                 }
             }
@@ -71,12 +69,12 @@ namespace ZendaRa.StrategyGameKit
 
             if (UnityEngine.PlayerPrefs.HasKey(mKey))
             {
-                string[] temp = PlayerPrefsX.GetStringArray(mKey);
-                for (int i = 0; i < temp.Length; i++)
+                string[] savedIds = PlayerPrefsX.GetStringArray(mKey);
+                for (int i = 0; i < savedIds.Length; i++)
                 {
-                    if (temp[i] != string.Empty)
+                    if (savedIds[i] != string.Empty)
                     {
-                        fightMagicCandidateList.Add(temp[i]);
+                        fightMagicCandidateList.Add(savedIds[i]);
                     }
                 }
             }
