@@ -8,7 +8,6 @@ using ZendaRa;
 using ZendaRa.StrategyGameKit;
 using System;
 using System.Linq;
-using ZendaRa.StrategyGameKit.Modules;
 using Firebase.Analytics;
 
 /// <summary>

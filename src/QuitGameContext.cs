@@ -1,5 +1,4 @@
 using ZendaRa;
-using ZendaRa.Modules;
 using ZendaRa.StrategyGameKit;
 
 /// <summary>
