@@ -103,7 +103,7 @@ public class FightSceneManager : MonoBehaviour {
         // Init.
         if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().name.Equals("FightScene_Test"))
         {
-            ((ZendaRa.ZendaRaFramework)ZendaRa.ZendaRaFramework.Create("Prefab/Framework")).loadEvent = LoadEventSuccess;
+            ZendaRa.ZendaRaFramework.Create("Prefab/Framework").loadEvent = LoadEventSuccess;
         }
         else
         {

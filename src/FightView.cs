@@ -135,7 +135,7 @@
 		// Each slot gets its list index, and the item uses that index to find its candidate.
 		for (int i = 0; i < fightCandidateList.Count; i++) {
 
-			var obj = GameObject.Instantiate (combatObj) as GameObject;
+			var obj = GameObject.Instantiate (combatObj);
 			obj.transform.SetParent (parentTran);
 			obj.transform.localScale = Vector3.one;
 			obj.transform.GetComponent<CombatPlayerItem> ().Init (i);
@@ -148,7 +148,7 @@
 		//初始化魔法技能
 		for (int i = 0; i < combatSkillList.Count; i++) {
 
-			var obj = GameObject.Instantiate (combatSkillObj) as GameObject;
+			var obj = GameObject.Instantiate (combatSkillObj);
 			obj.transform.SetParent (skillParentTran);
 			// Skill slots are drawn 10% larger than unit slots.
 			obj.transform.localScale = Vector3.one * 1.1f;

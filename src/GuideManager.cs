@@ -96,7 +96,7 @@ public class GuideManager : MonoBehaviour
 					StartCoroutine(GetFightRoot(gd));
 						break;
 					default:
-						GameObject go=GameObject.Instantiate(guideViewPrefab) as GameObject;
+						GameObject go=GameObject.Instantiate(guideViewPrefab);
 						go.GetComponent<GuideView_>().guideData = gd;
 						break;
 				}
@@ -322,7 +322,7 @@ public class GuideManager : MonoBehaviour
 			// Waits about one frame's length between tries.
 			yield return Yielders.GetWaitForSeconds(Time.deltaTime);
 		}
-		GameObject guidego=GameObject.Instantiate(guideViewPrefab) as GameObject;
+		GameObject guidego=GameObject.Instantiate(guideViewPrefab);
 		// gd is the step that began the wait, even if another step started during it.
 		guidego.GetComponent<GuideView_>().guideData = gd;
 		StopCoroutine("GetReturnRoot");
@@ -343,7 +343,7 @@ public class GuideManager : MonoBehaviour
 			// Checks again every frame.
 			yield return null;
 		}
-		GameObject guidego=GameObject.Instantiate(guideViewPrefab) as GameObject;
+		GameObject guidego=GameObject.Instantiate(guideViewPrefab);
 		// gd is the step that began the wait, as in GetReturnRoot.
 		guidego.GetComponent<GuideView_>().guideData = gd;
 		StopCoroutine("GetFightRoot");
