@@ -49,7 +49,7 @@ public class FightSceneManager : MonoBehaviour {
     const float NEXT_WAVE_WAIT_TIME = 4f;
     const float FIGHT_DELAY_TIME = 2.5f;
 
-    public int EndlessTotalFuck
+    public int EndlessTotalKills
     {
         get; set;
     }
@@ -195,7 +195,7 @@ public class FightSceneManager : MonoBehaviour {
             GameObject bgPrefab = (GameObject)Resources.Load("Prefab/Background/EndlessBG");
             currentBG = Instantiate(bgPrefab, GameObject.FindWithTag("BGRoot").transform);
 
-            EndlessTotalFuck = 0;
+            EndlessTotalKills = 0;
 
         }
 

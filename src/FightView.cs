@@ -163,7 +163,7 @@
 			endlessEnergyText.text = (int)FightSceneManager.Instance.CurrentEnergy + "";
 			endlessGoldText.text = DropPackManager.Instance.GetTotalGold () + "";
 			endlessDiamondText.text = DropPackManager.Instance.GetTotalDiamond () + "";
-			endlessKillEnemyCount.text = LTLocalization.GetText("16") + ":   " + FightSceneManager.Instance.EndlessTotalFuck;
+			endlessKillEnemyCount.text = LTLocalization.GetText("16") + ":   " + FightSceneManager.Instance.EndlessTotalKills;
 		}
 		}
 
@@ -209,7 +209,7 @@
 		if (Time.frameCount % 10 == 0) {
 			endlessKillEnemyCountText.Remove (0, endlessKillEnemyCountText.Length);
 			endlessKillEnemyCountText.Append (killText);
-			endlessKillEnemyCountText.Append (FightSceneManager.Instance.EndlessTotalFuck);
+			endlessKillEnemyCountText.Append (FightSceneManager.Instance.EndlessTotalKills);
 			endlessKillEnemyCount.text = endlessKillEnemyCountText.ToString ();
 		}
 	}

@@ -140,9 +140,9 @@ public class StatsView : BaseView
         }
         int nHighScore = 0;
         // A tie does not count as a new record, so nothing is saved or submitted.
-        if (FightSceneManager.Instance.EndlessTotalFuck > PlayerPrefs.GetInt("HighScore"))
+        if (FightSceneManager.Instance.EndlessTotalKills > PlayerPrefs.GetInt("HighScore"))
         {
-            nHighScore = FightSceneManager.Instance.EndlessTotalFuck;
+            nHighScore = FightSceneManager.Instance.EndlessTotalKills;
             PlayerPrefs.SetInt("HighScore", nHighScore);
             PluginManager.Instance.SubmitScore(nHighScore);
             txt_haha.text = LTLocalization.GetText("1029");
@@ -154,6 +154,6 @@ public class StatsView : BaseView
             nHighScore = PlayerPrefs.GetInt("HighScore");
         }
 
-        txt_score.text = FightSceneManager.Instance.EndlessTotalFuck.ToString();
+        txt_score.text = FightSceneManager.Instance.EndlessTotalKills.ToString();
     }
 }

@@ -123,7 +123,7 @@ namespace Game.Tests
             string counter = diamond ? "FightView/endless/box_diamond" : "FightView/endless/box_gold";
             int wallet = diamond ? Profile.Diamond : Profile.Gold;
             int total = diamond ? DropPackManager.Instance.TotalDiamond : DropPackManager.Instance.TotalGold;
-            int kills = FightSceneManager.Instance.EndlessTotalFuck;
+            int kills = FightSceneManager.Instance.EndlessTotalKills;
 
             carrier.State = CharacterState.DEAD;
             float closest = float.MaxValue;
@@ -159,7 +159,7 @@ namespace Game.Tests
 
             Fall(heroFalls ? FightSceneManager.Instance.Player : FightSceneManager.Instance.PlayerBase);
 
-            int score = FightSceneManager.Instance.EndlessTotalFuck;
+            int score = FightSceneManager.Instance.EndlessTotalKills;
             Assert.Equal("StatsView", TopView());
             Assert.Equal(0, Time.timeScale);
             Assert.True(score > 0 && DropPackManager.Instance.TotalGold + DropPackManager.Instance.TotalDiamond > 0);

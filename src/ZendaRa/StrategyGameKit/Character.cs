@@ -1932,7 +1932,7 @@ namespace ZendaRa.StrategyGameKit
                         DropPackManager.Instance.Drop(this, DropItem, transform.position);
                     }
                     if (!IsBase && !IsLeaderPlayer)
-                        FightSceneManager.Instance.EndlessTotalFuck += 1;
+                        FightSceneManager.Instance.EndlessTotalKills += 1;
                 }
             }
             XJEventManager.Instance.PostNotification(XJEventType.CHARACTER_DEAD, this, new DeathEventArgs(this, TeamType));
