@@ -10,7 +10,7 @@ public class StatsView : BaseView
 {
     Text txt_title;
     Text txt_scoreTitle;
-    Text txt_haha;
+    Text txt_scoreCaption;
     Text txt_score;
 
     GameObject Img_title;
@@ -83,8 +83,8 @@ public class StatsView : BaseView
         txt_scoreTitle = transform.Find("bg/txt_scoretitle").GetComponent<Text>();
         txt_scoreTitle.text = LTLocalization.GetText("1027");
 
-        txt_haha = transform.Find("bg/txt_scoretitle/txt_haha").GetComponent<Text>();
-        txt_haha.text = LTLocalization.GetText("1029");
+        txt_scoreCaption = transform.Find("bg/txt_scoretitle/txt_haha").GetComponent<Text>();
+        txt_scoreCaption.text = LTLocalization.GetText("1029");
         txt_score = transform.Find("bg/txt_scoretitle/txt_score").GetComponent<Text>();
 
         txt_thisReward = transform.Find("bg/img_reward/txt_title").GetComponent<Text>();
@@ -145,7 +145,7 @@ public class StatsView : BaseView
             nHighScore = FightSceneManager.Instance.EndlessTotalKills;
             PlayerPrefs.SetInt("HighScore", nHighScore);
             PluginManager.Instance.SubmitScore(nHighScore);
-            txt_haha.text = LTLocalization.GetText("1029");
+            txt_scoreCaption.text = LTLocalization.GetText("1029");
         }
         else
         {
