@@ -42,7 +42,7 @@ public class AcitivityConfirmView : BaseView
         Instance = null;
     }
 
-    void InitChooseViewOnce()
+    void InitAcitivityConfirmViewOnce()
     {
         describeText = transform.Find("bg/Text").GetComponent<Text>();
         describe1Text = transform.Find("bg/Text (1)").GetComponent<Text>();
@@ -72,7 +72,7 @@ public class AcitivityConfirmView : BaseView
 
     public override void InitOnce()
     {
-        InitChooseViewOnce();
+        InitAcitivityConfirmViewOnce();
         Register();
     }
 

@@ -18,7 +18,7 @@ public class AcitivityView : BaseView
 
     public AcitivityView() { }
 
-    void InitChooseViewOnce()
+    void InitAcitivityViewOnce()
     {
         buttonReturn = transform.Find("bg/Button_close").GetComponent<Button>();
 
@@ -46,7 +46,7 @@ public class AcitivityView : BaseView
 
     public override void InitOnce()
     {
-        InitChooseViewOnce();
+        InitAcitivityViewOnce();
         Register();
     }
 
