@@ -4,7 +4,7 @@ using ZendaRa;
 
 public class CommonTipView : BaseView
 {
-    private Text textKey;
+    private Text describeText;
     private Text cancelText;
     private Text confirmText;
     private Button cancelBtn;
@@ -17,7 +17,7 @@ public class CommonTipView : BaseView
     public override void InitOnce()
     {
         base.InitOnce();
-        textKey = transform.Find("bg/bg/decribe").GetComponent<Text>();
+        describeText = transform.Find("bg/bg/decribe").GetComponent<Text>();
         cancelBtn = transform.Find("bg/Button_cancel").GetComponent<Button>();
         confirmBtn = transform.Find("bg/Button_confirm").GetComponent<Button>();
         cancelText = transform.Find("bg/Button_cancel/Text (1)").GetComponent<Text>();
@@ -47,15 +47,15 @@ public class CommonTipView : BaseView
         switch (LTLocalization.LanguageType)
         {
             case LanguageType.CN:
-                textKey.font = Resources.Load<Font>("fonts/汉仪粗圆简");
+                describeText.font = Resources.Load<Font>("fonts/汉仪粗圆简");
                 break;
             case LanguageType.EN:
-                textKey.font = Resources.Load<Font>("fonts/Berlin Sans FB Demi");
+                describeText.font = Resources.Load<Font>("fonts/Berlin Sans FB Demi");
                 break;
             default:
                 break;
         }
-        textKey.text = LTLocalization.GetText(CommonTipContext.Instance.textKey);
+        describeText.text = LTLocalization.GetText(CommonTipContext.Instance.textKey);
     }
 
     public override void OnPause(BaseContext context)
