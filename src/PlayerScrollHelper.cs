@@ -827,8 +827,8 @@ public class PlayerScrollHelper : MonoBehaviour
             case "20001":
                 // Uses the first child of this transform, which is the first item created, not
                 // necessarily the centred one.
-                CharacterSelectItem item3 = transform.GetChild(0).GetComponent<CharacterSelectItem>();
-                Singleton<ContextManager>.Instance.Push(new UpgradePlayerContext(item3, TeamCosplay));
+                CharacterSelectItem firstItem = transform.GetChild(0).GetComponent<CharacterSelectItem>();
+                Singleton<ContextManager>.Instance.Push(new UpgradePlayerContext(firstItem, TeamCosplay));
                 Singleton<XJEventManager>.Instance.PostNotification(XJEventType.GUIDE_EVENT_START, this, new GuideEvent("20002"));
                 break;
             default:
