@@ -165,25 +165,25 @@ public class PlayerScrollHelper : MonoBehaviour
 
                 string characterLevelString = characterLevel.ToString("D3");
 
-                SkeletonAnimation[] skeletonAnimationIni1 = resourceAssets.transform.Find("Skeleton").GetComponentsInChildren<SkeletonAnimation>();
+                SkeletonAnimation[] prefabSkeletonAnimations = resourceAssets.transform.Find("Skeleton").GetComponentsInChildren<SkeletonAnimation>();
 
                 // Levels below 2 have no grow entry and use skin "1"; from 2 up the skin name must
                 // exist in the grow table or the lookup throws.
                 if (characterLevel >= 2)
                 {
                     string characterItemsName = StrategyGameData.Instance.characterGrowDataConfig.characterGrowDataDictionary[characterDataList[i].Id + characterLevelString].skeletonName;
-                    for (int j = 0; j < skeletonAnimationIni1.Length; j++)
+                    for (int j = 0; j < prefabSkeletonAnimations.Length; j++)
                     {
                         // This writes to the loaded prefab asset itself, so it must happen before
                         // Instantiate for the copy to start with this skin.
-                        skeletonAnimationIni1[j].initialSkinName = characterItemsName;
+                        prefabSkeletonAnimations[j].initialSkinName = characterItemsName;
                     }
                 }
                 else
                 {
-                    for (int j = 0; j < skeletonAnimationIni1.Length; j++)
+                    for (int j = 0; j < prefabSkeletonAnimations.Length; j++)
                     {
-                        skeletonAnimationIni1[j].initialSkinName = "1";
+                        prefabSkeletonAnimations[j].initialSkinName = "1";
                     }
                 }
 
@@ -272,21 +272,21 @@ public class PlayerScrollHelper : MonoBehaviour
 
                 string characterLevelString = characterLevel.ToString("D3");
 
-                SkeletonAnimation[] skeletonAnimationIni1 = resourceAssets.transform.Find("Skeleton").GetComponentsInChildren<SkeletonAnimation>();
+                SkeletonAnimation[] prefabSkeletonAnimations = resourceAssets.transform.Find("Skeleton").GetComponentsInChildren<SkeletonAnimation>();
 
                 if (characterLevel >= 2)
                 {
                     string characterItemsName = StrategyGameData.Instance.characterGrowDataConfig.characterGrowDataDictionary[characterDataList[i].Id + characterLevelString].skeletonName;
-                    for (int j = 0; j < skeletonAnimationIni1.Length; j++)
+                    for (int j = 0; j < prefabSkeletonAnimations.Length; j++)
                     {
-                        skeletonAnimationIni1[j].initialSkinName = characterItemsName;
+                        prefabSkeletonAnimations[j].initialSkinName = characterItemsName;
                     }
                 }
                 else
                 {
-                    for (int j = 0; j < skeletonAnimationIni1.Length; j++)
+                    for (int j = 0; j < prefabSkeletonAnimations.Length; j++)
                     {
-                        skeletonAnimationIni1[j].initialSkinName = "1";
+                        prefabSkeletonAnimations[j].initialSkinName = "1";
                     }
                 }
 
@@ -693,10 +693,10 @@ public class PlayerScrollHelper : MonoBehaviour
             characterItemsName = StrategyGameData.Instance.characterGrowDataConfig.characterGrowDataDictionary[characterId + characterLevelString].skeletonName;
         }
 
-        SkeletonAnimation[] skeletonAnimationIni1 = resourceAssets.transform.Find("Skeleton").GetComponentsInChildren<SkeletonAnimation>();
-        for (int j = 0; j < skeletonAnimationIni1.Length; j++)
+        SkeletonAnimation[] prefabSkeletonAnimations = resourceAssets.transform.Find("Skeleton").GetComponentsInChildren<SkeletonAnimation>();
+        for (int j = 0; j < prefabSkeletonAnimations.Length; j++)
         {
-            skeletonAnimationIni1[j].initialSkinName = characterItemsName;
+            prefabSkeletonAnimations[j].initialSkinName = characterItemsName;
         }
 
         // 实例化出对象
