@@ -44,33 +44,33 @@ namespace ZendaRa
                 return;
             }
 
-            int temp = 0;
+            int adsCount = 0;
 
             // privateAds objects track their own watched count; others show the shared profile
             // count. With adsNeed 0 the float division gives Infinity or NaN and the text reads
             // e.g. 2/0.
             if (zendaRaObject.privateAds)
             {
-                temp = zendaRaObject.AdsFinished;
+                adsCount = zendaRaObject.AdsFinished;
                 if (progressBar != null)
                 {
-                    progressBar.fillAmount = (float)temp / zendaRaObject.adsNeed;
+                    progressBar.fillAmount = (float)adsCount / zendaRaObject.adsNeed;
                 }
                 if (progressText != null)
                 {
-                    progressText.text = temp + "/" + zendaRaObject.adsNeed;
+                    progressText.text = adsCount + "/" + zendaRaObject.adsNeed;
                 }
             }
             else
             {
-                temp = StrategyGameData.Instance.profile.AdsCount;
+                adsCount = StrategyGameData.Instance.profile.AdsCount;
                 if (progressBar != null)
                 {
-                    progressBar.fillAmount = (float)temp / zendaRaObject.adsNeed;
+                    progressBar.fillAmount = (float)adsCount / zendaRaObject.adsNeed;
                 }
                 if (progressText != null)
                 {
-                    progressText.text = temp + "/" + zendaRaObject.adsNeed;
+                    progressText.text = adsCount + "/" + zendaRaObject.adsNeed;
                 }
             }
         }
