@@ -25,7 +25,7 @@ public class HomeSceneMainMenuView : BaseView
     /// <summary>
     /// 弹出商店界面按钮-钻石
     /// </summary>
-    private Button diamond1Btn;
+    private Button diamondBtn;
 
     /// <summary>
     /// 签到按钮
@@ -71,7 +71,7 @@ public class HomeSceneMainMenuView : BaseView
     /// <summary>
     /// 游戏界面文字表现层
     /// </summary>
-    private Text diamond1Text;
+    private Text diamondText;
 
     /// <summary>
     /// 游戏界面文字表现层
@@ -111,7 +111,7 @@ public class HomeSceneMainMenuView : BaseView
     /// <summary>
     /// 图片英文版显示
     /// </summary>
-    private GameObject diamond1Img;
+    private GameObject diamondImg;
 
     /// <summary>
     /// 图片英文版显示
@@ -189,13 +189,13 @@ public class HomeSceneMainMenuView : BaseView
     {
         adsRewardBtn = transform.Find("adsReward/Button").GetComponent<Button>();
         settingBtn = transform.Find("btn_setting").GetComponent<Button>();
-        diamond1Btn = transform.Find("shop").GetComponent<Button>();
+        diamondBtn = transform.Find("shop").GetComponent<Button>();
         signinBtn = transform.Find("signin").GetComponent<Button>();
         playBtn = transform.Find("play").GetComponent<Button>();
         firstPurchaseBtn = transform.Find("FirstBuy").GetComponent<Button>();
         acitivityBtn = transform.Find("activity").GetComponent<Button>();
         fightCharacterSelectBtn = transform.Find("embattle").GetComponent<Button>();
-        diamond1Text = transform.Find("shop/Text").GetComponent<Text>();
+        diamondText = transform.Find("shop/Text").GetComponent<Text>();
         playText = transform.Find("play/Text").GetComponent<Text>();
         acitivityText = transform.Find("activity/Text").GetComponent<Text>();
         fightCharacterSelectText = transform.Find("embattle/Text").GetComponent<Text>();
@@ -203,7 +203,7 @@ public class HomeSceneMainMenuView : BaseView
         signinText = transform.Find("signin/Text").GetComponent<Text>();
         firstBuyText = transform.Find("FirstBuy/Text").GetComponent<Text>();
         adsRewardText = transform.Find("adsReward/Text").GetComponent<Text>();
-        diamond1Img = transform.Find("shop/Image").gameObject;
+        diamondImg = transform.Find("shop/Image").gameObject;
         playImg = transform.Find("play/Image").gameObject;
         acitivityImg = transform.Find("activity/Image").gameObject;
         fightCharacterSelectImg = transform.Find("embattle/Image").gameObject;
@@ -219,8 +219,8 @@ public class HomeSceneMainMenuView : BaseView
         switch (LTLocalization.LanguageType)
         {
             case LanguageType.EN:
-                diamond1Text.gameObject.SetActive(false);
-                diamond1Img.SetActive(true);
+                diamondText.gameObject.SetActive(false);
+                diamondImg.SetActive(true);
                 acitivityText.gameObject.SetActive(false);
                 acitivityImg.SetActive(true);
                 fightCharacterSelectText.gameObject.SetActive(false);
@@ -237,8 +237,8 @@ public class HomeSceneMainMenuView : BaseView
                 adsRewardImg.SetActive(true);
                 break;
             case LanguageType.CN:
-                diamond1Text.gameObject.SetActive(true);
-                diamond1Img.SetActive(false);
+                diamondText.gameObject.SetActive(true);
+                diamondImg.SetActive(false);
                 acitivityText.gameObject.SetActive(true);
                 acitivityImg.SetActive(false);
                 fightCharacterSelectText.gameObject.SetActive(true);
@@ -293,7 +293,7 @@ public class HomeSceneMainMenuView : BaseView
     private void Register()
     {
         settingBtn.onClick.AddListener(OnClickSetting);
-        diamond1Btn.onClick.AddListener(OnClickDiamond);
+        diamondBtn.onClick.AddListener(OnClickDiamond);
         signinBtn.onClick.AddListener(OnClickSignin);
         playBtn.onClick.AddListener(OnClickPlay);
         acitivityBtn.onClick.AddListener(OnClickGold);
