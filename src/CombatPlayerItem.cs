@@ -20,7 +20,7 @@ public class CombatPlayerItem : MonoBehaviour
 
     private Image iconMask;
     private float skillCoolTime;
-    private float tempSkillCoolTime;
+    private float fullSkillCoolTime;
     private Text SkillCoolTimeText;
     private bool isSkillCooling = true;
     private void OnEnable()
@@ -48,15 +48,15 @@ public class CombatPlayerItem : MonoBehaviour
             // StopCoroutine by name matches the StartCoroutine by name below; stopping first keeps
             // two countdowns from decrementing the same field.
             StopCoroutine("CoolDownTime");
-            skillCoolTime = tempSkillCoolTime;
+            skillCoolTime = fullSkillCoolTime;
             StartCoroutine("CoolDownTime");
         }
 
         if (isSkillCooling)
         {
-            // Drains the full mask in tempSkillCoolTime seconds, e.g. a 5 s CD removes 0.2 per
+            // Drains the full mask in fullSkillCoolTime seconds, e.g. a 5 s CD removes 0.2 per
             // second; a zero CD divides by zero.
-            iconMask.fillAmount -= 1 / tempSkillCoolTime * Time.deltaTime;
+            iconMask.fillAmount -= 1 / fullSkillCoolTime * Time.deltaTime;
             // The 0.01 threshold stops float drift from leaving a sliver that never reaches zero.
             if (iconMask.fillAmount <= 0.01f)
             {
@@ -95,7 +95,7 @@ public class CombatPlayerItem : MonoBehaviour
                 // picks the icon.
                 playerIcon.sprite = WiardGameData.Instance.UISpriteArray.playerSprites[i];
                 skillCoolTime = characterDataList[i].CDTime;
-                tempSkillCoolTime = skillCoolTime;
+                fullSkillCoolTime = skillCoolTime;
             }
         }
         StartCoroutine("CoolDownTime");
