@@ -136,9 +136,9 @@ public class AcitivityConfirmView : BaseView
     void OnClickButtonConfirm()
     {
         AudioManager.Instance.PlayTone("UI_Click");
-        float num = globalDataDictionary["114"].value;
+        float diamondCost = globalDataDictionary["114"].value;
         //判断钻石数量
-        if (StrategyGameData.Instance.profile.Diamond >= num)
+        if (StrategyGameData.Instance.profile.Diamond >= diamondCost)
         {
             GetRandomGold();
             StrategyGameData.Instance.profile.Diamond -= (int)globalDataDictionary["114"].value;
