@@ -7,7 +7,7 @@
 	{
 		private Text titleText;
 		private Text upgradePlayerText;
-		private Text upgradeSwitchText;
+		private Text switchPlayerText;
 		private Text refightText;
 		private Text confirmText;
 		private Button buttonUpgradePlayer;
@@ -22,7 +22,7 @@
 			titleText = transform.Find ("FailViewBG/box_title/title").GetComponent<Text> ();
 			titleImg = transform.Find ("FailViewBG/box_title/Image").gameObject;
 			upgradePlayerText = transform.Find ("FailViewBG/ButtonUpgrade/Text").GetComponent<Text> ();
-			upgradeSwitchText = transform.Find ("FailViewBG/ButtonSwitchPlayer/Text").GetComponent<Text> ();
+			switchPlayerText = transform.Find ("FailViewBG/ButtonSwitchPlayer/Text").GetComponent<Text> ();
 			refightText = transform.Find ("ButtonRefight/Text").GetComponent<Text> ();
 			confirmText = transform.Find ("ButtonQuit/Text").GetComponent<Text> ();
 			buttonUpgradePlayer = transform.Find ("FailViewBG/ButtonUpgrade").GetComponent<Button> ();
@@ -51,7 +51,7 @@
 
 			titleText.text = LTLocalization.GetText ("23");
 			upgradePlayerText.text = LTLocalization.GetText ("24");
-			upgradeSwitchText.text = LTLocalization.GetText ("25");
+			switchPlayerText.text = LTLocalization.GetText ("25");
 			refightText.text = LTLocalization.GetText ("26");
 			confirmText.text = LTLocalization.GetText ("1018");
 		}
