@@ -21,7 +21,7 @@ public class CombatSkillItem : MonoBehaviour, IPointerDownHandler
     /// </summary>
     private Color combatPlayerBtnChangeColor = new Color(0.19607843f,0.19607843f,0.19607843f);
     private Color combatPlayerBtnOriginalColor = new Color(1,1,1);
-    private List<string> fightCandidateList;
+    private List<string> combatSkillList;
     private List<AttackData> attackDataList;
 
     public bool currentEnergyEnough;
@@ -33,12 +33,12 @@ public class CombatSkillItem : MonoBehaviour, IPointerDownHandler
         // Captured before any Update so the text can be restored after turning red.
         originalMpConsumeColor = mpConsumeText.color;
         attackDataList = StrategyGameData.Instance.attackDataConfig.attackDataList;
-        fightCandidateList = FightView.Instance.combatSkillList;
+        combatSkillList = FightView.Instance.combatSkillList;
         // Throws if the id at index is absent from attackDataDictionary.
-        attackData = StrategyGameData.Instance.attackDataConfig.attackDataDictionary[fightCandidateList[index]];
+        attackData = StrategyGameData.Instance.attackDataConfig.attackDataDictionary[combatSkillList[index]];
         for (int i = 0; i < attackDataList.Count; i++)
         {
-            if (attackDataList[i].id == fightCandidateList[index])
+            if (attackDataList[i].id == combatSkillList[index])
             {
                 // skillIcons is indexed by position in attackDataList, so both must stay in the
                 // same order.
