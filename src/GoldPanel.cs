@@ -19,7 +19,7 @@ public class GoldPanel : MonoBehaviour
     private int newGoldInt;
     private float time;
     private bool play;
-    private int cost;
+    private int change;
     private float delta;
 
     public void Play(int oldGold, int newGold)
@@ -27,7 +27,7 @@ public class GoldPanel : MonoBehaviour
         this.oldGold = oldGold;
         this.newGold = newGold;
         oldGoldInt = oldGold;
-        cost = newGold - oldGold;
+        change = newGold - oldGold;
         delta = 0f;
         tip.gameObject.SetActive(true);
         if (newGold > oldGold)
@@ -91,10 +91,10 @@ public class GoldPanel : MonoBehaviour
                 }
                 else
                 {
-                    // Adds cost spread over 0.5 s at the current frame rate, e.g. 1000 gold at 60
+                    // Adds change spread over 0.5 s at the current frame rate, e.g. 1000 gold at 60
                     // fps adds about 33 per frame.
-                    delta += cost / (0.5f / Time.deltaTime);
-                    oldGoldInt = (int) (StrategyGameData.Instance.profile.Gold - cost + delta);
+                    delta += change / (0.5f / Time.deltaTime);
+                    oldGoldInt = (int) (StrategyGameData.Instance.profile.Gold - change + delta);
                     goldText.text = oldGoldInt + string.Empty;
                     tip.gameObject.SetActive(true);
                 }
