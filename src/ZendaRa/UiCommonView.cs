@@ -160,11 +160,11 @@ namespace ZendaRa
 			// The text is looked up again on every call. A null key or missing text would make
 			// IndexOf throw.
 			var tempString = LTLocalization.GetText(UiCommonViewContext.Instance.describe1);
-			var regexString = "\\n";
-			var toString = "\n";
-			var index = tempString.IndexOf(regexString);
+			var escapedNewLine = "\\n";
+			var newLine = "\n";
+			var index = tempString.IndexOf(escapedNewLine);
 			// This turns the two-character sequence backslash-n into a newline character.
-			tempString = tempString.Replace (regexString,toString);
+			tempString = tempString.Replace (escapedNewLine,newLine);
 			describe1.text = tempString;
 
 		}
