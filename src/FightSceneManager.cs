@@ -168,14 +168,12 @@ public class FightSceneManager : MonoBehaviour {
         {
             if (Random.Range(0f,1f)<0.5f)
             {
-                GameObject bgPrefab = (GameObject)Resources.Load("Prefab/Background/MainMissionBG_1");
-                currentBG = Instantiate(bgPrefab, GameObject.FindWithTag("BGRoot").transform);
+                currentBG = Instantiate((GameObject)Resources.Load("Prefab/Background/MainMissionBG_1"), GameObject.FindWithTag("BGRoot").transform);
 
             }
             else
             {
-                GameObject bgPrefab = (GameObject)Resources.Load("Prefab/Background/MainMissionBG_2");
-                currentBG = Instantiate(bgPrefab, GameObject.FindWithTag("BGRoot").transform);
+                currentBG = Instantiate((GameObject)Resources.Load("Prefab/Background/MainMissionBG_2"), GameObject.FindWithTag("BGRoot").transform);
             }
         }
         else
@@ -192,8 +190,7 @@ public class FightSceneManager : MonoBehaviour {
                 gameObject.AddComponent<EnemyFactory>();
             }
 
-            GameObject bgPrefab = (GameObject)Resources.Load("Prefab/Background/EndlessBG");
-            currentBG = Instantiate(bgPrefab, GameObject.FindWithTag("BGRoot").transform);
+            currentBG = Instantiate((GameObject)Resources.Load("Prefab/Background/EndlessBG"), GameObject.FindWithTag("BGRoot").transform);
 
             EndlessTotalKills = 0;
 

@@ -495,8 +495,7 @@ public class HomeSceneMainMenuView : BaseView
 
     void GeneratePlayer()
     {
-        string path = "Prefab/Character/Player";
-        GameObject g_character = Resources.Load(path) as GameObject;
+        GameObject g_character = Resources.Load("Prefab/Character/Player") as GameObject;
 
         string currentWeaponSpriteName = StrategyGameData.Instance.weaponConfig.weaponDataDictionary[currentWeaponId].WeaponSpriteName;
 
@@ -532,8 +531,7 @@ public class HomeSceneMainMenuView : BaseView
         Destroy(obj.GetComponent<Character>());
         Destroy(obj.transform.Find("Collider").GetComponent<BoxCollider2D>());
 
-        CharacterSelectItem csi = obj.AddComponent<CharacterSelectItem>();
-        csi.Init(SelectItemType.Player);
+        obj.AddComponent<CharacterSelectItem>().Init(SelectItemType.Player);
         // Destroy runs at frame end, so this still returns the Character component.
         Character character = obj.GetComponent<Character>();
     }

@@ -156,8 +156,7 @@ public class PlayerScrollHelper : MonoBehaviour
             if (characterDataList[i].Unlock && characterDataList[i].isMianViewDisplay)
             {
                 // 创建角色资源对象
-                string resource = "Prefab/Character/" + characterDataList[i].resourceFileName;
-                GameObject resourceAssets = Resources.Load(resource) as GameObject;
+                GameObject resourceAssets = Resources.Load("Prefab/Character/" + characterDataList[i].resourceFileName) as GameObject;
 
                 // Skin is chosen from the next level (Level + 1), zero-padded to three digits,
                 // e.g. Level 4 gives "005" and the grow key Id + "005".
@@ -265,8 +264,7 @@ public class PlayerScrollHelper : MonoBehaviour
             if (!characterDataList[i].Unlock && characterDataList[i].isMianViewDisplay)
             {
                 // 创建角色资源对象
-                string resource = "Prefab/Character/" + characterDataList[i].resourceFileName;
-                GameObject resourceAssets = Resources.Load(resource) as GameObject;
+                GameObject resourceAssets = Resources.Load("Prefab/Character/" + characterDataList[i].resourceFileName) as GameObject;
                 // Unlike the unlocked pass, the skin uses the current Level without + 1.
                 int characterLevel = StrategyGameData.Instance.characterDataConfig.characterDataDictionary[characterDataList[i].Id].Level;
 
@@ -676,8 +674,7 @@ public class PlayerScrollHelper : MonoBehaviour
         int sortId = hsi.sortId;
         string characterId = hsi.CharacterId;
         Destroy(hsi.gameObject);
-        string resource = "Prefab/Character/" + StrategyGameData.Instance.characterDataConfig.characterDataDictionary[characterId].resourceFileName;
-        GameObject resourceAssets = Resources.Load(resource) as GameObject;
+        GameObject resourceAssets = Resources.Load("Prefab/Character/" + StrategyGameData.Instance.characterDataConfig.characterDataDictionary[characterId].resourceFileName) as GameObject;
 
         // Same Level + 1 skin rule as the unlocked pass, always built as unlocked.
         int characterLevel = StrategyGameData.Instance.characterDataConfig.characterDataDictionary[characterId].Level + 1;

@@ -79,8 +79,7 @@ namespace ZendaRa {
 		/// </summary>
 		private void AddCharacterSelectObject () {
 			// Placed at y -1 below the background.
-			GameObject pl = Resources.Load ("Prefab/HomeScene/PlayerScroll") as GameObject;
-			GameObject go = Instantiate (pl);
+			GameObject go = Instantiate (Resources.Load ("Prefab/HomeScene/PlayerScroll") as GameObject);
 			go.transform.localPosition = new Vector3 (0, -1, 0);
 			go.transform.localScale = Vector3.one;
 		}
@@ -89,8 +88,7 @@ namespace ZendaRa {
 		/// Generates the back ground.
 		/// </summary>
 		private void GenerateBackGround () {
-			GameObject bg = Resources.Load ("Prefab/HomeScene/bg") as GameObject;
-			GameObject go = Instantiate (bg);
+			GameObject go = Instantiate (Resources.Load ("Prefab/HomeScene/bg") as GameObject);
 			go.transform.localPosition = new Vector3 (0f, 0f, 0f);
 			go.transform.localScale = Vector3.one;
 			// Screen-space-camera canvas on the Background layer so it draws behind the scene.
