@@ -42,7 +42,7 @@ public class AcitivityConfirmView : BaseView
         Instance = null;
     }
 
-    void InitChooseViewOnce()
+    void InitAcitivityConfirmViewOnce()
     {
         describeText = transform.Find("bg/Text").GetComponent<Text>();
         describe1Text = transform.Find("bg/Text (1)").GetComponent<Text>();
@@ -72,7 +72,7 @@ public class AcitivityConfirmView : BaseView
 
     public override void InitOnce()
     {
-        InitChooseViewOnce();
+        InitAcitivityConfirmViewOnce();
         Register();
     }
 
@@ -136,9 +136,9 @@ public class AcitivityConfirmView : BaseView
     void OnClickButtonConfirm()
     {
         AudioManager.Instance.PlayTone("UI_Click");
-        float num = globalDataDictionary["114"].value;
+        float diamondCost = globalDataDictionary["114"].value;
         //判断钻石数量
-        if (StrategyGameData.Instance.profile.Diamond >= num)
+        if (StrategyGameData.Instance.profile.Diamond >= diamondCost)
         {
             GetRandomGold();
             StrategyGameData.Instance.profile.Diamond -= (int)globalDataDictionary["114"].value;

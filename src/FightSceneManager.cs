@@ -49,7 +49,7 @@ public class FightSceneManager : MonoBehaviour {
     const float NEXT_WAVE_WAIT_TIME = 4f;
     const float FIGHT_DELAY_TIME = 2.5f;
 
-    public int EndlessTotalFuck
+    public int EndlessTotalKills
     {
         get; set;
     }
@@ -103,7 +103,7 @@ public class FightSceneManager : MonoBehaviour {
         // Init.
         if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().name.Equals("FightScene_Test"))
         {
-            ((ZendaRa.ZendaRaFramework)ZendaRa.ZendaRaFramework.Create("Prefab/Framework")).loadEvent = LoadEventSuccess;
+            ZendaRa.ZendaRaFramework.Create("Prefab/Framework").loadEvent = LoadEventSuccess;
         }
         else
         {
@@ -168,14 +168,12 @@ public class FightSceneManager : MonoBehaviour {
         {
             if (Random.Range(0f,1f)<0.5f)
             {
-                GameObject bgPrefab = (GameObject)Resources.Load("Prefab/Background/MainMissionBG_1");
-                currentBG = Instantiate(bgPrefab, GameObject.FindWithTag("BGRoot").transform);
+                currentBG = Instantiate((GameObject)Resources.Load("Prefab/Background/MainMissionBG_1"), GameObject.FindWithTag("BGRoot").transform);
 
             }
             else
             {
-                GameObject bgPrefab = (GameObject)Resources.Load("Prefab/Background/MainMissionBG_2");
-                currentBG = Instantiate(bgPrefab, GameObject.FindWithTag("BGRoot").transform);
+                currentBG = Instantiate((GameObject)Resources.Load("Prefab/Background/MainMissionBG_2"), GameObject.FindWithTag("BGRoot").transform);
             }
         }
         else
@@ -192,10 +190,9 @@ public class FightSceneManager : MonoBehaviour {
                 gameObject.AddComponent<EnemyFactory>();
             }
 
-            GameObject bgPrefab = (GameObject)Resources.Load("Prefab/Background/EndlessBG");
-            currentBG = Instantiate(bgPrefab, GameObject.FindWithTag("BGRoot").transform);
+            currentBG = Instantiate((GameObject)Resources.Load("Prefab/Background/EndlessBG"), GameObject.FindWithTag("BGRoot").transform);
 
-            EndlessTotalFuck = 0;
+            EndlessTotalKills = 0;
 
         }
 

@@ -135,7 +135,7 @@
 		// Each slot gets its list index, and the item uses that index to find its candidate.
 		for (int i = 0; i < fightCandidateList.Count; i++) {
 
-			var obj = GameObject.Instantiate (combatObj) as GameObject;
+			var obj = GameObject.Instantiate (combatObj);
 			obj.transform.SetParent (parentTran);
 			obj.transform.localScale = Vector3.one;
 			obj.transform.GetComponent<CombatPlayerItem> ().Init (i);
@@ -148,7 +148,7 @@
 		//初始化魔法技能
 		for (int i = 0; i < combatSkillList.Count; i++) {
 
-			var obj = GameObject.Instantiate (combatSkillObj) as GameObject;
+			var obj = GameObject.Instantiate (combatSkillObj);
 			obj.transform.SetParent (skillParentTran);
 			// Skill slots are drawn 10% larger than unit slots.
 			obj.transform.localScale = Vector3.one * 1.1f;
@@ -163,7 +163,7 @@
 			endlessEnergyText.text = (int)FightSceneManager.Instance.CurrentEnergy + "";
 			endlessGoldText.text = DropPackManager.Instance.GetTotalGold () + "";
 			endlessDiamondText.text = DropPackManager.Instance.GetTotalDiamond () + "";
-			endlessKillEnemyCount.text = LTLocalization.GetText("16") + ":   " + FightSceneManager.Instance.EndlessTotalFuck;
+			endlessKillEnemyCount.text = LTLocalization.GetText("16") + ":   " + FightSceneManager.Instance.EndlessTotalKills;
 		}
 		}
 
@@ -209,7 +209,7 @@
 		if (Time.frameCount % 10 == 0) {
 			endlessKillEnemyCountText.Remove (0, endlessKillEnemyCountText.Length);
 			endlessKillEnemyCountText.Append (killText);
-			endlessKillEnemyCountText.Append (FightSceneManager.Instance.EndlessTotalFuck);
+			endlessKillEnemyCountText.Append (FightSceneManager.Instance.EndlessTotalKills);
 			endlessKillEnemyCount.text = endlessKillEnemyCountText.ToString ();
 		}
 	}

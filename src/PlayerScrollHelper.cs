@@ -8,7 +8,6 @@ using ZendaRa;
 using ZendaRa.StrategyGameKit;
 using System;
 using System.Linq;
-using ZendaRa.StrategyGameKit.Modules;
 using Firebase.Analytics;
 
 /// <summary>
@@ -157,8 +156,7 @@ public class PlayerScrollHelper : MonoBehaviour
             if (characterDataList[i].Unlock && characterDataList[i].isMianViewDisplay)
             {
                 // 创建角色资源对象
-                string resource = "Prefab/Character/" + characterDataList[i].resourceFileName;
-                GameObject resourceAssets = Resources.Load(resource) as GameObject;
+                GameObject resourceAssets = Resources.Load("Prefab/Character/" + characterDataList[i].resourceFileName) as GameObject;
 
                 // Skin is chosen from the next level (Level + 1), zero-padded to three digits,
                 // e.g. Level 4 gives "005" and the grow key Id + "005".
@@ -166,25 +164,25 @@ public class PlayerScrollHelper : MonoBehaviour
 
                 string characterLevelString = characterLevel.ToString("D3");
 
-                SkeletonAnimation[] skeletonAnimationIni1 = resourceAssets.transform.Find("Skeleton").GetComponentsInChildren<SkeletonAnimation>();
+                SkeletonAnimation[] prefabSkeletonAnimations = resourceAssets.transform.Find("Skeleton").GetComponentsInChildren<SkeletonAnimation>();
 
                 // Levels below 2 have no grow entry and use skin "1"; from 2 up the skin name must
                 // exist in the grow table or the lookup throws.
                 if (characterLevel >= 2)
                 {
                     string characterItemsName = StrategyGameData.Instance.characterGrowDataConfig.characterGrowDataDictionary[characterDataList[i].Id + characterLevelString].skeletonName;
-                    for (int j = 0; j < skeletonAnimationIni1.Length; j++)
+                    for (int j = 0; j < prefabSkeletonAnimations.Length; j++)
                     {
                         // This writes to the loaded prefab asset itself, so it must happen before
                         // Instantiate for the copy to start with this skin.
-                        skeletonAnimationIni1[j].initialSkinName = characterItemsName;
+                        prefabSkeletonAnimations[j].initialSkinName = characterItemsName;
                     }
                 }
                 else
                 {
-                    for (int j = 0; j < skeletonAnimationIni1.Length; j++)
+                    for (int j = 0; j < prefabSkeletonAnimations.Length; j++)
                     {
-                        skeletonAnimationIni1[j].initialSkinName = "1";
+                        prefabSkeletonAnimations[j].initialSkinName = "1";
                     }
                 }
 
@@ -266,28 +264,27 @@ public class PlayerScrollHelper : MonoBehaviour
             if (!characterDataList[i].Unlock && characterDataList[i].isMianViewDisplay)
             {
                 // 创建角色资源对象
-                string resource = "Prefab/Character/" + characterDataList[i].resourceFileName;
-                GameObject resourceAssets = Resources.Load(resource) as GameObject;
+                GameObject resourceAssets = Resources.Load("Prefab/Character/" + characterDataList[i].resourceFileName) as GameObject;
                 // Unlike the unlocked pass, the skin uses the current Level without + 1.
                 int characterLevel = StrategyGameData.Instance.characterDataConfig.characterDataDictionary[characterDataList[i].Id].Level;
 
                 string characterLevelString = characterLevel.ToString("D3");
 
-                SkeletonAnimation[] skeletonAnimationIni1 = resourceAssets.transform.Find("Skeleton").GetComponentsInChildren<SkeletonAnimation>();
+                SkeletonAnimation[] prefabSkeletonAnimations = resourceAssets.transform.Find("Skeleton").GetComponentsInChildren<SkeletonAnimation>();
 
                 if (characterLevel >= 2)
                 {
                     string characterItemsName = StrategyGameData.Instance.characterGrowDataConfig.characterGrowDataDictionary[characterDataList[i].Id + characterLevelString].skeletonName;
-                    for (int j = 0; j < skeletonAnimationIni1.Length; j++)
+                    for (int j = 0; j < prefabSkeletonAnimations.Length; j++)
                     {
-                        skeletonAnimationIni1[j].initialSkinName = characterItemsName;
+                        prefabSkeletonAnimations[j].initialSkinName = characterItemsName;
                     }
                 }
                 else
                 {
-                    for (int j = 0; j < skeletonAnimationIni1.Length; j++)
+                    for (int j = 0; j < prefabSkeletonAnimations.Length; j++)
                     {
-                        skeletonAnimationIni1[j].initialSkinName = "1";
+                        prefabSkeletonAnimations[j].initialSkinName = "1";
                     }
                 }
 
@@ -677,8 +674,7 @@ public class PlayerScrollHelper : MonoBehaviour
         int sortId = hsi.sortId;
         string characterId = hsi.CharacterId;
         Destroy(hsi.gameObject);
-        string resource = "Prefab/Character/" + StrategyGameData.Instance.characterDataConfig.characterDataDictionary[characterId].resourceFileName;
-        GameObject resourceAssets = Resources.Load(resource) as GameObject;
+        GameObject resourceAssets = Resources.Load("Prefab/Character/" + StrategyGameData.Instance.characterDataConfig.characterDataDictionary[characterId].resourceFileName) as GameObject;
 
         // Same Level + 1 skin rule as the unlocked pass, always built as unlocked.
         int characterLevel = StrategyGameData.Instance.characterDataConfig.characterDataDictionary[characterId].Level + 1;
@@ -694,10 +690,10 @@ public class PlayerScrollHelper : MonoBehaviour
             characterItemsName = StrategyGameData.Instance.characterGrowDataConfig.characterGrowDataDictionary[characterId + characterLevelString].skeletonName;
         }
 
-        SkeletonAnimation[] skeletonAnimationIni1 = resourceAssets.transform.Find("Skeleton").GetComponentsInChildren<SkeletonAnimation>();
-        for (int j = 0; j < skeletonAnimationIni1.Length; j++)
+        SkeletonAnimation[] prefabSkeletonAnimations = resourceAssets.transform.Find("Skeleton").GetComponentsInChildren<SkeletonAnimation>();
+        for (int j = 0; j < prefabSkeletonAnimations.Length; j++)
         {
-            skeletonAnimationIni1[j].initialSkinName = characterItemsName;
+            prefabSkeletonAnimations[j].initialSkinName = characterItemsName;
         }
 
         // 实例化出对象
@@ -828,8 +824,8 @@ public class PlayerScrollHelper : MonoBehaviour
             case "20001":
                 // Uses the first child of this transform, which is the first item created, not
                 // necessarily the centred one.
-                CharacterSelectItem item3 = transform.GetChild(0).GetComponent<CharacterSelectItem>();
-                Singleton<ContextManager>.Instance.Push(new UpgradePlayerContext(item3, TeamCosplay));
+                CharacterSelectItem firstItem = transform.GetChild(0).GetComponent<CharacterSelectItem>();
+                Singleton<ContextManager>.Instance.Push(new UpgradePlayerContext(firstItem, TeamCosplay));
                 Singleton<XJEventManager>.Instance.PostNotification(XJEventType.GUIDE_EVENT_START, this, new GuideEvent("20002"));
                 break;
             default:
